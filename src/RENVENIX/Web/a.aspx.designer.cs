@@ -1,0 +1,7 @@
+namespace RENVENIX.Web
+{
+    public partial class a
+    {
+        protected global::System.Web.UI.WebControls.Literal litTxt;
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENVENIX.Web
+{
+    public partial class qr
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,13 @@
+namespace RENVENIX.Web.admin.other.activities
+{
+    public partial class activitiesgifdetail_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+        protected global::System.Web.UI.WebControls.Repeater rptList1;
+        protected global::System.Web.UI.WebControls.TextBox TextBox1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent1;
+    }
+}

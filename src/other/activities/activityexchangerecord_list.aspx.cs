@@ -1,0 +1,116 @@
+using RENVENIX.Common;
+using RENVENIX.Content.Model;
+using RENVENIX.Content.Service;
+using RENVENIX.Web.UI;
+using System;
+using System.Collections.Generic;
+using System.Web;
+
+namespace RENVENIX.Web.admin.other.activities
+{
+    public partial class activityexchangerecord_list : ManagePage
+    {
+        /// <summary>
+        /// 查询条件
+        /// </summary>
+        public string pageCode = "activityexchangerecord_list";
+        public Dictionary<string, string> searchDic = new Dictionary<string, string>();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                if (!IsPostBack)
+                {
+                    BindData();
+                }
+            }
+        }
+
+        public void BindData()
+        {
+            int page = DTRequest.GetString("page").ToInt(1);
+            int pageSize = GetPageSize(10);
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+            Session[pageCode] = searchDic;
+
+            // This Page overload takes no filter dictionary; every redemption record is listed,
+            // newest first.
+            var result = new ActivityExchangeRecordLogService().Page(page, pageSize,  "ORDER BY createTime DESC");
+            rptList.DataSource = result.Items;
+            rptList.DataBind();
+            txtPageNum.Text = pageSize.ToString();
+
+            string url = Utils.CombUrlTxt("activityexchangerecord_list.aspx", "page={0}", "__id__");
+            PageContent.InnerHtml = Utils.OutPageList(pageSize, page, result.TotalItems, url, 8);
+        }
+
+        /// <summary>
+        /// The checks run in a fixed order: coupon first, then cash, then goods. A coupon label
+        /// needs both full-reduction and discount rows, so a code with only one of the two falls
+        /// through to the later checks.
+        /// </summary>
+        public string GetContentById(object id)
+        {
+            string str= string.Empty;
+
+            var manjianModel = new ActivityExchangeManJianSettingService().GetListById(new Guid(id.ToString()));
+            var discountModel = new ActivityExchangeDiscuntSettingService().GetListById(new Guid(id.ToString()));
+            var amoutModel= new ActivityExchangeAmountSettingService().GetListById(new Guid(id.ToString()));
+            var goodsModel= new ActivityExchangeMaterialSettingService().GetListById(new Guid(id.ToString()));
+            if (manjianModel.Count !=0 &&  discountModel.Count!=0)
+            {
+                str = "优惠券";
+            }
+            else if (amoutModel.Count!=0)
+            {
+                str = "现金券";
+            }
+            else if (goodsModel.Count!=0)
+            {
+                str = "实物";
+            }
+            else
+            {
+                str = "";
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// Returns null when no user matches the given id.
+        /// </summary>
+        public string GetUserNameById(object id)
+        {
+            var models = new UserBusinessService().GetById(id?.ToString());
+
+            return models?.name;
+        }
+
+        private int GetPageSize(int _default_size)
+        {
+            int pagesize;
+            if (int.TryParse(Utils.GetCookie(pageCode, "RENVENIXPage"), out pagesize))
+            {
+                if (pagesize > 0)
+                    return pagesize;
+            }
+            return _default_size;
+        }
+        /// <summary>
+        /// Only a positive integer is saved; the redirect always reloads the list from page 1.
+        /// </summary>
+        protected void txtPageNum_TextChanged(object sender, EventArgs e)
+        {
+            int _pagesize;
+            if (int.TryParse(txtPageNum.Text.Trim(), out _pagesize))
+            {
+                if (_pagesize > 0)
+                {
+                    Utils.WriteCookie(pageCode, "RENVENIXPage", _pagesize.ToString(), 14400);
+                }
+            }
+            Response.Redirect("activityexchangerecord_list.aspx");
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace RENVENIX.Web.admin.other.activities
+{
+    public partial class activitysweepsstakessettings_edit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.HiddenField hidTotalAmount;
+        protected global::System.Web.UI.WebControls.HiddenField hidDisAmount;
+        protected global::System.Web.UI.WebControls.HiddenField hidCarType;
+        protected global::System.Web.UI.WebControls.HiddenField hidStatTime;
+        protected global::System.Web.UI.WebControls.HiddenField hidEndTime;
+        protected global::System.Web.UI.WebControls.HiddenField hidDiscount;
+        protected global::System.Web.UI.WebControls.HiddenField hidAction;
+        protected global::System.Web.UI.WebControls.HiddenField hidMoney;
+        protected global::System.Web.UI.WebControls.HiddenField hidGoods;
+        protected global::System.Web.UI.WebControls.HiddenField hidGoodsCount;
+        protected global::System.Web.UI.WebControls.HiddenField hidManCount;
+        protected global::System.Web.UI.WebControls.HiddenField hidCount;
+        protected global::System.Web.UI.WebControls.HiddenField hidMonCount;
+        protected global::System.Web.UI.WebControls.HiddenField hidMaxMoney;
+        protected global::System.Web.UI.WebControls.RadioButtonList rbBageTypeSetting;
+        protected global::System.Web.UI.WebControls.TextBox txtCode;
+        protected global::System.Web.UI.WebControls.Button btnComplete;
+        protected global::System.Web.UI.WebControls.TextBox txtTimeoutDay;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+    }
+}

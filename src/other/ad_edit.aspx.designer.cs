@@ -1,0 +1,27 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class ad_edit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtTitle;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfId;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfArea;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddladLocation;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlordertypes;
+
+        protected global::System.Web.UI.WebControls.TextBox txtSort;
+
+        protected global::System.Web.UI.WebControls.Literal litPicture;
+
+        protected global::System.Web.UI.WebControls.TextBox txtPictureId;
+
+        protected global::System.Web.UI.WebControls.TextBox txtLink;
+
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+    }
+}

@@ -1,0 +1,17 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class bondwithdrawliushui_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.DropDownList dllActionType;
+        protected global::System.Web.UI.WebControls.DropDownList dllPayType;
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+        protected global::System.Web.UI.WebControls.TextBox txtStar;
+        protected global::System.Web.UI.WebControls.TextBox txtEnd;
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+        protected global::System.Web.UI.WebControls.Button btnExport;
+        protected global::System.Web.UI.WebControls.Button btnExportAll;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}

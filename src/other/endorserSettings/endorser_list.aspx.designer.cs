@@ -1,0 +1,29 @@
+namespace RENVENIX.Web.admin.other.endorserSettings
+{
+    public partial class endorser_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.LinkButton btnDelete;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlLock;
+
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+
+        protected global::System.Web.UI.WebControls.DropDownList endorserLock;
+
+        protected global::System.Web.UI.WebControls.TextBox txtStar;
+
+        protected global::System.Web.UI.WebControls.TextBox txtEnd;
+
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+
+        protected global::System.Web.UI.WebControls.Button btnExport;
+
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}

@@ -1,0 +1,17 @@
+namespace RENVENIX.Web.admin.other.enterprise
+{
+    public partial class EnterpriseCooperation_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl floatHead;
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+        protected global::System.Web.UI.WebControls.CheckBox isCheckArea;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selCity;
+        protected global::System.Web.UI.WebControls.HiddenField hfCity;
+        protected global::System.Web.UI.WebControls.HiddenField hfId;
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}

@@ -1,0 +1,41 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class gongyou_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtStar;
+
+        protected global::System.Web.UI.WebControls.TextBox txtEnd;
+
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+
+        protected global::System.Web.UI.WebControls.CheckBox isCheckArea;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selProvince;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selCity;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selVil;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfProvince;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfCity;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfId;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfVillage;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfVid;
+
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+
+        protected global::System.Web.UI.WebControls.HiddenField hidValue;
+
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}

@@ -1,0 +1,41 @@
+namespace RENVENIX.Web.admin.other.memberCenter
+{
+    public partial class UserVipSnapBuyMember_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.CheckBox isCheckArea;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selProvince;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selCity;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlOpenCar;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlFreeType;
+
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfCity;
+
+        protected global::System.Web.UI.WebControls.HiddenField hfId;
+
+        protected global::System.Web.UI.WebControls.TextBox txtStar;
+
+        protected global::System.Web.UI.WebControls.TextBox txtEnd;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlRecentDay;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNum;
+
+        protected global::System.Web.UI.WebControls.CheckBox cbvip;
+
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+
+        protected global::System.Web.UI.WebControls.Button btnExport;
+
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}

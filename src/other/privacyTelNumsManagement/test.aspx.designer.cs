@@ -1,0 +1,7 @@
+namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
+{
+    public partial class test
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class withdraw_edit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using RENVENIX.Common;
+using RENVENIX.Common.Aliyun.OSS;
+using RENVENIX.Content.Model;
+using RENVENIX.Content.Service;
+using RENVENIX.Repository;
+using ThoughtWorks.QRCode.Codec;
+using System.Web.Script.Serialization;
+
+namespace RENVENIX.Web.admin.qusay
+{
+    public partial class UserDialog : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace RENVENIX.Web.admin.user
+{
+    public partial class promotWorker_them
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea txtThemResult;
+
+        protected global::System.Web.UI.WebControls.Button Button1;
+
+        protected global::System.Web.UI.WebControls.Button btnTuresh;
+    }
+}

@@ -1,0 +1,17 @@
+namespace RENVENIX.Web.admin.user
+{
+    public partial class promot_tip
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect FreezTimeSelect;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selNote;
+
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea txtFreezResult;
+
+        protected global::System.Web.UI.WebControls.Button btnTuresh;
+
+        protected global::System.Web.UI.WebControls.Button btnFalseh;
+    }
+}

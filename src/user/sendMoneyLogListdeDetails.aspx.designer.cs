@@ -1,0 +1,7 @@
+namespace RENVENIX.Web.admin.user
+{
+    public partial class sendMoneyLogListdeDetails
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
