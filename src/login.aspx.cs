@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using RENVENIX.Content;
 using RENVENIX.Content.Model;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Common;
 using RENVENIX.Content.Service;
 
@@ -56,7 +56,7 @@ namespace RENVENIX.Web.admin
             string errmsg = "";
             // The code check runs before the lockout and password checks, and in dev mode a failed
             // code is ignored.
-            if (!ManagerUtils.CheckDingTalkCode(code, ref  errmsg) && !ConfigService.IsDev)
+            if (!ManagerUtils.CheckDingTalkCode(code, out errmsg) && !ConfigService.IsDev)
             {
                 this.msgtip.InnerHtml = errmsg;
                 return;

@@ -3,7 +3,7 @@ using RENVENIX.Common.Aliyun.OSS;
 using RENVENIX.Common.WebUtility;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using System;
 using System.Collections;
 using System.IO;

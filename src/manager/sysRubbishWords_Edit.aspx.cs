@@ -23,7 +23,7 @@ namespace RENVENIX.Web.admin.manager
             // typed text so the save writes that.
             if (!IsPostBack)
             {
-                string fname = "E:\\Apps\\byb_v6\\config\\sensitive.txt";
+                string fname = Server.MapPath("~/App_Data/sensitive.txt");
                 string filetxt = System.IO.File.ReadAllText(fname);
                 try
                 {
@@ -35,7 +35,7 @@ namespace RENVENIX.Web.admin.manager
 
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            string fname = "E:\\Apps\\byb_v6\\config\\sensitive.txt";
+            string fname = Server.MapPath("~/App_Data/sensitive.txt");
             // The file is replaced wholesale with the box contents, so an emptied box leaves an
             // empty word list.
             System.IO.File.WriteAllText(fname, this.txtTel.Text);

@@ -1,5 +1,5 @@
 using RENVENIX.Common;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Repository;
 using RENVENIX.Web.user;
 using System;

@@ -8,7 +8,7 @@ using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using RENVENIX.Common;
 using RENVENIX.Content.Dto;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using WxPayAPI;
 
 namespace RENVENIX.Web.admin.other

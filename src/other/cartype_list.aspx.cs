@@ -1,5 +1,5 @@
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Repository;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using System;

@@ -2,7 +2,7 @@ using RENVENIX.Common;
 using RENVENIX.Content;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Repository;
 using System;
 using System.Collections.Generic;

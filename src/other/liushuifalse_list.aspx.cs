@@ -10,7 +10,7 @@ using RENVENIX.Repository;
 using RENVENIX.Common;
 using RENVENIX.Content.Service;
 using RENVENIX.Content;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using System.Data;
 
 namespace RENVENIX.Web.admin.other

@@ -9,7 +9,7 @@ using RENVENIX.Content.Model;
 using RENVENIX.Repository;
 using RENVENIX.Common;
 using RENVENIX.Content.Service;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 
 namespace RENVENIX.Web.admin.other
 {

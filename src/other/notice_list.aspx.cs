@@ -10,7 +10,7 @@ using RENVENIX.Content.Model;
 using RENVENIX.Repository;
 using RENVENIX.Common.Api;
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Service;
 
 namespace RENVENIX.Web.admin.other

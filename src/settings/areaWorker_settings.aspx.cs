@@ -18,7 +18,7 @@ using RENVENIX.Content.Model.Searchs;
 using RENVENIX.Content.Model.Ext;
 using RENVENIX.Repository.HttpHelper;
 using RENVENIX.Content.Enum;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnum;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Model.Ext;
 using RENVENIX.Content.Service;

@@ -5,13 +5,13 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using RENVENIX.Content.Service;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using System.Runtime.Caching;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using Newtonsoft.Json;
 using RENVENIX.Content.Model.Transfer;
 using RENVENIX.Repository;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 
 namespace RENVENIX.Web.admin.settings
 {

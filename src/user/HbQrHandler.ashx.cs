@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using ThoughtWorks.QRCode.Codec;
 using RENVENIX.Content.Service;
 using RENVENIX.Common.Aliyun.OSS;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using System.Drawing.Imaging;
 using System.Drawing;
 

@@ -1,9 +1,9 @@
 using Newtonsoft.Json.Linq;
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,7 +7,7 @@ using System.Data.Common;
 using RENVENIX.Repository;
 using RENVENIX.Common;
 using RENVENIX.Content.Model;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Content.Service;
 using RENVENIX.Common.Log;
 using RENVENIX.Content.Dto;

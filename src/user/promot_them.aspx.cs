@@ -1,5 +1,5 @@
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Content.Dto;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Model.Ext;

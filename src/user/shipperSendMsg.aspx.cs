@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using RENVENIX.Repository;
 using RENVENIX.Common;
 using RENVENIX.Content.Model;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Content.Service;
 using System.Web.Services;
 using System.Data.Common;

@@ -17,7 +17,7 @@ using System.Web.Script.Serialization;
 using RENVENIX.Content.Service;
 using System.Web.Http;
 using RENVENIX.Common.WxPayApi;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Service.Admin;
 using System.Data.SqlClient;
 using RENVENIX.Content.Dto.Order;

@@ -8,7 +8,7 @@ using System.Data;
 using System.Linq;
 using RENVENIX.Common;
 using System.Text;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using System.Web.Services;
 
 namespace RENVENIX.Web.admin.user

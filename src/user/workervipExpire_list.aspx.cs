@@ -9,11 +9,11 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using RENVENIX.Common;
-using RENVENIX.Common.DTEnums;
+using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Cache;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Repository;
 
 namespace RENVENIX.Web.admin.user

@@ -15,7 +15,7 @@ using ThoughtWorks.QRCode.Codec;
 using NPOI.XSSF.UserModel;
 using System.Security.Cryptography;
 using RENVENIX.Content.Dto;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Repository;
 using System.Net.Mail;
 using System.Data;

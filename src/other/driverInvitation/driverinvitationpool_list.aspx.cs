@@ -10,7 +10,7 @@ using RENVENIX.Content.Service;
 using RENVENIX.Repository;
 using RENVENIX.Common;
 using static RENVENIX.Common.StringExt;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 namespace RENVENIX.Web.admin.other.driverInvitation
 {
     /// <summary>

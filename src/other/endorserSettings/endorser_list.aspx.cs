@@ -3,7 +3,7 @@ using RENVENIX.Common;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Model.Ext;
 using RENVENIX.Content.Service;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Content.Service.Base;
 using RENVENIX.Repository;
 using System;

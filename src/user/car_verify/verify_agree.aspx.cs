@@ -1,6 +1,6 @@
 using RENVENIX.Common;
 using RENVENIX.Common.Dto;
-using RENVENIX.Common.DTEnum;
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Content.Dto;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;

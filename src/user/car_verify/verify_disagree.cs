@@ -6,8 +6,8 @@ using RENVENIX.Common;
 using RENVENIX.Content.Dto;
 using RENVENIX.Content.Service;
 using System.Security.Cryptography;
-using RENVENIX.Common.DTEnum;
-using RENVENIX.Content.Service.AppService;
+using static RENVENIX.Common.DTEnum;
+using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Dto.driver_certify_view;
 

@@ -1,0 +1,18 @@
+-- Rows a first start needs. The administrator logs in as admin / admin888 (README).
+insert into [Manager] (id, role_id, role_type, user_name, password, salt, real_name, telephone, is_lock, add_time)
+values (1, 1, 1, 'admin', sha2(concat('admin888', 'Rv7k2Q'), 256), 'Rv7k2Q', '系统管理员', '', 0, now());
+
+-- One navigation row per admin page that ManagePage checks; name is the right the role needs.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'sys_set', '系统设置', 'manager/sys_set.aspx', 900),
+  (0, 'sysRubbishWords_Edit', '敏感词设置', 'manager/sysRubbishWords_Edit.aspx', 901),
+  (0, 'manager_conn', '访问地址列表', 'manager/manager_conn.aspx', 902);
+
+-- Role 1 (the administrator's) may view, add, edit and delete on every page.
+insert into [ManagerRoleValue] (role_id, nav_name, action_type)
+select 1, n.name, a.action_type from [Navigation] n
+cross join (select 'View' as action_type union all select 'Add' union all select 'Edit' union all select 'Delete') a;
+
+insert into [Setting] (id, value) values
+  ('web:tel', '400-000-0000'), ('web:email', 'service@example.com'), ('web:bank', ''), ('web:bank1', ''),
+  ('web:bankno', ''), ('web:account', ''), ('web:percen', '0'), ('web:open', '1');

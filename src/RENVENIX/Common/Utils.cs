@@ -1,0 +1,79 @@
+using System;
+using System.Text;
+using System.Web;
+
+namespace RENVENIX.Common
+{
+    public class Utils
+    {
+        /// <summary>
+        /// 写 cookie：名称为 "RENVENIX" + page，键为 key
+        /// </summary>
+        public static void WriteCookie(string strName, string key, string strValue, int expires)
+        {
+            HttpCookie cookie = HttpContext.Current.Request.Cookies["RENVENIX" + strName] ?? new HttpCookie("RENVENIX" + strName);
+            cookie[key] = HttpUtility.UrlEncode(strValue);
+            cookie.Expires = DateTime.Now.AddMinutes(expires);
+            HttpContext.Current.Response.AppendCookie(cookie);
+        }
+
+        public static string GetCookie(string strName, string key)
+        {
+            HttpCookie cookie = HttpContext.Current.Request.Cookies["RENVENIX" + strName];
+            if (cookie != null && cookie[key] != null)
+            {
+                return HttpUtility.UrlDecode(cookie[key]);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// 拼接 Url：values 依次替换 keys 里的 {0}、{1}...，空值的参数不拼
+        /// </summary>
+        public static string CombUrlTxt(string _url, string _keys, params string[] _values)
+        {
+            StringBuilder urlParams = new StringBuilder();
+            string[] keyArr = _keys.Split('&');
+            for (int i = 0; i < keyArr.Length; i++)
+            {
+                if (i < _values.Length && !string.IsNullOrEmpty(_values[i]))
+                {
+                    urlParams.Append(string.Format(keyArr[i], _values) + "&");
+                }
+            }
+            if (urlParams.Length == 0)
+            {
+                return _url;
+            }
+            return _url + (_url.Contains("?") ? "&" : "?") + urlParams.ToString().TrimEnd('&');
+        }
+
+        /// <summary>
+        /// 分页链接：linkUrl 中的 __id__ 换成页码
+        /// </summary>
+        public static string OutPageList(int pageSize, int pageIndex, long totalCount, string linkUrl, int centSize)
+        {
+            int pageCount = (int)((totalCount + Math.Max(pageSize, 1) - 1) / Math.Max(pageSize, 1));
+            if (pageCount <= 1)
+            {
+                return "";
+            }
+            pageIndex = Math.Max(1, Math.Min(pageIndex, pageCount));
+            StringBuilder sb = new StringBuilder();
+            sb.Append(pageIndex > 1 ? PageLink(linkUrl, pageIndex - 1, "«上一页") : "<span class=\"disabled\">«上一页</span>");
+            int first = Math.Max(1, pageIndex - centSize / 2);
+            int last = Math.Min(pageCount, first + centSize - 1);
+            for (int i = first; i <= last; i++)
+            {
+                sb.Append(i == pageIndex ? "<span class=\"current\">" + i + "</span>" : PageLink(linkUrl, i, i.ToString()));
+            }
+            sb.Append(pageIndex < pageCount ? PageLink(linkUrl, pageIndex + 1, "下一页»") : "<span class=\"disabled\">下一页»</span>");
+            return sb.ToString();
+        }
+
+        private static string PageLink(string linkUrl, int page, string text)
+        {
+            return "<a href=\"" + linkUrl.Replace("__id__", page.ToString()) + "\">" + text + "</a>";
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace RENVENIX.Repository
+{
+    /// <summary>
+    /// 分页结果
+    /// </summary>
+    public class Page<T>
+    {
+        public long CurrentPage { get; set; }
+        public long TotalPages { get; set; }
+        public long TotalItems { get; set; }
+        public long ItemsPerPage { get; set; }
+        public List<T> Items { get; set; } = new List<T>();
+    }
+}

@@ -1,0 +1,14 @@
+// 后台页面公用的提示与跳转（页面在框架内时由 parent 调用框架页的同名函数）
+function linkUrl(msg, url) {
+    alert(msg);
+    location.href = url;
+}
+function jsprint(msg, url, callback) {
+    alert(msg);
+    if (typeof callback === "function") { callback(); }
+    if (url === "back") { history.back(); } else if (url) { frames["main"] ? frames["main"].location.href = url : location.href = url; }
+}
+function jsdialog(title, msg, url) {
+    alert(title + "：" + msg);
+    if (url === "back") { history.back(); } else if (url) { location.href = url; }
+}
