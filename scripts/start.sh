@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the site and starts it on 127.0.0.1: MariaDB (sql-mode MSSQL), fastcgi-mono-server4 and nginx.
-# Settings (environment): SITE_PORT (8080), DB_PORT (3307), FCGI_PORT (9000), RUN_DIR (.run).
+# Settings (environment): SITE_PORT (8080), DB_PORT (3307), FCGI_PORT (9000), RUN_DIR (.run), SITE_DIR (site).
 # A new RUN_DIR gets a new database loaded from db/init.sql, db/schema.sql and db/seed.sql.
 # Stop it with scripts/stop.sh (same RUN_DIR).
 set -euo pipefail
@@ -10,7 +10,7 @@ SITE_PORT=${SITE_PORT:-8080}
 DB_PORT=${DB_PORT:-3307}
 FCGI_PORT=${FCGI_PORT:-9000}
 RUN_DIR=$(mkdir -p "${RUN_DIR:-.run}" && cd "${RUN_DIR:-.run}" && pwd)
-SITE="$ROOT/site"
+SITE=$(mkdir -p "${SITE_DIR:-site}" && cd "${SITE_DIR:-site}" && pwd)
 
 if [ "${SKIP_BUILD:-}" != 1 ]; then
   dotnet build "$ROOT/RENVENIX.Web.csproj" -c Release -p:SiteDir="$SITE/" -nologo -v q
