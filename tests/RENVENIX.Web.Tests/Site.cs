@@ -17,7 +17,9 @@ namespace RENVENIX.Web.Tests
     /// </summary>
     public class SiteFixture : IDisposable
     {
-        public const int SitePort = 18080, DbPort = 13307, FcgiPort = 19000;
+        /// <summary>TEST_PORT_BASE (default 18000) moves all three ports, so that checkouts can test side by side.</summary>
+        public static readonly int PortBase = int.TryParse(Environment.GetEnvironmentVariable("TEST_PORT_BASE"), out int b) ? b : 18000;
+        public static readonly int SitePort = PortBase + 80, DbPort = PortBase + 7, FcgiPort = PortBase + 9;
         public string Root { get; }
         public string RunDir { get; }
         public string SiteDir { get; }
