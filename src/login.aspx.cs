@@ -104,7 +104,7 @@ namespace RENVENIX.Web.admin
             //设置session超时时间
             Session.Timeout = 45;//45分钟
             //记录管理员登录日志
-            ManagerLogService.Add(managerModel.id, managerModel.user_name, DTEnums.ActionEnum.Login.ToString(), "用户登录", null, 0);
+            AppService.ManagerLogService.Add(managerModel.id, managerModel.user_name, DTEnums.ActionEnum.Login.ToString(), "用户登录", null, 0);
             Response.Redirect("index.aspx");
         }
     }

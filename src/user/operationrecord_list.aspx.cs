@@ -7,7 +7,7 @@ using RENVENIX.Common;
 
 namespace RENVENIX.Web.admin.user
 {
-    public partial class operationrecord_list : RENVENIX.Web.service.admin.ManagePage
+    public partial class operationrecord_list : ManagePage
     {
         /// <summary>
         /// 页面编号 用于保存页面搜索条件

@@ -16,7 +16,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
     /// and document images on first load, and pages that driver's invitation records on every
     /// request.
     /// </summary>
-    public class driverinvitationdetail_list : RENVENIX.Web.ManagePage
+    public class driverinvitationdetail_list : ManagePage
     {
         public List<DriverInviteRecord> inviteList = new List<DriverInviteRecord>();
         public UserBusiness Driver = new UserBusiness();

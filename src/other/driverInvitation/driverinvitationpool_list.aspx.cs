@@ -17,7 +17,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
     /// Driver pool list whose filters and current page are kept in Session under pageCode, so they
     /// survive paging links and returning to the page.
     /// </summary>
-    public class driverinvitationpool_list : RENVENIX.Web.ManagePage
+    public class driverinvitationpool_list : ManagePage
     {
         public string pageCode = "driverinvitationpool_list";
         public Dictionary<string, string> searchDic = new Dictionary<string, string>();

@@ -13,7 +13,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
     /// Pop-up that adds one invitation-call result for the driver whose Guid is in the "id" query
     /// value.
     /// </summary>
-    public class driverinvitationpopup : RENVENIX.Web.ManagePage
+    public class driverinvitationpopup : ManagePage
     {
         private string id;
         protected System.Web.UI.HtmlControls.HtmlForm form1;

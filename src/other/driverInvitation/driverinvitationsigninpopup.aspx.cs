@@ -13,7 +13,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
     /// Pop-up that records a training sign-in for a driver against one invitation, given by the
     /// "id" and "inviteId" query values.
     /// </summary>
-    public class driverinvitationsigninpopup : RENVENIX.Web.ManagePage
+    public class driverinvitationsigninpopup : ManagePage
     {
         private string id;
         private string inviteId;

@@ -1,0 +1,6 @@
+namespace RENVENIX.Common.AliPay
+{
+    public class app
+    {
+    }
+}

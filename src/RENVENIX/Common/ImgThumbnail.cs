@@ -1,0 +1,6 @@
+namespace RENVENIX.Common
+{
+    public class ImgThumbnail
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Dto
+{
+    public class AddMsgInput
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Enum
+{
+    public class OrderStatus
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Model.AreaMonitor
+{
+    public class AreaMonitor_Config
+    {
+    }
+}

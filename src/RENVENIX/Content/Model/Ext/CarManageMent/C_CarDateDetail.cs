@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Model.Ext.CarManageMent
+{
+    public class C_CarDateDetail
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Model
+{
+    public class WorkerVIPSettingCorrelation
+    {
+    }
+}

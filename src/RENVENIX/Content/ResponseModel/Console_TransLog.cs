@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.ResponseModel
+{
+    public class Console_TransLog
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RENVENIX.Content.Service
+{
+    public class UserInviterService
+    {
+    }
+}

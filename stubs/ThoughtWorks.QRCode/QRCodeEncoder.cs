@@ -1,0 +1,6 @@
+namespace ThoughtWorks.QRCode.Codec
+{
+    public class QRCodeEncoder
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WxPayAPI
+{
+    public class WxAppApiPay
+    {
+    }
+}
