@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds the site and starts it on 127.0.0.1: MariaDB (sql-mode MSSQL), fastcgi-mono-server4 and nginx.
 # Settings (environment): SITE_PORT (8080), DB_PORT (3307), FCGI_PORT (9000), RUN_DIR (.run), SITE_DIR (site).
-# A new RUN_DIR gets a new database loaded from db/init.sql, db/schema.sql and db/seed.sql.
+# A new RUN_DIR gets a new database loaded from db/init.sql, db/schema.sql, db/views.sql and db/seed.sql.
 # Stop it with scripts/stop.sh (same RUN_DIR).
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -28,7 +28,7 @@ mysqld --user=mysql --datadir="$RUN_DIR/db" --socket="$RUN_DIR/db/db.sock" --por
 for i in $(seq 60); do mysqladmin --socket="$RUN_DIR/db/db.sock" ping >/dev/null 2>&1 && break; sleep 0.5; done
 if [ "${NEW_DB:-}" = 1 ]; then
   mysql --socket="$RUN_DIR/db/db.sock" < db/init.sql
-  cat db/schema.sql db/seed.sql | mysql --socket="$RUN_DIR/db/db.sock" --default-character-set=utf8mb4 renvenix
+  cat db/schema.sql db/views.sql db/seed.sql | mysql --socket="$RUN_DIR/db/db.sock" --default-character-set=utf8mb4 renvenix
 fi
 
 # Site settings and folders for this start

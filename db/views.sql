@@ -1,0 +1,1 @@
+-- Views the V_* models read; tables come first (db/schema.sql).
