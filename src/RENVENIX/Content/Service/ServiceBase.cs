@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using NPoco;
@@ -51,6 +52,24 @@ namespace RENVENIX.Content.Service
         public virtual int Execute(string sql, params object[] args)
         {
             return Db.Execute(sql, args);
+        }
+
+        /// <summary>
+        /// 查询结果装入 DataTable（统计、导出用）
+        /// </summary>
+        public DataTable FetchTable(string sql, params object[] args)
+        {
+            using (var db = Db)
+            {
+                db.OpenSharedConnection();
+                using (var cmd = db.CreateCommand(db.Connection, CommandType.Text, sql, args))
+                using (var reader = cmd.ExecuteReader())
+                {
+                    var table = new DataTable();
+                    table.Load(reader);
+                    return table;
+                }
+            }
         }
 
         /// <summary>
