@@ -1,6 +1,12 @@
+// Stand-in for WeChat Pay's SDK (WxPayAPI, not served here): its exception.
+using System;
+
 namespace WxPayAPI
 {
-    public class WxPayException
+    public class WxPayException : Exception
     {
+        public WxPayException(string msg) : base(msg)
+        {
+        }
     }
 }
