@@ -11,5 +11,53 @@ namespace RENVENIX.Common
             Verify, Hidden, Restrict, Favorites, CancelService, GetMP3, Glltz, PerCar, SFCar, shunfengcheOderRole,
             修改, 投诉客服, 营销专员
         }
+
+        /// <summary>
+        /// 启用状态（Area.status 等：1 启用）
+        /// </summary>
+        public enum StatusEnum
+        {
+            Ok = 1
+        }
+
+        /// <summary>
+        /// 登录令牌类型（LoginToken.type：1 货主）
+        /// </summary>
+        public enum LoginType
+        {
+            partner = 5
+        }
+
+        /// <summary>
+        /// 流水类型（AccountLog.type：1 线上收入、2 线下收入、9 系统扣款、11 系统退款…）
+        /// </summary>
+        public enum BalanceTypeEnum
+        {
+            Minus = 9
+        }
+
+        /// <summary>
+        /// 后台消息类型（Message.messageType）：与 RENVENIX.Content.Model.DTEnums 同号
+        /// </summary>
+        public enum MessageTypeEnum
+        {
+            Public = 1
+        }
+
+        /// <summary>
+        /// 后台消息接收端（Message.getType）
+        /// </summary>
+        public enum MessageGetTypeEnum
+        {
+            C = 1, B = 2, ALLClient = 3, W = 4
+        }
+
+        /// <summary>
+        /// 后台消息发送方式（Message.sendType）
+        /// </summary>
+        public enum MessageSendTypeEnum
+        {
+            APP = 1, Sms = 2, APPandSMS = 3
+        }
     }
 }

@@ -14,10 +14,13 @@ namespace RENVENIX.Common
             return int.TryParse((str ?? "").Trim(), out value) ? value : defValue;
         }
 
-        public static Guid ToGuid(this string str)
+        /// <summary>
+        /// 转 Guid（字符串或其它对象的文本），不合法时为 Guid.Empty
+        /// </summary>
+        public static Guid ToGuid(this object obj)
         {
             Guid value;
-            return Guid.TryParse((str ?? "").Trim(), out value) ? value : Guid.Empty;
+            return Guid.TryParse((obj?.ToString() ?? "").Trim(), out value) ? value : Guid.Empty;
         }
 
         public static string ToJson(this object obj)

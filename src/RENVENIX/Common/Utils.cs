@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 
@@ -74,6 +78,63 @@ namespace RENVENIX.Common
         private static string PageLink(string linkUrl, int page, string text)
         {
             return "<a href=\"" + linkUrl.Replace("__id__", page.ToString()) + "\">" + text + "</a>";
+        }
+
+        private static readonly Random random = new Random();
+
+        /// <summary>
+        /// 订单号/交易号：yyyyMMddHHmmssfff 加两位随机数
+        /// </summary>
+        public static string GetOrderNumber()
+        {
+            lock (random)
+            {
+                return DateTime.Now.ToString("yyyyMMddHHmmssfff") + random.Next(10, 100);
+            }
+        }
+
+        /// <summary>
+        /// 随机字母数字串（盐、退款单号等）
+        /// </summary>
+        public static string GetCheckCode(int length)
+        {
+            const string chars = "0123456789ABCDEFGHJKLMNPQRSTUVWXYZabcdefghijkmnpqrstuvwxyz";
+            lock (random)
+            {
+                return new string(Enumerable.Range(0, length).Select(i => chars[random.Next(chars.Length)]).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// 流内容的 MD5（小写十六进制），读到流末尾
+        /// </summary>
+        public static string GetFileMd5(Stream stream)
+        {
+            using (var md5 = MD5.Create())
+            {
+                return BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLower();
+            }
+        }
+
+        /// <summary>
+        /// 表单参数拼成 k=v&amp;k=v（回调日志用）
+        /// </summary>
+        public static string getFormParamStrs(HttpContext context)
+        {
+            return ParamStrs(context.Request.Form);
+        }
+
+        /// <summary>
+        /// Url 参数拼成 k=v&amp;k=v（回调日志用）
+        /// </summary>
+        public static string getUrlParamStrs(HttpContext context)
+        {
+            return ParamStrs(context.Request.QueryString);
+        }
+
+        private static string ParamStrs(NameValueCollection values)
+        {
+            return string.Join("&", values.AllKeys.Select(k => k + "=" + values[k]));
         }
     }
 }

@@ -1,6 +1,0 @@
-namespace RENVENIX.Common.AliPay
-{
-    public class app
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace RENVENIX.Content.Model
-{
-    public class ObreliaExecptionExt
-    {
-    }
-}
