@@ -9,7 +9,7 @@ namespace RENVENIX.Repository
     {
         public long CurrentPage { get; set; }
         public long TotalPages { get; set; }
-        public long TotalItems { get; set; }
+        public int TotalItems { get; set; }
         public long ItemsPerPage { get; set; }
         public List<T> Items { get; set; } = new List<T>();
     }

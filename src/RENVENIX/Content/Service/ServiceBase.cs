@@ -34,6 +34,11 @@ namespace RENVENIX.Content.Service
             return Db.SingleOrDefaultById<T>(id);
         }
 
+        public virtual T GetModel(int id)
+        {
+            return Db.SingleOrDefaultById<T>(id);
+        }
+
         public virtual IEnumerable<T> GetList()
         {
             return Db.Fetch<T>("select * from " + TableName);
@@ -113,7 +118,7 @@ namespace RENVENIX.Content.Service
         /// <summary>
         /// 分页查询：条件字典里与 T 的属性同名的键按相等过滤，其余键交给 Where 处理
         /// </summary>
-        public virtual Repository.Page<T> Page(int pageIndex, int pageSize, Dictionary<string, string> where, string orderBy)
+        public virtual Repository.Page<T> Page(int pageIndex, int pageSize, Dictionary<string, string> where, string orderBy = null)
         {
             var sql = new Sql("select * from " + TableName + " where 1=1");
             foreach (var kv in where ?? new Dictionary<string, string>())
@@ -145,7 +150,7 @@ namespace RENVENIX.Content.Service
             {
                 CurrentPage = page.CurrentPage,
                 TotalPages = page.TotalPages,
-                TotalItems = page.TotalItems,
+                TotalItems = (int)page.TotalItems,
                 ItemsPerPage = page.ItemsPerPage,
                 Items = page.Items
             };
