@@ -1,3 +1,4 @@
+using static RENVENIX.Common.DTEnum;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using RENVENIX.Repository;

@@ -1,6 +1,7 @@
 namespace RENVENIX.Web.admin.user
 {
 	using RENVENIX.Common;
+	using RENVENIX.Repository;
 	using RENVENIX.Content.Model;
 	using RENVENIX.Content.Service;
 	using System;
