@@ -3,7 +3,6 @@
 using System;
 using System.Configuration;
 using System.IO;
-using System.Web.Hosting;
 
 namespace Ftp
 {
@@ -12,7 +11,7 @@ namespace Ftp
         private static string PathOf(string path)
         {
             string folder = ConfigurationManager.AppSettings["FtpLocalFolder"];
-            folder = Path.GetFullPath(Path.IsPathRooted(folder) ? folder : HostingEnvironment.MapPath("~/" + folder));
+            folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder));
             string full = Path.GetFullPath(Path.Combine(folder, (path ?? "").TrimStart('/')));
             if (!full.StartsWith(folder))
             {

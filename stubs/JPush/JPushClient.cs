@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Web.Hosting;
 
 namespace Jiguang.JPush
 {
@@ -25,7 +24,7 @@ namespace Jiguang.JPush
         public bool SendPush(string alert, string[] registrationIds, IDictionary<string, string> extras, long timeToLive, bool apnsProduction)
         {
             string path = ConfigurationManager.AppSettings["JPushOutbox"];
-            path = Path.IsPathRooted(path) ? path : HostingEnvironment.MapPath("~/" + path);
+            path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             string audience = registrationIds == null ? "all" : string.Join(",", registrationIds);
             string extra = extras == null ? "" : string.Join("&", extras.Select(kv => kv.Key + "=" + kv.Value));

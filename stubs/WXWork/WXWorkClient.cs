@@ -4,7 +4,6 @@
 using System;
 using System.Configuration;
 using System.IO;
-using System.Web.Hosting;
 using Newtonsoft.Json;
 
 namespace WXWork
@@ -19,7 +18,7 @@ namespace WXWork
             }
             string mediaId = Guid.NewGuid().ToString("N");
             string path = ConfigurationManager.AppSettings["WXWorkOutbox"];
-            path = Path.IsPathRooted(path) ? path : HostingEnvironment.MapPath("~/" + path);
+            path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.AppendAllText(path, string.Join("\t", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "upload", type, filePath, mediaId) + Environment.NewLine);
             return JsonConvert.SerializeObject(new { errcode = 0, errmsg = "ok", type, media_id = mediaId, created_at = DateTimeOffset.Now.ToUnixTimeSeconds().ToString() });

@@ -3,7 +3,6 @@
 using System;
 using System.Configuration;
 using System.IO;
-using System.Web.Hosting;
 
 namespace WxPayAPI
 {
@@ -33,7 +32,7 @@ namespace WxPayAPI
             {
                 return;
             }
-            path = Path.IsPathRooted(path) ? path : HostingEnvironment.MapPath("~/" + path);
+            path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
             lock (writing)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));

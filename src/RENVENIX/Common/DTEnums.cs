@@ -21,11 +21,11 @@ namespace RENVENIX.Common
         }
 
         /// <summary>
-        /// 登录令牌类型（LoginToken.type：1 货主）
+        /// 登录令牌类型（LoginToken.type：1 货主、2 司机、3 工人、4 合伙人、5 代言人）
         /// </summary>
         public enum LoginType
         {
-            partner = 5
+            partner = 4
         }
 
         /// <summary>

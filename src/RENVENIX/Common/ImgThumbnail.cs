@@ -69,7 +69,7 @@ namespace RENVENIX.Common
             source.Dispose();
             using (var g = Graphics.FromImage(image))
             using (var font = new Font(FontFamily.GenericSansSerif, Math.Max(image.Width / 20, 12), GraphicsUnit.Pixel))
-            using (var brush = new SolidBrush(Color.FromArgb(128, Color.White)))
+            using (var brush = new SolidBrush(Color.FromArgb(128, Color.Gray)))
             {
                 SizeF size = g.MeasureString(text, font);
                 g.DrawString(text, font, brush, image.Width - size.Width - 10, image.Height - size.Height - 10);

@@ -1,5 +1,6 @@
+using System;
 using System.Configuration;
-using System.Web.Hosting;
+using System.IO;
 using WXWork;
 
 namespace RENVENIX.Common
@@ -14,7 +15,7 @@ namespace RENVENIX.Common
         /// </summary>
         public string getMid()
         {
-            return new WXWorkClient().UploadMedia("image", HostingEnvironment.MapPath("~/" + ConfigurationManager.AppSettings["WXWorkMediaFile"]));
+            return new WXWorkClient().UploadMedia("image", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["WXWorkMediaFile"]));
         }
     }
 }

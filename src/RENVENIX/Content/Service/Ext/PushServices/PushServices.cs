@@ -39,16 +39,24 @@ namespace RENVENIX.Content.Service.Ext.PushServices
         {
             do
             {
-                foreach (var order in source())
+                try
                 {
-                    if (queued.Add(order.id))
+                    foreach (var order in source())
                     {
-                        lock (((System.Collections.ICollection)queue).SyncRoot)
+                        if (queued.Add(order.id))
                         {
-                            queue.Enqueue(order);
+                            lock (((System.Collections.ICollection)queue).SyncRoot)
+                            {
+                                queue.Enqueue(order);
+                            }
+                            events.NewItemEvent.Set();
                         }
-                        events.NewItemEvent.Set();
                     }
+                }
+                catch (Exception ex)
+                {
+                    // 线程里的异常会结束整个站点进程：记下后下一轮再取
+                    WxPayAPI.Log.Error("Producer", ex.Message);
                 }
             }
             while (!events.ExitThreadEvent.WaitOne(1000));
@@ -86,7 +94,14 @@ namespace RENVENIX.Content.Service.Ext.PushServices
                         }
                         order = queue.Dequeue();
                     }
-                    push(order);
+                    try
+                    {
+                        push(order);
+                    }
+                    catch (Exception ex)
+                    {
+                        WxPayAPI.Log.Error("Consumer", order.orderNo + " " + ex.Message);
+                    }
                 }
             }
         }
