@@ -94,4 +94,77 @@ namespace RENVENIX.Content
         Baidu = 5,
         ALIPAYLITEAPPORDER = 6
     }
+
+    /// <summary>
+    /// 取消方（order.cancelStatus）
+    /// </summary>
+    public enum StatusCancelEnum
+    {
+        shipper = 1,
+        worker = 2,
+        system = 3
+    }
+
+    /// <summary>
+    /// 搬家订单状态（与 OrderStatus 的 1xxxx 值相同）
+    /// </summary>
+    public enum StatusBook_BanJia
+    {
+        OrderAdvancePayment = 9999,
+        SendOrder = 10000,
+        OrderTaked = 10100,
+        OrderStartTalk = 10200,
+        OrderYdArrive = 10300,
+        OrderStartWork = 10400,
+        OrderSurecheck = 10500,
+        OrderChecked = 10501,
+        OrderUserSure = 10502,
+        OrderUserCancel = 10503,
+        OrderBeginLoad = 10600,
+        OrderLoadEnd = 10700,
+        OrderYdPointAri = 10750,
+        OrderCheckBigthing = 10760,
+        OrderUnloadStart = 10800,
+        OrderEndWorker = 10900,
+        OrderPay = 10901,
+        OrderPrePay = 10902,
+        OrderStartPay = 11000,
+        OrderFinish = 11100
+    }
+
+    /// <summary>
+    /// 货运（小单价）订单状态：2xxxx；0 为待付订金
+    /// </summary>
+    public enum StatusDelayBook
+    {
+        DelayOrderDeposit = 0,
+        DelayOrderA = 20100,
+        DelayOrderB = 20200,
+        DelayOrderC = 20300,
+        DelayOrderD = 20400,
+        DelayOrderDB = 20500,
+        DelayOrderE = 20600,
+        DelayOrderEB = 20601,
+        DelayOrderF = 20700,
+        DelayOrderFG = 20800
+    }
+
+    /// <summary>
+    /// 工人订单状态（与 OrderStatus 的 3xxxx 值相同）
+    /// </summary>
+    public enum workStatus
+    {
+        workRob = 30100,
+        workChatFinish = 30200,
+        workHasGone = 30300,
+        workArriveEgfok = 30400,
+        workCheckingGoods = 30500,
+        workUserSure = 30501,
+        workUserRefuse = 30502,
+        workStartServiceab = 30550,
+        workFinishServiceabde = 30600,
+        workAwaitPayment = 30601,
+        workPaymentCompletedDebug = 30700,
+        workOrderCompleted = 30800
+    }
 }

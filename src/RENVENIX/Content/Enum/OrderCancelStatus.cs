@@ -1,6 +1,10 @@
 namespace RENVENIX.Content.Enum
 {
-    public class OrderCancelStatus
+    /// <summary>
+    /// 订单取消状态
+    /// </summary>
+    public enum OrderCancelStatus
     {
+        未取消 = 0
     }
 }

@@ -1,6 +1,15 @@
+using System;
+
 namespace RENVENIX.Content.Model
 {
-    public class AddOrderInput
+    /// <summary>
+    /// 司机（车辆）下单参数（BookType 为 DTEnum.BookType）
+    /// </summary>
+    public class AddOrderInput : GetOrderChargeInput
     {
+        public int TerminalType { get; set; }
+        public System.Enum BookType { get; set; }
+        public DateTime BookTime { get; set; }
+        public string Remarks { get; set; }
     }
 }

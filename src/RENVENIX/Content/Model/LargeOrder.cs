@@ -1,6 +1,9 @@
 namespace RENVENIX.Content.Model
 {
-    public class LargeOrder
+    /// <summary>
+    /// 大件运输订单（字段同订单）
+    /// </summary>
+    public class LargeOrder : Order
     {
     }
 }

@@ -1,6 +1,0 @@
-namespace RENVENIX.Content.Service
-{
-    public class WorkClothes
-    {
-    }
-}
