@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NPoco;
 using RENVENIX.Content.Model;
 
 namespace RENVENIX.Content.Service
@@ -10,6 +11,45 @@ namespace RENVENIX.Content.Service
         public Comment GetModelByNo(string orderNo)
         {
             return FirstOrDefault("select * from [Comment] where orderNo=@0", orderNo);
+        }
+
+        /// <summary>
+        /// 后台处理评价：记录处理人、时间、状态和说明，可改内容和星级
+        /// </summary>
+        public bool UpdateCommentStatus(string dealUser, DateTime dealTime, int status, string reason, Guid id, string content, string star)
+        {
+            int value;
+            return Execute("update [Comment] set dealUser=@0, dealTime=@1, status=@2, reason=@3, content=@5, star=case when @6 then @7 else star end where id=@4",
+                dealUser, dealTime, status, reason, id, content, int.TryParse(star, out value), value) > 0;
+        }
+
+        /// <summary>
+        /// 工人平均星级（没有评价时为 5）
+        /// </summary>
+        public decimal GetWorkerStar(Guid id)
+        {
+            return Db.ExecuteScalar<decimal?>("select avg(star) from [Comment] where driverId=@0 and enabled=1", id.ToString()) ?? 5;
+        }
+
+        /// <summary>
+        /// 司机平均星级（没有评价时为 5）
+        /// </summary>
+        public decimal GetDriverStar(Guid id)
+        {
+            return GetWorkerStar(id);
+        }
+
+        /// <summary>
+        /// content 为任意值时只取有文字的评价
+        /// </summary>
+        protected override bool Where(Sql sql, string key, string value)
+        {
+            if (key == "content")
+            {
+                sql.Append("and coalesce(content,'')<>''");
+                return true;
+            }
+            return false;
         }
     }
 }

@@ -1,6 +1,8 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class OrderDyplsapiVoiceResourceService
+    public class OrderDyplsapiVoiceResourceService : ServiceBase<OrderDyplsapiVoiceResource>
     {
     }
 }
