@@ -570,7 +570,7 @@ namespace RENVENIX.Content.Service
 
         public Repository.Page<Order> GetDriverOrderList(string driverId, int pageIndex, int pageSize)
         {
-            return PageOf(pageIndex, pageSize, new Sql("select * from [Order] where businessId=@0 and OrderTypes<>3", driverId), " order by createTime desc");
+            return PageOf(pageIndex, pageSize, new Sql("select * from [Order] where businessId=@0", driverId), " order by createTime desc");
         }
 
         public Repository.Page<Order> GetWorkerOrderList(string workerId, int pageIndex, int pageSize)
