@@ -379,7 +379,7 @@ namespace RENVENIX.Content.Service
 
         #region 推送与消息
         /// <summary>
-        /// 把订单推给出发地附近的司机（记录推送）；未推送过的拼车单进入待抢单并累计组的推送数
+        /// 把订单推给出发地附近的司机（记录推送）；未推送过的拼车单改为 1（待接单）并累计组的推送数
         /// </summary>
         public int PushOrderMsgByDistance(Guid yhId, string orderNo, int pushType)
         {
@@ -401,7 +401,7 @@ namespace RENVENIX.Content.Service
             }
             if (order.isCarGroupOrder == (int)CarGroupOrderEnum.拼车订单 && order.status == (int)Enum.OrderStatus.未处理)
             {
-                Execute("update [Order] set status=@1 where orderNo=@0", orderNo, WaitGrab(order));
+                Execute("update [Order] set status=1 where orderNo=@0", orderNo);
                 Execute("update OrderGroup set pushStatus=pushStatus+1 where id=@0", order.GroupId.ToString());
             }
             return count;
