@@ -10,5 +10,8 @@ namespace RENVENIX.Content.Model
         public Guid id { get; set; }
         public string userId { get; set; }
         public string city { get; set; }
+        public decimal lng { get; set; }
+        public decimal lat { get; set; }
+        public DateTime updateTime { get; set; }
     }
 }

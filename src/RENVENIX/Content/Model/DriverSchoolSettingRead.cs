@@ -11,5 +11,6 @@ namespace RENVENIX.Content.Model
         public string userId { get; set; }
         public Guid schoolSettingId { get; set; }
         public int StudyCount { get; set; }
+        public DateTime createTime { get; set; }
     }
 }
