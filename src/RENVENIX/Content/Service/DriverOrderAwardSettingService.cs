@@ -1,6 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class DriverOrderAwardSettingService
+    public class DriverOrderAwardSettingService : ServiceBase<DriverOrderAwardSetting>
     {
     }
 }
