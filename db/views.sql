@@ -1,1 +1,24 @@
 -- Views the V_* models read; tables come first (db/schema.sql).
+
+-- 车辆档案列表
+create or replace view V_C_CarInfo as
+select i.id, i.driverName, i.tel, i.idCardNum, i.originCity, i.city, i.carType, i.carBrand, i.plateNo, i.carEngineNo,
+  i.carUniqCode, i.status, i.remorks, i.createTime, i.updateTime,
+  d.carPlateRegisterDate, d.carDengPingDate, d.carShangYeXianDate, d.carQiangZhiXianDate
+from C_CarInfo i left join C_CarDateDetail d on d.carId = i.id;
+
+-- 车辆费用列表
+create or replace view V_C_CarCostsDetailInfo as
+select i.id, i.driverName, i.tel, i.plateNo, i.city, i.carType, t.typeName, i.status, i.createTime as C_CarInfo_createTime,
+  c.servicesAmount, c.businessInsuranceAmount, c.compulsoryInsuranceAmount, c.trafficOneSeasonAmount, c.trafficTwoSeasonAmount,
+  c.trafficThreeSeasonAmount, c.trafficFourSeasonAmount, c.discountAmunt, c.arrearageAmount, c.totalAmount
+from C_CarInfo i left join C_CarCostsDetails c on c.carId = i.id left join C_CarType t on t.id = i.carType;
+
+-- 代言人提现申请
+create or replace view V_EndorserWithdraw as
+select w.*, e.name, e.tel from EndorserWithdraw w left join Endorser e on e.id = w.endorserId;
+
+-- 代言人推荐用户（货主）的订单
+create or replace view V_EndorserOrder as
+select o.*, c.endorserId, e.name, e.tel
+from [Order] o join EndorserCorrelation c on c.userId = o.shipperId join Endorser e on e.id = c.endorserId;

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ActivityExchangeAmountSettingService
+    public class ActivityExchangeAmountSettingService : ActivityItemService<ActivityExchangeAmountSetting>
     {
+        public ActivityExchangeAmountSettingService() : base("activityExchangeSettingId")
+        {
+        }
     }
 }

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ActivityExchangeDiscuntSettingService
+    public class ActivityExchangeDiscuntSettingService : ActivityItemService<ActivityExchangeDiscuntSetting>
     {
+        public ActivityExchangeDiscuntSettingService() : base("activityExchangeSettingId")
+        {
+        }
     }
 }

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ActivityExchangeManJianSettingService
+    public class ActivityExchangeManJianSettingService : ActivityItemService<ActivityExchangeManJianSetting>
     {
+        public ActivityExchangeManJianSettingService() : base("activityExchangeSettingId")
+        {
+        }
     }
 }

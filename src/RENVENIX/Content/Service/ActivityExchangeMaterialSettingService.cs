@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ActivityExchangeMaterialSettingService
+    public class ActivityExchangeMaterialSettingService : ActivityItemService<ActivityExchangeMaterialSetting>
     {
+        public ActivityExchangeMaterialSettingService() : base("activityExchangeSettingId")
+        {
+        }
     }
 }

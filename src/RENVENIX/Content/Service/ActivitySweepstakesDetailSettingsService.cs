@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ActivitySweepstakesDetailSettingsService
+    public class ActivitySweepstakesDetailSettingsService : ActivityItemService<ActivitySweepstakesDetailSettings>
     {
+        public ActivitySweepstakesDetailSettingsService() : base("activitySweepstakesSettingsId")
+        {
+        }
     }
 }
