@@ -1,11 +1,343 @@
 -- Written by scripts/schema.py from the model classes; edit the models, not this file.
 create function getdate() returns datetime return now();
+create function iif(c int, a decimal(18,4), b decimal(18,4)) returns decimal(18,4) return if(c, a, b);
+
+create table [ActivityCollaborateSetting] (
+  [id] char(36) not null primary key,
+  [name] text null,
+  [createTime] datetime null
+);
+
+create table [ActivityDiscuntSetting] (
+  [id] char(36) not null primary key,
+  [ActivityGiftPackageSettingId] char(36) null,
+  [cartype] char(36) null,
+  [discount] decimal(18,2) not null default 0,
+  [maxDiscountAmount] decimal(18,2) not null default 0,
+  [startTime] datetime null,
+  [endTime] datetime null,
+  [updateTime] datetime null
+);
+
+create table [ActivityExchangeAmountSetting] (
+  [id] char(36) not null primary key,
+  [activityExchangeSettingId] char(36) null,
+  [amount] decimal(18,2) not null default 0,
+  [isMarkWx] tinyint(1) not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivityExchangeDiscuntSetting] (
+  [id] char(36) not null primary key,
+  [activityExchangeSettingId] char(36) null,
+  [cartype] char(36) null,
+  [discount] decimal(18,2) not null default 0,
+  [maxDiscountAmount] decimal(18,2) not null default 0,
+  [startTime] datetime null,
+  [endTime] datetime null,
+  [intervalDays] int not null default 0,
+  [updateTime] datetime null
+);
+
+create table [ActivityExchangeManJianSetting] (
+  [id] char(36) not null primary key,
+  [activityExchangeSettingId] char(36) null,
+  [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [intervalDays] int not null default 0,
+  [updateTime] datetime null
+);
+
+create table [ActivityExchangeMaterialSetting] (
+  [id] char(36) not null primary key,
+  [activityExchangeSettingId] char(36) null,
+  [name] text null,
+  [count] int not null default 0,
+  [intervalDays] int not null default 0,
+  [maxCount] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivityExchangeRecordLog] (
+  [id] char(36) not null primary key,
+  [activityExchangeSettingId] char(36) null,
+  [userId] char(36) null,
+  [code] text null,
+  [createTime] datetime null
+);
+
+create table [ActivityExchangeSetting] (
+  [id] char(36) not null primary key,
+  [code] text null,
+  [link] text null,
+  [intervalDays] int not null default 0,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivityGiftPackageRecordLog] (
+  [id] char(36) not null primary key,
+  [activityGiftPackageSettingId] char(36) null,
+  [userId] char(36) null,
+  [createTime] datetime null
+);
+
+create table [ActivityGiftPackageSetting] (
+  [id] char(36) not null primary key,
+  [name] text null,
+  [code] text null,
+  [activityCorrelationSettingId] char(36) null,
+  [intervalDays] int not null default 0,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivityManJianSetting] (
+  [id] char(36) not null primary key,
+  [ActivityGiftPackageSettingId] char(36) null,
+  [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [updateTime] datetime null
+);
+
+create table [ActivityShare] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [name] text null,
+  [tel] text null,
+  [province] text null,
+  [areas] text null,
+  [createTime] datetime null
+);
+
+create table [ActivityShareCorrelation] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [shareUserId] char(36) null,
+  [createTime] datetime null
+);
+
+create table [ActivitySweepstakesAmountSetting] (
+  [id] char(36) not null primary key,
+  [ActivitySweepstakesSettingId] char(36) null,
+  [amount] decimal(18,2) not null default 0,
+  [count] int not null default 0,
+  [isMarkWx] tinyint(1) not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivitySweepstakesDetailSettings] (
+  [id] char(36) not null primary key,
+  [activitySweepstakesSettingsId] char(36) null,
+  [activitySweepstakesSettingsItemId] char(36) null,
+  [ratio] decimal(18,2) not null default 0
+);
+
+create table [ActivitySweepstakesDiscuntSetting] (
+  [id] char(36) not null primary key,
+  [ActivitySweepstakesSettingId] char(36) null,
+  [cartype] char(36) null,
+  [discount] decimal(18,2) not null default 0,
+  [maxDiscountAmount] decimal(18,2) not null default 0,
+  [startTime] datetime null,
+  [endTime] datetime null,
+  [count] int not null default 0,
+  [updateTime] datetime null
+);
+
+create table [ActivitySweepstakesManJianSetting] (
+  [id] char(36) not null primary key,
+  [ActivitySweepstakesSettingId] char(36) null,
+  [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [count] int not null default 0,
+  [updateTime] datetime null
+);
+
+create table [ActivitySweepstakesMaterialSetting] (
+  [id] char(36) not null primary key,
+  [ActivitySweepstakesSettingId] char(36) null,
+  [name] text null,
+  [count] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [ActivitySweepstakesRecordLog] (
+  [id] char(36) not null primary key,
+  [activitySweepstakesSettingsId] char(36) null,
+  [activitySweepstakesSettingsItemId] char(36) null,
+  [userId] char(36) null,
+  [isExchange] tinyint(1) not null default 0,
+  [exchageTime] datetime null,
+  [createTime] datetime null
+);
+
+create table [ActivitySweepstakesSettings] (
+  [id] char(36) not null primary key,
+  [code] text null,
+  [intervalDays] int not null default 0,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
 
 create table [Area] (
   [id] char(36) not null primary key,
   [cityId] bigint not null default 0,
   [name] text null,
   [status] int not null default 0
+);
+
+create table [AreaMonitor_Config] (
+  [Id] int not null auto_increment primary key,
+  [City] text null,
+  [DefaultRange] decimal(18,2) not null default 0,
+  [Deposit] decimal(18,2) not null default 0,
+  [OperationMobile] text null,
+  [OperationQrUrl] text null,
+  [IsEnable] tinyint(1) not null default 0,
+  [CreateTime] datetime null
+);
+
+create table [AreaMonitor_Orders] (
+  [Id] int not null auto_increment primary key,
+  [AreaUserId] text null,
+  [OrderNo] text null,
+  [Status] int not null default 0,
+  [CreateTime] datetime null
+);
+
+create table [AreaMonitor_User] (
+  [Id] int not null auto_increment primary key,
+  [UserId] text null,
+  [Name] text null,
+  [Mobile] text null,
+  [City] text null,
+  [Area] text null,
+  [AreaLat] decimal(18,2) not null default 0,
+  [AreaLng] decimal(18,2) not null default 0,
+  [DistributionRange] decimal(18,2) not null default 0,
+  [Status] int not null default 0,
+  [PayStatus] int not null default 0,
+  [Remark] text null,
+  [DisableWithdraw] tinyint(1) not null default 0,
+  [CreateTime] datetime null
+);
+
+create table [BigMoveLog] (
+  [Id] int not null auto_increment primary key,
+  [Mobile] text null,
+  [Name] text null,
+  [City] text null,
+  [Company] text null,
+  [Content] text null,
+  [IsHandle] tinyint(1) not null default 0,
+  [HandlerResult] text null,
+  [CreateTime] datetime null
+);
+
+create table [BusinessCooperation] (
+  [Id] int not null auto_increment primary key,
+  [Mobile] text null,
+  [Name] text null,
+  [City] text null,
+  [Type] text null,
+  [Content] text null,
+  [IsHandler] tinyint(1) not null default 0,
+  [HandlerResult] text null,
+  [CreateTime] datetime null
+);
+
+create table [C_CarBrand] (
+  [id] char(36) not null primary key,
+  [chineseName] text null,
+  [nickName] text null
+);
+
+create table [C_CarConnUser] (
+  [id] char(36) not null primary key,
+  [carId] char(36) null,
+  [userName] text null,
+  [userTel] text null,
+  [relationship] text null,
+  [remorks] text null
+);
+
+create table [C_CarCostsDetails] (
+  [id] char(36) not null primary key,
+  [carId] char(36) null,
+  [servicesAmount] decimal(18,2) null,
+  [businessInsuranceAmount] decimal(18,2) null,
+  [compulsoryInsuranceAmount] decimal(18,2) null,
+  [trafficOneSeasonAmount] decimal(18,2) null,
+  [trafficTwoSeasonAmount] decimal(18,2) null,
+  [trafficThreeSeasonAmount] decimal(18,2) null,
+  [trafficFourSeasonAmount] decimal(18,2) null,
+  [discountAmunt] decimal(18,2) null,
+  [arrearageAmount] decimal(18,2) null,
+  [totalAmount] decimal(18,2) null
+);
+
+create table [C_CarDateDetail] (
+  [id] char(36) not null primary key,
+  [carId] char(36) null,
+  [carPlateRegisterDate] datetime null,
+  [carDengPingDate] datetime null,
+  [carShangYeXianDate] datetime null,
+  [carQiangZhiXianDate] datetime null
+);
+
+create table [C_CarImageDetail] (
+  [id] char(36) not null primary key,
+  [carId] char(36) null,
+  [imgIdCard] text null,
+  [imgIdCard2] text null,
+  [imgJiaShiZheng] text null,
+  [imgCertificate] text null,
+  [imgXinShiZheng] text null,
+  [imgDengJiZheng] text null,
+  [imgQingZhiBaoDan] text null,
+  [imgShangXianBaoDan] text null
+);
+
+create table [C_CarInfo] (
+  [id] char(36) not null primary key,
+  [driverName] text null,
+  [tel] text null,
+  [idCardNum] text null,
+  [originCity] text null,
+  [city] text null,
+  [carType] char(36) null,
+  [carBrand] char(36) null,
+  [carCode] text null,
+  [plateNo] text null,
+  [carEngineNo] text null,
+  [carUniqCode] text null,
+  [status] int not null default 0,
+  [remorks] text null,
+  [createTime] datetime null,
+  [updateTime] datetime null
+);
+
+create table [C_CarInsuranceRecord] (
+  [id] char(36) not null primary key,
+  [carId] char(36) null,
+  [content] text null,
+  [contentPicture] char(36) null,
+  [contentPicture1] char(36) null,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [C_CarResources] (
+  [id] char(36) not null primary key,
+  [path] text null,
+  [createTime] datetime null
+);
+
+create table [C_CarType] (
+  [id] char(36) not null primary key,
+  [typeCode] int not null default 0,
+  [typeName] text null
 );
 
 create table [CarTypeDictionary] (
@@ -18,8 +350,17 @@ create table [CarTypeDictionary] (
 create table [Comment] (
   [id] char(36) not null primary key,
   [orderNo] text null,
+  [shipperId] text null,
+  [driverId] text null,
+  [carType] int not null default 0,
   [star] int not null default 0,
   [content] text null,
+  [pics] text null,
+  [reason] text null,
+  [dealUser] text null,
+  [dealTime] datetime null,
+  [status] int not null default 0,
+  [enabled] int not null default 0,
   [createTime] datetime null
 );
 
@@ -32,17 +373,369 @@ create table [Device] (
   [Flag] text null
 );
 
+create table [DriverAwardRecord] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [name] text null,
+  [tel] text null,
+  [awardAmount] decimal(18,2) not null default 0,
+  [totalBalance] decimal(18,2) not null default 0,
+  [applyStatus] int not null default 0,
+  [dealStatus] int not null default 0,
+  [dealTime] datetime null,
+  [reason] text null,
+  [remark] text null,
+  [createTime] datetime null
+);
+
+create table [DriverAwardSettting] (
+  [id] char(36) not null primary key,
+  [areaId] text null,
+  [carTypeId] char(36) null,
+  [awardAmount] decimal(18,2) not null default 0,
+  [status] int not null default 0,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [DriverBonus] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [orderNo] text null,
+  [evaluateStar] int not null default 0,
+  [amount] decimal(18,2) not null default 0,
+  [finishedTime] datetime null
+);
+
+create table [DriverCollerUserRecord] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [collerUser] text null,
+  [collerTime] datetime null,
+  [status] int not null default 0,
+  [remorks] text null
+);
+
+create table [DriverInviteAccountLog] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [amount] decimal(18,2) not null default 0,
+  [totalBalance] decimal(18,2) not null default 0,
+  [type] int not null default 0,
+  [applyStatus] int not null default 0,
+  [dealStatus] int not null default 0,
+  [dealTime] datetime null,
+  [reason] text null,
+  [createTime] datetime null
+);
+
+create table [DriverInviteCorrelation] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [inviteUserId] char(36) null,
+  [uniqCode] text null,
+  [createTime] datetime null
+);
+
+create table [DriverInviteRecord] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [trainTime] datetime null,
+  [trainArea] int not null default 0,
+  [trainTempMessageType] int not null default 0,
+  [trainTempMessageContent] text null,
+  [status] int not null default 0,
+  [errorType] int not null default 0,
+  [errorMessage] text null,
+  [invateUser] text null,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [DriverInviteSetting] (
+  [id] char(36) not null primary key,
+  [areaId] text null,
+  [carTypeId] char(36) null,
+  [amount] decimal(18,2) not null default 0,
+  [finishedOrderAmount] decimal(18,2) not null default 0,
+  [finishedOrderCount] int not null default 0,
+  [status] int not null default 0,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [DriverOrderAwardSetting] (
+  [id] char(36) not null primary key,
+  [areaId] int not null default 0,
+  [carTypeId] char(36) null,
+  [finishedOrderCount] int not null default 0,
+  [awardAmount] decimal(18,2) not null default 0,
+  [status] int not null default 0,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
 create table [DriverPoint] (
   [id] char(36) not null primary key,
   [userId] text null,
-  [city] text null
+  [city] text null,
+  [lng] decimal(18,2) not null default 0,
+  [lat] decimal(18,2) not null default 0,
+  [updateTime] datetime null
+);
+
+create table [DriverRanking] (
+  [id] char(36) not null primary key,
+  [driverId] char(36) null,
+  [driverName] text null,
+  [driverTel] text null,
+  [areaName] text null,
+  [finishOrderCount] int not null default 0,
+  [fiveStarOrderCount] int not null default 0,
+  [orderSalary] decimal(18,2) not null default 0,
+  [insertTime] datetime null
+);
+
+create table [DriverSchoolSetting] (
+  [id] char(36) not null primary key,
+  [title] text null,
+  [picture] text null,
+  [type] int not null default 0,
+  [location] int not null default 0,
+  [sortId] int not null default 0,
+  [content] text null,
+  [contents] text null,
+  [remorks] text null,
+  [createTime] datetime null,
+  [updateTime] datetime null
 );
 
 create table [DriverSchoolSettingRead] (
   [id] char(36) not null primary key,
   [userId] text null,
   [schoolSettingId] char(36) null,
-  [StudyCount] int not null default 0
+  [StudyCount] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [DriverSignInRecord] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [inviteId] char(36) null,
+  [signInArea] int not null default 0,
+  [signInTime] datetime null,
+  [status] int not null default 0,
+  [signInUser] text null,
+  [remorks] text null
+);
+
+create table [DriverValidateHistoryRecord] (
+  [id] char(36) not null primary key,
+  [driverId] char(36) null,
+  [driverValidateSettingId] char(36) null,
+  [resourcesPictureId] char(36) null,
+  [validatePictureId] char(36) null,
+  [status] int not null default 0,
+  [statusMsg] text null,
+  [remorks] text null,
+  [insertTime] datetime null
+);
+
+create table [DriverValidateSetting] (
+  [id] char(36) not null primary key,
+  [areaId] text null,
+  [carTypeId] text null,
+  [resourcesPictureId] char(36) null,
+  [resourcesPictureId2] char(36) null,
+  [resourcesPictureId3] char(36) null,
+  [startValidateTime] datetime null,
+  [endValidateTime] datetime null,
+  [status] int not null default 0,
+  [remorks] text null,
+  [systemNote] text null,
+  [notifly] text null,
+  [createTime] datetime null,
+  [updateTime] datetime null
+);
+
+create table [DriverVehicleChangeRecord] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [oldCarType] int not null default 0,
+  [newCarType] int not null default 0,
+  [oldCarNo] text null,
+  [newCarNo] text null,
+  [status] int not null default 0,
+  [createTime] datetime null,
+  [updateTime] datetime null
+);
+
+create table [DriverWorkSetting] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [startTime] text null,
+  [endTime] text null,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [EmployApply] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [workerId] char(36) null,
+  [workerName] text null,
+  [workerTel] text null,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [EmployOrder] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [title] text null,
+  [city] text null,
+  [shipperId] char(36) null,
+  [shipperName] text null,
+  [shipperTel] text null,
+  [workerType] int not null default 0,
+  [workerTypeId] char(36) null,
+  [workerTypeName] text null,
+  [employType] int not null default 0,
+  [recruitType] text null,
+  [recruitTime] text null,
+  [unitName] text null,
+  [salary] decimal(18,2) not null default 0,
+  [labels] text null,
+  [addressTitle] text null,
+  [detailAddress] text null,
+  [lng] decimal(18,2) not null default 0,
+  [lat] decimal(18,2) not null default 0,
+  [browseCount] int not null default 0,
+  [applyCount] int not null default 0,
+  [terminalType] int not null default 0,
+  [remark] text null,
+  [status] int not null default 0,
+  [createTime] datetime null,
+  [endTime] datetime null,
+  [finishTime] datetime null
+);
+
+create table [Endorser] (
+  [id] char(36) not null primary key,
+  [name] text null,
+  [tel] text null,
+  [uniqcode] text null,
+  [city] text null,
+  [professionId] char(36) null,
+  [isLock] tinyint(1) not null default 0,
+  [flag] text null,
+  [totalAmount] decimal(18,2) not null default 0,
+  [createTime] datetime null
+);
+
+create table [EndorserCorrelation] (
+  [id] char(36) not null primary key,
+  [endorserId] char(36) null,
+  [userId] char(36) null,
+  [createTime] datetime null
+);
+
+create table [EndorserDictionary] (
+  [Id] char(36) not null primary key,
+  [value] text null
+);
+
+create table [EndorserWithdraw] (
+  [id] char(36) not null primary key,
+  [endorserId] char(36) null,
+  [amount] decimal(18,2) not null default 0,
+  [totalBalance] decimal(18,2) not null default 0,
+  [onAmount] decimal(18,2) not null default 0,
+  [offAmount] decimal(18,2) not null default 0,
+  [bankName] text null,
+  [bankNo] text null,
+  [bankUser] text null,
+  [applyStatus] int not null default 0,
+  [dealStatus] int not null default 0,
+  [remarks] text null,
+  [dealTime] datetime null,
+  [createTime] datetime null
+);
+
+create table [FriendApply] (
+  [id] char(36) not null primary key,
+  [userId] char(36) null,
+  [friendId] char(36) null,
+  [province] text null,
+  [city] text null,
+  [village] text null,
+  [status] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [LargeOrder] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [OrderTypes] int not null default 0,
+  [bookType] int not null default 0,
+  [status] int not null default 0,
+  [cancelStatus] int not null default 0,
+  [cancelRemarks] text null,
+  [areaName] text null,
+  [channel] text null,
+  [TerminalType] int not null default 0,
+  [shipperId] text null,
+  [shipperTel] text null,
+  [yhId] char(36) null,
+  [yhName] text null,
+  [yhTel] text null,
+  [businessId] text null,
+  [grName] text null,
+  [grType] int not null default 0,
+  [carNo] text null,
+  [enterpriseId] text null,
+  [isCarGroupOrder] int not null default 0,
+  [GroupId] char(36) null,
+  [MoveHomeType] int not null default 0,
+  [CanServicesPeopleCount] int not null default 0,
+  [startAddress] text null,
+  [stopAddress] text null,
+  [endAddress] text null,
+  [StartAddressesLat] decimal(18,2) not null default 0,
+  [StartAddressesLng] decimal(18,2) not null default 0,
+  [EndAddressesLat] decimal(18,2) not null default 0,
+  [EndAddressesLng] decimal(18,2) not null default 0,
+  [totalDistance] decimal(18,2) not null default 0,
+  [initOnePrice] decimal(18,2) not null default 0,
+  [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [isPay] int not null default 0,
+  [payType] int null,
+  [transNo] text null,
+  [bookTime] datetime null,
+  [createTime] datetime null,
+  [snapTime] datetime null,
+  [serviceTime] datetime null,
+  [serviceCompletedTime] datetime null,
+  [payTime] datetime null,
+  [finishTime] datetime null,
+  [remark] text null,
+  [remark2] text null,
+  [changeStatusNote] text null,
+  [survivalState] int not null default 0,
+  [survivalRemark] text null,
+  [ReasonType] int not null default 0,
+  [LockStatus] int not null default 0,
+  [IsMatchOrder] int not null default 0,
+  [FollowOrder] int not null default 0,
+  [OffLine] int not null default 0,
+  [reviewStatus] int not null default 0,
+  [FollowUser] text null,
+  [TelRecord] text null,
+  [OrderFeatureDic] text null,
+  [WorkerPic] text null,
+  [supplyNotePic] text null,
+  [evaluateID] char(36) null
 );
 
 create table [Manager] (
@@ -88,6 +781,23 @@ create table [ManagerSetttings] (
   [openEndTime] time null
 );
 
+create table [Message] (
+  [id] char(36) not null primary key,
+  [title] text null,
+  [content] text null,
+  [messageType] int not null default 0,
+  [getType] int not null default 0,
+  [sendType] int not null default 0,
+  [userId] char(36) null,
+  [orderNo] text null,
+  [orderTypes] int not null default 0,
+  [carcodes] text null,
+  [citys] text null,
+  [link] text null,
+  [topMsg] int not null default 0,
+  [createTime] datetime null
+);
+
 create table [Navigation] (
   [id] int not null auto_increment primary key,
   [parent_id] int not null default 0,
@@ -99,16 +809,319 @@ create table [Navigation] (
   [action_type] text null
 );
 
+create table [NoOpenOrder] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [OrderTypes] int not null default 0,
+  [bookType] int not null default 0,
+  [status] int not null default 0,
+  [cancelStatus] int not null default 0,
+  [cancelRemarks] text null,
+  [areaName] text null,
+  [channel] text null,
+  [TerminalType] int not null default 0,
+  [shipperId] text null,
+  [shipperTel] text null,
+  [yhId] char(36) null,
+  [yhName] text null,
+  [yhTel] text null,
+  [businessId] text null,
+  [grName] text null,
+  [grType] int not null default 0,
+  [carNo] text null,
+  [enterpriseId] text null,
+  [isCarGroupOrder] int not null default 0,
+  [GroupId] char(36) null,
+  [MoveHomeType] int not null default 0,
+  [CanServicesPeopleCount] int not null default 0,
+  [startAddress] text null,
+  [stopAddress] text null,
+  [endAddress] text null,
+  [StartAddressesLat] decimal(18,2) not null default 0,
+  [StartAddressesLng] decimal(18,2) not null default 0,
+  [EndAddressesLat] decimal(18,2) not null default 0,
+  [EndAddressesLng] decimal(18,2) not null default 0,
+  [totalDistance] decimal(18,2) not null default 0,
+  [initOnePrice] decimal(18,2) not null default 0,
+  [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [isPay] int not null default 0,
+  [payType] int null,
+  [transNo] text null,
+  [bookTime] datetime null,
+  [createTime] datetime null,
+  [snapTime] datetime null,
+  [serviceTime] datetime null,
+  [serviceCompletedTime] datetime null,
+  [payTime] datetime null,
+  [finishTime] datetime null,
+  [remark] text null,
+  [remark2] text null,
+  [changeStatusNote] text null,
+  [survivalState] int not null default 0,
+  [survivalRemark] text null,
+  [ReasonType] int not null default 0,
+  [LockStatus] int not null default 0,
+  [IsMatchOrder] int not null default 0,
+  [FollowOrder] int not null default 0,
+  [OffLine] int not null default 0,
+  [reviewStatus] int not null default 0,
+  [FollowUser] text null,
+  [TelRecord] text null,
+  [OrderFeatureDic] text null,
+  [WorkerPic] text null,
+  [supplyNotePic] text null,
+  [evaluateID] char(36) null
+);
+
+create table [Noticetbl] (
+  [id] char(36) not null primary key,
+  [title] text null,
+  [intro] text null,
+  [type] int not null default 0,
+  [userType] int not null default 0,
+  [sortId] int not null default 0,
+  [createTime] datetime null
+);
+
 create table [Order] (
   [id] char(36) not null primary key,
   [orderNo] text null,
   [OrderTypes] int not null default 0,
+  [bookType] int not null default 0,
   [status] int not null default 0,
   [cancelStatus] int not null default 0,
+  [cancelRemarks] text null,
   [areaName] text null,
+  [channel] text null,
+  [TerminalType] int not null default 0,
   [shipperId] text null,
+  [shipperTel] text null,
+  [yhId] char(36) null,
+  [yhName] text null,
+  [yhTel] text null,
   [businessId] text null,
+  [grName] text null,
+  [grType] int not null default 0,
+  [carNo] text null,
+  [enterpriseId] text null,
+  [isCarGroupOrder] int not null default 0,
+  [GroupId] char(36) null,
+  [MoveHomeType] int not null default 0,
+  [CanServicesPeopleCount] int not null default 0,
+  [startAddress] text null,
+  [stopAddress] text null,
+  [endAddress] text null,
+  [StartAddressesLat] decimal(18,2) not null default 0,
+  [StartAddressesLng] decimal(18,2) not null default 0,
+  [EndAddressesLat] decimal(18,2) not null default 0,
+  [EndAddressesLng] decimal(18,2) not null default 0,
+  [totalDistance] decimal(18,2) not null default 0,
+  [initOnePrice] decimal(18,2) not null default 0,
   [totalAmount] decimal(18,2) not null default 0,
+  [discountAmount] decimal(18,2) not null default 0,
+  [isPay] int not null default 0,
+  [payType] int null,
+  [transNo] text null,
+  [bookTime] datetime null,
+  [createTime] datetime null,
+  [snapTime] datetime null,
+  [serviceTime] datetime null,
+  [serviceCompletedTime] datetime null,
+  [payTime] datetime null,
+  [finishTime] datetime null,
+  [remark] text null,
+  [remark2] text null,
+  [changeStatusNote] text null,
+  [survivalState] int not null default 0,
+  [survivalRemark] text null,
+  [ReasonType] int not null default 0,
+  [LockStatus] int not null default 0,
+  [IsMatchOrder] int not null default 0,
+  [FollowOrder] int not null default 0,
+  [OffLine] int not null default 0,
+  [reviewStatus] int not null default 0,
+  [FollowUser] text null,
+  [TelRecord] text null,
+  [OrderFeatureDic] text null,
+  [WorkerPic] text null,
+  [supplyNotePic] text null,
+  [evaluateID] char(36) null
+);
+
+create table [OrderDictionary] (
+  [id] char(36) not null primary key,
+  [uniqId] char(36) null,
+  [type] int not null default 0,
+  [value] text null,
+  [userType] int not null default 0,
+  [sortId] int not null default 0,
+  [flag] text null,
+  [areas] text null,
+  [status] int not null default 0,
+  [star] int not null default 0,
+  [correspSouce] decimal(18,2) not null default 0,
+  [reasonType] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [OrderDyplsapiVoiceResource] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [downloadUrl] text null,
+  [saveUrl] text null,
+  [isDownload] tinyint(1) not null default 0,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [OrderEstimate] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [estimateDistance] decimal(18,2) not null default 0,
+  [estimateAmount] decimal(18,2) not null default 0,
+  [estimateMinutes] int not null default 0,
+  [content] text null,
+  [createTime] datetime null
+);
+
+create table [OrderGroup] (
+  [id] char(36) not null primary key,
+  [title] text null,
+  [areaName] text null,
+  [carType] int not null default 0,
+  [carCount] int not null default 0,
+  [pushStatus] int not null default 0,
+  [status] int not null default 0,
+  [totalAmount] decimal(18,2) not null default 0,
+  [startAddress] text null,
+  [startTitle] text null,
+  [startlat] decimal(18,2) not null default 0,
+  [startlng] decimal(18,2) not null default 0,
+  [stopAddress] text null,
+  [stopTitle] text null,
+  [stoplat] decimal(18,2) not null default 0,
+  [stoplng] decimal(18,2) not null default 0,
+  [endAddress] text null,
+  [endTitle] text null,
+  [endlat] decimal(18,2) not null default 0,
+  [endlng] decimal(18,2) not null default 0,
+  [remark] text null,
+  [isPay] tinyint(1) not null default 0,
+  [payRemorks] text null,
+  [createTime] datetime null
+);
+
+create table [OrderInfoAnalysis] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [dictionaryId] char(36) null,
+  [type] int not null default 0,
+  [insertTime] datetime null
+);
+
+create table [OrderItem] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [type] int not null default 0,
+  [title] text null,
+  [address] text null,
+  [lat] decimal(18,2) not null default 0,
+  [lng] decimal(18,2) not null default 0,
+  [sortId] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [OrderLocation] (
+  [id] char(36) not null primary key,
+  [userId] text null,
+  [lat] decimal(18,2) not null default 0,
+  [lng] decimal(18,2) not null default 0,
+  [course] decimal(18,2) not null default 0,
+  [speed] decimal(18,2) not null default 0,
+  [insertTime] datetime null
+);
+
+create table [OrderPackage] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [packageId] char(36) null,
+  [count] int not null default 0,
+  [createTime] datetime null
+);
+
+create table [OrderPackageInput] (
+  [Id] char(36) not null primary key,
+  [Count] int not null default 0
+);
+
+create table [OrderPrivacyPoolSetting] (
+  [id] char(36) not null primary key,
+  [telNum] text null,
+  [poolKey] text null,
+  [telType] int not null default 0,
+  [status] text null,
+  [area] text null,
+  [remorks] text null,
+  [payTime] datetime null,
+  [createTime] datetime null
+);
+
+create table [OrderPrivacyVoiceResource] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [downloadUrl] text null,
+  [saveUrl] text null,
+  [isDownload] tinyint(1) not null default 0,
+  [remorks] text null,
+  [createTime] datetime null
+);
+
+create table [OrderStopAddressInfo] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [title] text null,
+  [address] text null,
+  [lat] decimal(18,2) not null default 0,
+  [lng] decimal(18,2) not null default 0,
+  [sortId] int not null default 0,
+  [arriveTime] datetime null,
+  [createTime] datetime null
+);
+
+create table [OrderTransactionLog] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [transactionNo] text null,
+  [outno] text null,
+  [status] int not null default 0,
+  [payAmount] decimal(18,2) null,
+  [flag] text null,
+  [cartypeIds] text null,
+  [ordertypes] int not null default 0,
+  [sku] text null,
+  [isRefund] tinyint(1) not null default 0,
+  [refundTime] datetime null,
+  [insertTime] datetime null
+);
+
+create table [OrderViolationLog] (
+  [Id] int not null auto_increment primary key,
+  [OrderNo] text null,
+  [UserId] text null,
+  [Mobile] text null,
+  [Content] text null,
+  [IsHandle] tinyint(1) not null default 0,
+  [HandleResult] text null,
+  [HandleTime] datetime null,
+  [CreateTime] datetime null
+);
+
+create table [PhotoRecord] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [PictureId] char(36) null,
+  [backOrderPic] text null,
   [createTime] datetime null
 );
 
@@ -119,9 +1132,67 @@ create table [Picture] (
   [createTime] datetime null
 );
 
+create table [PushOrderRecordLog] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [userId] text null,
+  [mobileId] text null,
+  [pushType] int not null default 0,
+  [range] int not null default 0,
+  [distance] decimal(18,2) not null default 0,
+  [createTime] datetime null
+);
+
 create table [Setting] (
   [id] varchar(64) not null primary key,
   [value] text null
+);
+
+create table [SnapOrderTbl] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [userId] text null,
+  [OrderTypes] int not null default 0,
+  [lng] decimal(18,2) not null default 0,
+  [lat] decimal(18,2) not null default 0,
+  [distance] decimal(18,2) not null default 0,
+  [createTime] datetime null
+);
+
+create table [Stevedore] (
+  [id] char(36) not null primary key,
+  [name] text null,
+  [tel] text null,
+  [city] text null,
+  [carType] int not null default 0,
+  [avatar] text null,
+  [ImgHealthCard] text null,
+  [ImgIdCard] text null,
+  [ImgIdCardInHand] text null,
+  [isLock] tinyint(1) not null default 0,
+  [status] int not null default 0,
+  [statusMsg] text null,
+  [baseInfoStatus] int not null default 0,
+  [baseInfoStatusMsg] text null,
+  [bondStatus] int not null default 0,
+  [bondStatusMsg] text null,
+  [trainStatus] int not null default 0,
+  [trainStatusMsg] text null,
+  [createTime] datetime null,
+  [updateTime] datetime null
+);
+
+create table [TimingMessage] (
+  [id] char(36) not null primary key,
+  [content] text null,
+  [getType] int not null default 0,
+  [sendType] int not null default 0,
+  [areaName] text null,
+  [carCode] text null,
+  [sendTime] datetime null,
+  [status] int not null default 0,
+  [remorks] text null,
+  [insertTime] datetime null
 );
 
 create table [UserBusiness] (
@@ -130,6 +1201,16 @@ create table [UserBusiness] (
   [tel] text null,
   [city] text null,
   [createTime] datetime null
+);
+
+create table [UserDialog] (
+  [Id] int not null auto_increment primary key,
+  [UserMobile] text null,
+  [Title] text null,
+  [Content] text null,
+  [IsHandle] tinyint(1) not null default 0,
+  [HandleResult] text null,
+  [CreateTime] datetime null
 );
 
 create table [UserPoint] (
@@ -169,6 +1250,56 @@ create table [UserWorker] (
   [createTime] datetime null
 );
 
+create table [VirtualMobileCallLog] (
+  [id] char(36) not null primary key,
+  [orderNo] text null,
+  [callId] text null,
+  [phoneNo] text null,
+  [secretNo] text null,
+  [peerNo] text null,
+  [status] int not null default 0,
+  [startTime] datetime null,
+  [releaseTime] datetime null,
+  [callSeconds] int not null default 0,
+  [recordUrl] text null,
+  [createTime] datetime null
+);
+
+create table [WorkClothes] (
+  [Id] int not null auto_increment primary key,
+  [Name] text null,
+  [CoverImage] text null,
+  [InfoImageList] text null,
+  [OriginalPrice] decimal(18,2) not null default 0,
+  [DiscountPrice] decimal(18,2) not null default 0,
+  [SkuList] text null,
+  [OneUserMaxBuyCount] int not null default 0,
+  [Sort] int not null default 0,
+  [IsEnable] tinyint(1) not null default 0,
+  [IsDelete] tinyint(1) not null default 0,
+  [CreateTime] datetime null
+);
+
+create table [WorkClothesOrder] (
+  [Id] int not null auto_increment primary key,
+  [OrderNo] text null,
+  [UserId] text null,
+  [UserType] int not null default 0,
+  [Name] text null,
+  [Mobile] text null,
+  [Address] text null,
+  [ClothesId] int not null default 0,
+  [ClothesName] text null,
+  [Sku] text null,
+  [Count] int not null default 0,
+  [Amount] decimal(18,2) not null default 0,
+  [TransactionNo] text null,
+  [PayStatus] int not null default 0,
+  [PayTime] datetime null,
+  [CheckStatus] int not null default 0,
+  [CreateTime] datetime null
+);
+
 create table [WorkerPoint] (
   [id] char(36) not null primary key,
   [userId] text null,
@@ -196,4 +1327,13 @@ create table [WorkerVIPSnapBuyLog] (
   [amount] decimal(18,2) not null default 0,
   [status] int not null default 0,
   [createTime] datetime null
+);
+
+create table [WxMessage] (
+  [Id] int not null auto_increment primary key,
+  [FromUserName] text null,
+  [Message] text null,
+  [Reply] text null,
+  [CreateDate] text null,
+  [CreateTime] datetime null
 );

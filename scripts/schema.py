@@ -41,7 +41,8 @@ def all_props(name):
     return (all_props(base) if base in classes else []) + c['props']
 
 out = ['-- Written by scripts/schema.py from the model classes; edit the models, not this file.',
-       'create function getdate() returns datetime return now();', '']
+       'create function getdate() returns datetime return now();',
+       'create function iif(c int, a decimal(18,4), b decimal(18,4)) returns decimal(18,4) return if(c, a, b);', '']
 for name in sorted(classes, key=str.lower):
     props = all_props(name)
     key = next((p for p in props if p[1].lower() == 'id'), None)

@@ -1,5 +1,7 @@
 using System;
 using System.Configuration;
+using System.Data.Common;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using MySql.Data.MySqlClient;
 using NPoco;
@@ -14,7 +16,12 @@ namespace RENVENIX.Repository
     {
         private static readonly DatabaseFactory factory = DatabaseFactory.Config(x =>
         {
-            x.UsingDatabase(() => new Database(ConfigurationManager.ConnectionStrings["RENVENIX"].ConnectionString, DatabaseType.MySQL, MySqlClientFactory.Instance));
+            x.UsingDatabase(() =>
+            {
+                var db = new Database(ConfigurationManager.ConnectionStrings["RENVENIX"].ConnectionString, DatabaseType.MySQL, MySqlClientFactory.Instance);
+                db.Interceptors.Add(new SqlServerDialect());
+                return db;
+            });
             x.WithFluentConfig(FluentMappingConfiguration.Scan(s =>
             {
                 s.Assembly(typeof(DbHelper).Assembly);
@@ -24,12 +31,28 @@ namespace RENVENIX.Repository
                 s.PrimaryKeysAutoIncremented(t => KeyOf(t) != null && (KeyOf(t).PropertyType == typeof(int) || KeyOf(t).PropertyType == typeof(long)));
                 // 只映射简单类型的属性，导航用的对象属性不是列
                 s.Columns.IgnoreWhere(m => m is PropertyInfo p && !IsColumnType(p.PropertyType));
+                s.Columns.ResultWhere(m => m.GetCustomAttributes(typeof(ResultColumnAttribute), true).Length > 0);
             }));
         });
 
         public static Database CurrentDb
         {
             get { return factory.GetDatabase(); }
+        }
+
+        /// <summary>
+        /// SQL Server 写法里 MariaDB 不认的：省略 from 的 delete
+        /// </summary>
+        private class SqlServerDialect : IExecutingInterceptor
+        {
+            public void OnExecutingCommand(IDatabase database, DbCommand cmd)
+            {
+                cmd.CommandText = Regex.Replace(cmd.CommandText, @"^\s*delete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase);
+            }
+
+            public void OnExecutedCommand(IDatabase database, DbCommand cmd)
+            {
+            }
         }
 
         /// <summary>

@@ -78,21 +78,21 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 保存：主键已有记录则更新，否则新增（Guid 主键为空时先生成）
+        /// 保存：主键已有记录则更新，否则新增（Guid 主键为空时先生成）；按对象自己的模型类型存
         /// </summary>
         public virtual object Save(object model)
         {
             var db = Db;
-            PropertyInfo key = DbHelper.KeyOf(typeof(T));
+            PropertyInfo key = DbHelper.KeyOf(model.GetType());
             if (key != null && key.PropertyType == typeof(Guid) && (Guid)key.GetValue(model) == Guid.Empty)
             {
                 key.SetValue(model, Guid.NewGuid());
             }
-            if (key != null && !db.IsNew((T)model) && db.Update(model) > 0)
+            if (key != null && !db.IsNew(model) && db.Update(model) > 0)
             {
                 return key.GetValue(model);
             }
-            return db.Insert((T)model);
+            return db.Insert(model);
         }
 
         public virtual object Insert(T model)
