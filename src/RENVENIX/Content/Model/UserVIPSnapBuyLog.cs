@@ -3,7 +3,7 @@ using System;
 namespace RENVENIX.Content.Model
 {
     /// <summary>
-    /// VIP 购买记录
+    /// 司机抢单会费购买记录；status 1 已支付
     /// </summary>
     public class UserVIPSnapBuyLog
     {
@@ -11,6 +11,7 @@ namespace RENVENIX.Content.Model
         public string userId { get; set; }
         public decimal amount { get; set; }
         public int status { get; set; }
+        public int serviceDays { get; set; }
         public DateTime createTime { get; set; }
     }
 }
