@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class DiscountGroupService
+    /// <summary>
+    /// 优惠券组合
+    /// </summary>
+    public class DiscountGroupService : ServiceBase<DiscountGroup>
     {
     }
 }

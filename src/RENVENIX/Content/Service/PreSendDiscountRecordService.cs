@@ -1,6 +1,15 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class PreSendDiscountRecordService
+    /// <summary>
+    /// 待审核的发券申请；审核通过后由 UserDiscountService.GainDiscount 发券
+    /// </summary>
+    public class PreSendDiscountRecordService : ServiceBase<PreSendDiscountRecord>
     {
+        public void Add(PreSendDiscountRecord model)
+        {
+            Insert(model);
+        }
     }
 }

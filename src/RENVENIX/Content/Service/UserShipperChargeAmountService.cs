@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class UserShipperChargeAmountService
+    /// <summary>
+    /// 货主充值金额档位
+    /// </summary>
+    public class UserShipperChargeAmountService : ServiceBase<UserShipperChargeAmount>
     {
     }
 }

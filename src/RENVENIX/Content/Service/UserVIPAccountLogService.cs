@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NPoco;
 using RENVENIX.Content.Model;
 
 namespace RENVENIX.Content.Service
@@ -21,6 +22,33 @@ namespace RENVENIX.Content.Service
         public decimal GeWorkerMonthVipAmount(DateTime start, DateTime end)
         {
             return Db.ExecuteScalar<decimal?>("select sum(amount) from [UserVIPAccountLog] where status=1 and createTime>=@0 and createTime<@1", start, end) ?? 0;
+        }
+
+        /// <summary>
+        /// 符合条件的已支付会员费合计
+        /// </summary>
+        public decimal GetPlatformDriverUserVipIncome(Dictionary<string, string> where)
+        {
+            return Sum(1, where);
+        }
+
+        /// <summary>
+        /// name 用户姓名或电话；star/end 时间；city 支付时所在城市（前缀）；cartype 司机车型编码
+        /// </summary>
+        protected override bool Where(Sql sql, string key, string value)
+        {
+            if (key == "city")
+            {
+                sql.Append("and city like @0", value + "%");
+                return true;
+            }
+            return MoneyFilter.Member(sql, key, value, true);
+        }
+
+        private decimal Sum(int status, Dictionary<string, string> where)
+        {
+            var sql = MoneyFilter.Apply<UserVIPAccountLog>(new Sql("select sum(amount) from [UserVIPAccountLog] where status=@0", status), where, Where);
+            return Db.ExecuteScalar<decimal?>(sql) ?? 0;
         }
     }
 }
