@@ -1,6 +1,16 @@
+using System;
+
 namespace RENVENIX.Content.Model
 {
+    /// <summary>
+    /// 视图：工人各等级的达标标准
+    /// </summary>
     public class V_WorkerLeavelInfoStandard
     {
+        public Guid UserLeavel_id { get; set; }
+        public string UserLeavel_leavelName { get; set; }
+        public int UserLeavel_sortId { get; set; }
+        public int orderCount { get; set; }
+        public decimal star { get; set; }
     }
 }
