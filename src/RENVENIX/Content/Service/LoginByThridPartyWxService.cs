@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class LoginByThridPartyWxService
+    /// <summary>
+    /// 第三方登录绑定：GetModel(用户 id)
+    /// </summary>
+    public class LoginByThridPartyWxService : ServiceBase<LoginByThridPartyWx>
     {
     }
 }

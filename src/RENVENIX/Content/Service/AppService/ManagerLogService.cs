@@ -18,18 +18,7 @@ namespace RENVENIX.Content.Service
             /// </summary>
             public static int Add(int userId, string userName, string actionType, string remark, string contentKey, int category)
             {
-                var log = new ManagerLog
-                {
-                    user_id = userId,
-                    user_name = userName,
-                    action_type = actionType,
-                    remark = remark,
-                    content_key = contentKey,
-                    category = category,
-                    user_ip = RENVENIX.Common.DTRequest.GetIP(),
-                    add_time = DateTime.Now
-                };
-                return Convert.ToInt32(DbHelper.CurrentDb.Insert(log));
+                return new RENVENIX.Content.Service.ManagerLogService().Add(userId, userName, actionType, remark, contentKey, category);
             }
         }
     }

@@ -13,6 +13,11 @@ namespace RENVENIX.Content.Service
     {
         public static class ManagerService
         {
+            public static Manager GetModel(int id)
+            {
+                return DbHelper.CurrentDb.FirstOrDefault<Manager>("select * from [Manager] where id=@0", id);
+            }
+
             public static Manager GetModel(string userName)
             {
                 return DbHelper.CurrentDb.FirstOrDefault<Manager>("select * from [Manager] where user_name=@0", userName);

@@ -17,6 +17,16 @@ namespace RENVENIX.Content.Service
             {
                 return new RENVENIX.Content.Service.PictureService().GetPicture(id);
             }
+
+            public static Picture GetPictureByFileMd5(string md5)
+            {
+                return new RENVENIX.Content.Service.PictureService().GetPictureByFileMd5(md5);
+            }
+
+            public static Picture AddPicture(string path, string md5)
+            {
+                return new RENVENIX.Content.Service.PictureService().AddPicture(path, md5);
+            }
         }
     }
 }

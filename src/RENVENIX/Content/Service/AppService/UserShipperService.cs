@@ -13,9 +13,34 @@ namespace RENVENIX.Content.Service
     {
         public static class UserShipperService
         {
+            private static RENVENIX.Content.Service.UserShipperService Service
+            {
+                get { return new RENVENIX.Content.Service.UserShipperService(); }
+            }
+
             public static UserShipper GetById(string id)
             {
-                return new RENVENIX.Content.Service.UserShipperService().GetById(id);
+                return Service.GetById(id);
+            }
+
+            public static Page<UserShipper> Page(int page, int size, Dictionary<string, string> where, string orderBy)
+            {
+                return Service.Page(page, size, where, orderBy);
+            }
+
+            public static List<UserShipper> GetAllList(Dictionary<string, string> where, string orderBy)
+            {
+                return Service.GetAllList(where, orderBy);
+            }
+
+            public static bool Delete(string id)
+            {
+                return Service.Remove(id);
+            }
+
+            public static int Lock(string id, bool isLock, string remark)
+            {
+                return Service.Lock(id, isLock, remark);
             }
         }
     }

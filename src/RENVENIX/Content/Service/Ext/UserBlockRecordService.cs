@@ -1,6 +1,25 @@
+using System;
+using RENVENIX.Content.Model.Ext;
+
 namespace RENVENIX.Content.Service.Ext
 {
-    public class UserBlockRecordService
+    /// <summary>
+    /// 司机冻结记录
+    /// </summary>
+    public class UserBlockRecordService : BlockRecordService<UserBlockRecord>
     {
+        public UserBlockRecordService() : base("[UserBusiness]")
+        {
+        }
+
+        public Repository.Page<UserBlockRecord> getUserBlockRecord(int page, int size, string userId)
+        {
+            return RecordPage(page, size, userId);
+        }
+
+        public int ResetUserBlockRecord(Guid userId)
+        {
+            return ResetRecord(userId);
+        }
     }
 }
