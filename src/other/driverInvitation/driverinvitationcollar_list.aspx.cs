@@ -229,7 +229,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
             if (StringExt.ToInt(this.searchDic["inviteUser"]) > -1)
             {
                 int id = StringExt.ToInt(this.searchDic["inviteUser"]);
-                string name = new ManagerService().GetModel(id)?.real_name;
+                string name = ManagerService.GetModel(id)?.real_name;
                 options["inviteUser"] = name;
             }
 

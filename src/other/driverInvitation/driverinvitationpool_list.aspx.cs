@@ -249,7 +249,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
                 int uId = StringExt.ToInt(this.searchDic["inviteUser"]);
                 // Filters by the manager's real name, matching the name saved on invitation
                 // records; an unknown id adds a null value.
-                var rs = new ManagerService().GetModel(uId)?.real_name;
+                var rs = ManagerService.GetModel(uId)?.real_name;
                 _where.Add("inviteUser", rs);
             }
 

@@ -229,7 +229,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
             if (StringExt.ToInt(searchDic["inviteUser"]) > -1)
             {
                 int managerId = StringExt.ToInt(searchDic["inviteUser"]);
-                string managerName = new ManagerService().GetModel(managerId)?.real_name;
+                string managerName = ManagerService.GetModel(managerId)?.real_name;
                 // Overwrites the default inviter; an unknown manager id sets the value to null.
                 param["inviteUser"] = managerName;
             }
