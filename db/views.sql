@@ -47,3 +47,11 @@ select i.id, i.name, i.describe, i.pictureId, i.remorks, i.createTime,
   coalesce(max(s.amount),0) amount, coalesce(max(s.status),0) status
 from [UserVIPItemSetting] i left join [UserVIPSetting] s on s.userVIPSettingItemId=i.id
 group by i.id, i.name, i.describe, i.pictureId, i.remorks, i.createTime;
+-- 司机、工人各推送等级的达标标准（等级表 UserLeavel 里两套条件）
+create or replace view [V_UserLeavelInfoStandard] as
+select id as UserLeavel_id, leavelName as UserLeavel_leavelName, sortId as UserLeavel_sortId, orderCount, star
+from [UserLeavel];
+
+create or replace view [V_WorkerLeavelInfoStandard] as
+select id as UserLeavel_id, leavelName as UserLeavel_leavelName, sortId as UserLeavel_sortId, workerOrderCount as orderCount, workerStar as star
+from [UserLeavel];
