@@ -53,6 +53,17 @@ namespace PayGateway
                 alipay_trade_refund_response = new { code = "40004", msg = "Business Failed", sub_code = "ACQ.TRADE_NOT_ALLOW_REFUND", sub_msg = "本地环境不办理退款", trade_no = tradeNo, out_request_no = outRequestNo, refund_amount = amount }
             });
         }
+
+        /// <summary>
+        /// alipay.fund.trans.uni.transfer: answered refused
+        /// </summary>
+        public static string Transfer(string outBizNo, string payeeAccount, string payeeName, string amount)
+        {
+            return JsonConvert.SerializeObject(new
+            {
+                alipay_fund_trans_uni_transfer_response = new { code = "40004", msg = "Business Failed", sub_code = "PAYER_BALANCE_NOT_ENOUGH", sub_msg = "本地环境不办理转账", out_biz_no = outBizNo, trans_amount = amount }
+            });
+        }
     }
 
     public static class BaiduPayGateway

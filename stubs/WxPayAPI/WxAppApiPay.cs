@@ -21,5 +21,14 @@ namespace WxPayAPI
                 { "out_refund_no", outRefundNo }
             };
         }
+
+        /// <summary>
+        /// 企业付款到零钱：返回微信的应答文本
+        /// </summary>
+        public static string WxTransfer(string partnerTradeNo, string openId, string realName, string amount)
+        {
+            Log.Info("WxAppApiPay", "transfer refused: " + partnerTradeNo + " " + amount);
+            return "FAIL: 本地环境不办理转账";
+        }
     }
 }

@@ -109,28 +109,14 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 经项目的支付类把款项转到收款账户：微信账户用 WxPayAPI.WxAppApiPay.WxTransfer，其余（支付宝、银行卡）用
-        /// RENVENIX.Common.AliPay.app.AliAppApiPlay.Transfer，参数（商户单号、收款账号、收款人姓名、金额），答复含 success 为已转账。
-        /// 两者属公共库（网关替身），按名字调用；接口不在或未确认到账时抛出。
+        /// 经项目的支付类把款项转到收款账户：微信账户用 WxAppApiPay.WxTransfer，其余（支付宝、银行卡）用
+        /// AliAppApiPlay.Transfer（商户单号、收款账号、收款人姓名、金额），答复含 success 为已转账，否则抛出
         /// </summary>
         internal static void Transfer(string outBizNo, string bankName, string account, string realName, decimal amount)
         {
-            var wx = bankName == "微信";
-            var api = wx ? typeof(WxPayAPI.WxAppApiPay) : typeof(RENVENIX.Common.AliPay.app).GetNestedType("AliAppApiPlay");
-            var pay = api?.GetMethod(wx ? "WxTransfer" : "Transfer", BindingFlags.Public | BindingFlags.Static);
-            if (pay == null)
-            {
-                throw new Exception("转账接口不可用");
-            }
-            string reply;
-            try
-            {
-                reply = Convert.ToString(pay.Invoke(null, new object[] { outBizNo, account, realName, amount.ToString("0.00") }));
-            }
-            catch (TargetInvocationException ex)
-            {
-                throw ex.InnerException;
-            }
+            string reply = bankName == "微信"
+                ? WxPayAPI.WxAppApiPay.WxTransfer(outBizNo, account, realName, amount.ToString("0.00"))
+                : RENVENIX.Common.AliPay.app.AliAppApiPlay.Transfer(outBizNo, account, realName, amount.ToString("0.00"));
             if (reply == null || !reply.ToLower().Contains("success"))
             {
                 throw new Exception("转账失败：" + reply);
