@@ -1,6 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class AdService
+    /// <summary>
+    /// 广告位
+    /// </summary>
+    public class AdService : ServiceBase<Ad>
     {
+        public bool IsRepeatTitle(string title)
+        {
+            return Db.ExecuteScalar<int>("select count(*) from [Ad] where title=@0", title) > 0;
+        }
+
+        /// <summary>
+        /// 服务项编辑页也经这里保存服务项（Package）
+        /// </summary>
+        public override object Save(object model)
+        {
+            return model is Package ? new PackageService().Save(model) : base.Save(model);
+        }
     }
 }

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class ApplicationUpdateSettingService
+    /// <summary>
+    /// 应用更新发布
+    /// </summary>
+    public class ApplicationUpdateSettingService : ServiceBase<ApplicationUpdateSetting>
     {
     }
 }

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class CarTypeCapitityService
+    /// <summary>
+    /// 车型载重容量说明
+    /// </summary>
+    public class CarTypeCapitityService : ServiceBase<CarTypeCapitity>
     {
     }
 }

@@ -1,6 +1,11 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class CustomerCenterQuestionService
+    /// <summary>
+    /// 客服中心常见问题
+    /// </summary>
+    public class CustomerCenterQuestionService : ServiceBase<CustomerCenterQuestion>
     {
     }
 }

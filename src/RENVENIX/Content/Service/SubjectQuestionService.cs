@@ -1,6 +1,16 @@
+using System;
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class SubjectQuestionService
+    /// <summary>
+    /// 考题
+    /// </summary>
+    public class SubjectQuestionService : ServiceBase<SubjectQuestion>
     {
+        public SubjectQuestion GetModelById(Guid id)
+        {
+            return GetModel(id);
+        }
     }
 }

@@ -1,6 +1,15 @@
+using RENVENIX.Content.Model;
+
 namespace RENVENIX.Content.Service
 {
-    public class SubjectTypeService
+    /// <summary>
+    /// 题目归档
+    /// </summary>
+    public class SubjectTypeService : ServiceBase<SubjectType>
     {
+        public SubjectType GetModelById(string id)
+        {
+            return GetModel(id);
+        }
     }
 }

@@ -17,6 +17,16 @@ namespace RENVENIX.Content.Service
             {
                 return new RENVENIX.Content.Service.AreaService().GetAreaByCityId(cityId);
             }
+
+            public static Page<Area> Page(int pageIndex, int pageSize, Dictionary<string, string> where, string orderBy)
+            {
+                return new RENVENIX.Content.Service.AreaService().Page(pageIndex, pageSize, where, orderBy);
+            }
+
+            public static bool Remove(string id)
+            {
+                return new RENVENIX.Content.Service.AreaService().Remove(id);
+            }
         }
     }
 }
