@@ -1,3 +1,4 @@
+using RENVENIX.Common;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using System;

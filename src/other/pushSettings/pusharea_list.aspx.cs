@@ -1,6 +1,7 @@
 using RENVENIX.Common;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
+using RENVENIX.Repository;
 using System;
 using System.Collections.Generic;
 using System.Data;
