@@ -55,3 +55,12 @@ from [UserLeavel];
 create or replace view [V_WorkerLeavelInfoStandard] as
 select id as UserLeavel_id, leavelName as UserLeavel_leavelName, sortId as UserLeavel_sortId, workerOrderCount as orderCount, workerStar as star
 from [UserLeavel];
+-- 考题（catalogue）
+create or replace view [V_SubjectInfo] as
+select q.id, q.categoryId, q.typeId, q.leavelId, q.content, q.remorks2 as SubjectQuestion_remorks2, q.createTime
+from [SubjectQuestion] q;
+
+-- 城市车型的考题（catalogue）
+create or replace view [V_SubjectAreaInfo] as
+select s.id, s.areaId, s.carTypeId, s.subjectId, q.categoryId, q.typeId, q.leavelId, q.content, s.createTime
+from [SubjectAreaSetting] s join [SubjectQuestion] q on q.id = s.subjectId;

@@ -2,6 +2,7 @@ using RENVENIX.Repository;
 using RENVENIX.Common;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
+using RENVENIX.Repository;
 using System;
 using System.Collections.Generic;
 using System.Data;
