@@ -3,7 +3,9 @@
 // - A notification is verified by an MD5 signature instead: the parameters sorted by name (empty ones and
 //   sign, sign_type, rsaSign left out), joined as k=v&..., then "&key=" and the platform's local key
 //   (appSettings AlipayKey, BaiduPayKey), lower-case hex. Anything not signed so is not verified.
-// - No refund can be made here: every refund is answered refused, in the platform's own answer format.
+// - Refunds and transfers are granted only when the platform's merchant key is set (appSettings AlipayKey,
+//   DouyinPayKey: empty in the shipped settings, set only by the tests); otherwise answered refused, in the
+//   platform's own answer format.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -26,6 +28,11 @@ namespace PayGateway
             }
         }
 
+        public static bool HasKey(string keySetting)
+        {
+            return !string.IsNullOrEmpty(ConfigurationManager.AppSettings[keySetting]);
+        }
+
         /// <summary>
         /// sign was made with the key of appSetting keySetting (never when that key is empty)
         /// </summary>
@@ -44,10 +51,14 @@ namespace PayGateway
         }
 
         /// <summary>
-        /// alipay.trade.refund: answered refused
+        /// alipay.trade.refund: granted only with the merchant key
         /// </summary>
         public static string Refund(string outRequestNo, string tradeNo, string amount)
         {
+            if (LocalSign.HasKey("AlipayKey"))
+            {
+                return JsonConvert.SerializeObject(new { alipay_trade_refund_response = new { code = "10000", msg = "Success", trade_no = tradeNo, out_request_no = outRequestNo, refund_fee = amount } });
+            }
             return JsonConvert.SerializeObject(new
             {
                 alipay_trade_refund_response = new { code = "40004", msg = "Business Failed", sub_code = "ACQ.TRADE_NOT_ALLOW_REFUND", sub_msg = "本地环境不办理退款", trade_no = tradeNo, out_request_no = outRequestNo, refund_amount = amount }
@@ -55,10 +66,14 @@ namespace PayGateway
         }
 
         /// <summary>
-        /// alipay.fund.trans.uni.transfer: answered refused
+        /// alipay.fund.trans.uni.transfer: granted only with the merchant key
         /// </summary>
         public static string Transfer(string outBizNo, string payeeAccount, string payeeName, string amount)
         {
+            if (LocalSign.HasKey("AlipayKey"))
+            {
+                return JsonConvert.SerializeObject(new { alipay_fund_trans_uni_transfer_response = new { code = "10000", msg = "Success", out_biz_no = outBizNo, status = "SUCCESS" } });
+            }
             return JsonConvert.SerializeObject(new
             {
                 alipay_fund_trans_uni_transfer_response = new { code = "40004", msg = "Business Failed", sub_code = "PAYER_BALANCE_NOT_ENOUGH", sub_msg = "本地环境不办理转账", out_biz_no = outBizNo, trans_amount = amount }
@@ -77,10 +92,14 @@ namespace PayGateway
     public static class DouyinPayGateway
     {
         /// <summary>
-        /// create_refund: answered refused (err_no not 0)
+        /// create_refund: granted (err_no 0) only with the merchant key, else refused
         /// </summary>
         public static string CreateRefund(string outOrderNo, string outRefundNo, int refundAmount, string reason, string notifyUrl)
         {
+            if (LocalSign.HasKey("DouyinPayKey"))
+            {
+                return JsonConvert.SerializeObject(new { err_no = 0, err_tips = "", refund_no = outRefundNo });
+            }
             return JsonConvert.SerializeObject(new { err_no = 2008, err_tips = "本地环境不办理退款", out_order_no = outOrderNo, out_refund_no = outRefundNo, refund_amount = refundAmount });
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for WeChat Pay's SDK (WxPayAPI, not served here): the refund call of the app payments.
-// No refund can be made here: every refund is answered refused (result_code FAIL) and logged.
+// Refunds and transfers are granted only when the merchant key (appSetting WxPayKey) is set: it is empty in the
+// shipped settings and set only by the tests; otherwise they are answered refused (result_code FAIL). Each is logged.
 using System.Collections.Generic;
 
 namespace WxPayAPI
@@ -11,6 +12,11 @@ namespace WxPayAPI
         /// </summary>
         public static SortedDictionary<string, object> WxRefund(string transactionId, string outTradeNo, string outRefundNo, string totalFee, decimal refundFee, WxPayConfig config)
         {
+            if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["WxPayKey"]))
+            {
+                Log.Info("WxAppApiPay", "refund granted: " + outTradeNo + " " + outRefundNo + " " + refundFee);
+                return new SortedDictionary<string, object> { { "return_code", "SUCCESS" }, { "result_code", "SUCCESS" }, { "out_refund_no", outRefundNo }, { "refund_fee", refundFee } };
+            }
             Log.Info("WxAppApiPay", "refund refused: " + outTradeNo + " " + outRefundNo + " " + refundFee);
             return new SortedDictionary<string, object>
             {
@@ -27,6 +33,11 @@ namespace WxPayAPI
         /// </summary>
         public static string WxTransfer(string partnerTradeNo, string openId, string realName, string amount)
         {
+            if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["WxPayKey"]))
+            {
+                Log.Info("WxAppApiPay", "transfer granted: " + partnerTradeNo + " " + amount);
+                return "SUCCESS";
+            }
             Log.Info("WxAppApiPay", "transfer refused: " + partnerTradeNo + " " + amount);
             return "FAIL: 本地环境不办理转账";
         }

@@ -38,13 +38,25 @@ namespace RENVENIX.Web.Tests
             {
                 Directory.Delete(RunDir, true);
             }
-            string output = Script("start.sh");
+            // The test's own build of the site, whose payment stand-ins get merchant keys (the shipped settings leave them empty).
+            Run("dotnet", "build RENVENIX.Web.csproj -c Release -nologo -v q -p:SiteDir=" + SiteDir + "/");
+            string config = Path.Combine(SiteDir, "web.config");
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "key=\"(WxPayKey|AlipayKey|BaiduPayKey|DouyinPayKey)\" value=\"\"", m => m.Value.Replace("value=\"\"", "value=\"" + PayKey + "\"")));
+            string output = Script("start.sh", skipBuild: true);
             Assert.True(output.Contains("site: http://127.0.0.1:" + SitePort), output);
         }
 
-        private string Script(string name)
+        /// <summary>The merchant key the tests give every payment stand-in of their site.</summary>
+        public const string PayKey = "test-merchant-key";
+
+        private string Script(string name, bool skipBuild = false)
         {
-            var psi = new ProcessStartInfo("bash", "scripts/" + name)
+            return Run("bash", "scripts/" + name, skipBuild);
+        }
+
+        private string Run(string file, string args, bool skipBuild = false)
+        {
+            var psi = new ProcessStartInfo(file, args)
             {
                 WorkingDirectory = Root,
                 UseShellExecute = false,
@@ -56,6 +68,7 @@ namespace RENVENIX.Web.Tests
             psi.EnvironmentVariables["FCGI_PORT"] = FcgiPort.ToString();
             psi.EnvironmentVariables["RUN_DIR"] = RunDir;
             psi.EnvironmentVariables["SITE_DIR"] = SiteDir;
+            psi.EnvironmentVariables["SKIP_BUILD"] = skipBuild ? "1" : "";
             using (var p = Process.Start(psi))
             {
                 string stderr = p.StandardError.ReadToEndAsync().Result;

@@ -55,7 +55,7 @@ namespace RENVENIX.Common
         /// <summary>
         /// 分页链接：linkUrl 中的 __id__ 换成页码
         /// </summary>
-        public static string OutPageList(int pageSize, int pageIndex, long totalCount, string linkUrl, int centSize)
+        public static string OutPageList(int pageSize, int pageIndex, long totalCount, string linkUrl, int centSize = 8)
         {
             int pageCount = (int)((totalCount + Math.Max(pageSize, 1) - 1) / Math.Max(pageSize, 1));
             if (pageCount <= 1)

@@ -13,14 +13,6 @@ namespace RENVENIX.Content.Service
     /// </summary>
     public class AreaService : ServiceBase<Area>
     {
-        /// <summary>
-        /// 页面拿它执行自己的 SQL；SQL Server 写法的 "delete 表 where ..." 补上 from，MariaDB 才认
-        /// </summary>
-        public override int Execute(string sql, params object[] args)
-        {
-            return base.Execute(Regex.Replace(sql, @"^\s*delete\s+(?!from\b)", "delete from ", RegexOptions.IgnoreCase), args);
-        }
-
         public Area GetAreaByCityId(string cityId)
         {
             return FirstOrDefault("select * from [Area] where cityId=@0", cityId);
