@@ -636,7 +636,7 @@ namespace RENVENIX.Web.admin.settings
             btn_delete.OnClientClick = "return confirm('确认要删除吗?')";
             btn_delete.Text = "删除";
             btn_delete.Width = 45;
-            btn_delete.Click += BtnDelete_Click;
+            btn_delete.Click += BtnDisEnable_Click; // no delete handler: delete disables the row (disabled rows are not shown)
             tableCell.Controls.Add(btn_delete);
 
             RadioButtonList rblCheckCarStatus = new RadioButtonList();

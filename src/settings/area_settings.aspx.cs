@@ -407,7 +407,7 @@ namespace RENVENIX.Web.admin.settings
             btnDelete.OnClientClick = "return confirm('确认要删除吗?')";
             btnDelete.Text = "删除";
             btnDelete.Width = 45;
-            btnDelete.Click += new EventHandler(BtnDelete_Click);
+            btnDelete.Click += new EventHandler(BtnDisEnable_Click); // no delete handler: delete disables the row (disabled rows are not shown)
             btnCell.Controls.Add(btnDelete);
 
             RadioButtonList rblCheckCarStatus = new RadioButtonList( ); //车辆类型展示
