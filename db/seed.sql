@@ -8,6 +8,32 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'sysRubbishWords_Edit', '敏感词设置', 'manager/sysRubbishWords_Edit.aspx', 901),
   (0, 'manager_conn', '访问地址列表', 'manager/manager_conn.aspx', 902);
 
+-- City settings pages (issue 5)
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'area_list', '开通城市', 'settings/area_list.aspx', 500),
+  (0, 'carTypearea_list', '车型地区设置', 'settings/carTypearea_list.aspx', 501),
+  (0, 'car_list', '特殊车辆', 'settings/car_list.aspx', 502),
+  (0, 'discount_list', '优惠券', 'settings/discount_list.aspx', 503),
+  (0, 'discountWelfare_list', '福利券', 'settings/discountWelfare_list.aspx', 504),
+  (0, 'package_list', '服务项', 'settings/package_list.aspx', 505),
+  (0, 'discount_list', '企业充值金额', 'settings/companyAmount_list.aspx', 506);
+
+-- Region dictionary the city pages pick from: provinces (level 1) and their cities (level 2, pid = province).
+-- A city's first three digits are its province's id (cityqr_list finds the province that way).
+insert into [City] (id, name, pid, level) values
+  (110, '北京', 0, 1), (110100, '北京市', 110, 2),
+  (320, '江苏省', 0, 1), (320100, '南京市', 320, 2), (320500, '苏州市', 320, 2),
+  (350, '福建省', 0, 1), (350100, '福州市', 350, 2), (350500, '泉州市', 350, 2),
+  (440, '广东省', 0, 1), (440100, '广州市', 440, 2), (440300, '深圳市', 440, 2);
+
+-- Driver and worker levels, highest first: the city settings pages give each level its push turn.
+insert into [UserLeavel] (id, leavelName, sortId, orderCount, star, workerOrderCount, workerStar) values
+  ('5e000000-0000-0000-0000-000000000005', '五星', 5, 500, 4.9, 500, 4.9),
+  ('5e000000-0000-0000-0000-000000000004', '四星', 4, 200, 4.7, 200, 4.7),
+  ('5e000000-0000-0000-0000-000000000003', '三星', 3, 100, 4.5, 100, 4.5),
+  ('5e000000-0000-0000-0000-000000000002', '二星', 2, 30, 4.0, 30, 4.0),
+  ('5e000000-0000-0000-0000-000000000001', '一星', 1, 0, 0, 0, 0);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n

@@ -137,9 +137,8 @@ namespace RENVENIX.Web.admin.settings
             // values and raises the button events of dynamic controls that exist again under the
             // same IDs.
             foreach (Guid typeId in workerTypeIdList) { 
-                // IndexOf returns the first match, so a repeated id gets the sort default of its
-                // first occurrence. The row ID is the type id, so a repeat also gives two rows
-                // with the same ID.
+                // The row ID is the type id: a repeated id, or a type the city has already, gets no second row.
+                if (tableDivide.Rows.Cast<TableRow>().Any(r => r.ID == typeId.ToString())) continue;
                 addRows(tableDivide,new WorkerTypeDictionaryService().GetWorkerListById(typeId)?.name,typeId.ToString(),workerTypeIdList.IndexOf(typeId));
             }
         }
@@ -279,11 +278,13 @@ namespace RENVENIX.Web.admin.settings
             // zero city sends the save down the nationwide path.
             hfCity.Value = model.cityId.ToString();
             hfId.Value = model.id.ToString();
+            if (!IsPostBack) { // on a postback the switches keep what was posted, for btnSubmit_Click to save
             rbRuleSetStatus.SelectedValue = model.status.ToString();//0，1
             rbZiying.SelectedValue = model.isOpenDriverQuality.ToString();
             rbMoveHouse.SelectedValue = model.isOpenMoveHouse.ToString();
             rbWorker.SelectedValue = model.isOpenWorker.ToString();
             rbFreight.SelectedValue = model.isOpenFreight.ToString();
+            }
             // Counts only the rows added here, so it serves both as the row index and as the
             // default sort value passed to addRows.
             var i = 0;

@@ -107,6 +107,7 @@ namespace RENVENIX.Web.admin.settings
             rbJinyong.Checked = model.status == 0;
             hfCity.Value = model.cityId.ToString();
             hfId.Value = model.id.ToString();
+            txtUnifyCity.Text = model.unifyCity; // shown here too: the save writes the box back
             var list = new AreaPriceRuleService().GetListByCity(model.cityId);
             foreach (var item in list)
             {

@@ -71,6 +71,7 @@ namespace RENVENIX.Web.admin.settings
             GetCarTypeIds( );//取掉值
             foreach( Guid i in carTypeIdList )
             {
+                if( tableDivide.Rows.Cast<TableRow>( ).Any(r => r.ID == i.ToString( )) ) continue; // a type the city has already: one row per ID
                 addRows(tableDivide, new CarTypeDictionaryService( ).GetCarListById(i)?.name, i.ToString( ), carTypeIdList.IndexOf(i));
             }
         }
@@ -168,12 +169,15 @@ namespace RENVENIX.Web.admin.settings
         {
             hfCity.Value = model.cityId.ToString( );
             hfId.Value = model.id.ToString( );
+            if( !IsPostBack ) { // on a postback the switches keep what was posted, for btnSubmit_Click to save
+            txtUnifyCity.Text = model.unifyCity;
             rbRuleSetStatus.SelectedValue = model.status.ToString( );
 
             rbZiying.SelectedValue = model.isOpenDriverQuality.ToString( );
             rbMoveHouse.SelectedValue = model.isOpenMoveHouse.ToString( );
             rbWorker.SelectedValue = model.isOpenWorker.ToString( );
             rbFreight.SelectedValue = model.isOpenFreight.ToString( );
+            }
 
             var index = 0;
             foreach( var item in areasettingList )
