@@ -82,6 +82,7 @@ namespace RENVENIX.Web.admin.settings
         /// </summary>
         public void BindData()
         {
+            string api = new Uri(Request.Url, System.Configuration.ConfigurationManager.AppSettings["ShortUrlApi"]).ToString(); // the short-link service: a setting
             var cps = new CityService().GetListByLevel(1);
             Dictionary<string, Content.Model.City> procity = cps.ToDictionary(key => key.id.ToString(), obj => obj);
 
@@ -119,14 +120,14 @@ namespace RENVENIX.Web.admin.settings
                 {
                     if (string.IsNullOrEmpty(item.shorturl1))
                     {
-                        item.shorturl1 = Http("http://54zk.com/apis/v1/makeShortURL?urls=" + System.Web.HttpUtility.UrlEncode("https://services.contoso.example/PageUtils/wxQrHandler.ashx?city=" + item.id.ToString() + "&qrtype=qr1") + "&key=YOUR_SHORTURL_API_KEY&name=" + dic["province"] + "-" + item.name);
+                        item.shorturl1 = Http(api + "?urls=" + System.Web.HttpUtility.UrlEncode("https://services.contoso.example/PageUtils/wxQrHandler.ashx?city=" + item.id.ToString() + "&qrtype=qr1") + "&key=YOUR_SHORTURL_API_KEY&name=" + dic["province"] + "-" + item.name);
 
 
                     }
 
                     if (string.IsNullOrEmpty(item.shorturl2))
                     {
-                        item.shorturl2 = Http("http://54zk.com/apis/v1/makeShortURL?urls=" + System.Web.HttpUtility.UrlEncode("https://services.contoso.example/PageUtils/wxQrHandler.ashx?city=" + item.id.ToString() + "&qrtype=qr2") + "&key=YOUR_SHORTURL_API_KEY&name=" + dic["province"] + "-" + item.name);
+                        item.shorturl2 = Http(api + "?urls=" + System.Web.HttpUtility.UrlEncode("https://services.contoso.example/PageUtils/wxQrHandler.ashx?city=" + item.id.ToString() + "&qrtype=qr2") + "&key=YOUR_SHORTURL_API_KEY&name=" + dic["province"] + "-" + item.name);
 
                     }
 

@@ -43,7 +43,7 @@ namespace RENVENIX.Web.admin.settings
 
             //绑定页码
             txtPageNum.Text = pageSize.ToString();
-            string pageUrl = Utils.CombUrlTxt("discount_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("companyAmount_list.aspx", "page={0}", "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, result.TotalItems, pageUrl, 8);
         }
 
@@ -80,12 +80,12 @@ namespace RENVENIX.Web.admin.settings
                 CheckBox cb = (CheckBox)rptList.Items[i].FindControl("chkId");
                 if (cb.Checked)
                 {
-                    new DiscountService().Remove(id);
+                    new UserShipperChargeAmountService().Remove(id);
                     //写入日志
                     AddAdminLog(ActionEnum.Delete.ToString(), "删除优惠券"); //记录日志
                 }
             }
-            JscriptMsg("删除数据成功！", "discount_list.aspx");
+            JscriptMsg("删除数据成功！", "companyAmount_list.aspx");
         }
 
         //设置分页数量
@@ -99,7 +99,7 @@ namespace RENVENIX.Web.admin.settings
                     Utils.WriteCookie(pageCode, "RENVENIXPage", _pagesize.ToString(), 14400);
                 }
             }
-            Response.Redirect("discount_list.aspx");
+            Response.Redirect("companyAmount_list.aspx");
         }
 
         //获取每页数量
