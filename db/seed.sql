@@ -8,6 +8,11 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'sysRubbishWords_Edit', '敏感词设置', 'manager/sysRubbishWords_Edit.aspx', 901),
   (0, 'manager_conn', '访问地址列表', 'manager/manager_conn.aspx', 902);
 
+-- Order lists (issue 4): their paths contain order_list.aspx, so ManagePage skips the navigation check; the rows list them in the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
+  (0, 'order_list', '订单管理', 'order/order_list.aspx', 401);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
