@@ -62,6 +62,9 @@ for name in sorted(classes, key=str.lower):
                    'Guid': 'char(36) not null', 'string': 'varchar(64) not null'}[base]
             cols.append('  [%s] %s primary key' % (col, sql))
         else:
-            cols.append('  [%s] %s' % (col, NULLABLE[base] if nullable else TYPES[base]))
+            sql = NULLABLE[base] if nullable else TYPES[base]
+            if base == 'decimal' and re.search(r'(lat|lng)$', col, re.I):
+                sql = sql.replace('(18,2)', '(18,6)')  # coordinates keep 6 decimals
+            cols.append('  [%s] %s' % (col, sql))
     out.append('create table [%s] (\n%s\n);\n' % (name, ',\n'.join(cols)))
 open(os.path.join(ROOT, 'db/schema.sql'), 'w').write('\n'.join(out))

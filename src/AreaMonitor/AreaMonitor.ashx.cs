@@ -16,7 +16,7 @@ namespace RENVENIX.Web.admin.AreaMonitor
     /// <summary>
     /// AreaMonitor 的摘要说明
     /// </summary>
-    public class AreaMonitor : IHttpHandler
+    public class AreaMonitor : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private HttpContext _context;
 

@@ -27,7 +27,7 @@ using RENVENIX.Common.Qusay;
 
 namespace RENVENIX.Web.admin.ajax
 {
-    public class DyOrder : IHttpHandler
+    public class DyOrder : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private HttpContext _context;
         public void ProcessRequest(HttpContext context)

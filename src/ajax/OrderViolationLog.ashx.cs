@@ -25,7 +25,7 @@ using static RENVENIX.Content.Service.PriceService;
 
 namespace RENVENIX.Web.admin.ajax
 {
-    public class OrderViolationLog : IHttpHandler
+    public class OrderViolationLog : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private HttpContext _context;
         public void ProcessRequest(HttpContext context)

@@ -26,7 +26,7 @@ using static RENVENIX.Content.Service.PriceService;
 
 namespace RENVENIX.Web.admin.ajax
 {
-    public class UserDialog : IHttpHandler
+    public class UserDialog : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private HttpContext _context;
         public void ProcessRequest(HttpContext context)

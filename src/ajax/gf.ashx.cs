@@ -10,7 +10,7 @@ namespace RENVENIX.Web.admin.ajax
     /// <summary>
     /// Admin handler for work-clothing products: list, add, edit, delete and fetch one by id.
     /// </summary>
-    public class gf : IHttpHandler
+    public class gf : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         HttpContext _context;
         public void ProcessRequest(HttpContext context)

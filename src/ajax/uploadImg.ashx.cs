@@ -4,6 +4,7 @@ using RENVENIX.Common.WebUtility;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using static RENVENIX.Content.Service.AppService;
+using PictureService = RENVENIX.Content.Service.AppService.PictureService;
 using System;
 using System.Collections;
 using System.IO;

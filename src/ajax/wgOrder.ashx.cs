@@ -9,7 +9,7 @@ namespace RENVENIX.Web.admin.ajax
     /// <summary>
     /// Admin-only handler whose single action reports the review-order figure from OrderService.
     /// </summary>
-    public class wgOrder : IHttpHandler
+    public class wgOrder : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         HttpContext _context;
         public void ProcessRequest(HttpContext context)

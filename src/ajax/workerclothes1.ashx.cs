@@ -9,7 +9,7 @@ namespace RENVENIX.Web.admin.ajax
     /// <summary>
     /// Admin handler for the clothing order check table and for changing an order's check status.
     /// </summary>
-    public class workerclothes1 : IHttpHandler
+    public class workerclothes1 : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         HttpContext _context;
         public void ProcessRequest(HttpContext context)

@@ -10,7 +10,7 @@ namespace RENVENIX.Web.admin.ajax
     /// <summary>
     /// Admin handler that lists chat messages and also changes a clothing order's check status.
     /// </summary>
-    public class wxmsg : IHttpHandler
+    public class wxmsg : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         HttpContext _context;
         public void ProcessRequest(HttpContext context)

@@ -23,12 +23,12 @@ namespace RENVENIX.Web.admin.qusay
             string uploadPath = "/upload/sys/";
 
             //上传文件
-            HttpPostedFile file = context.Request.Files[0];
+            HttpPostedFile file = context.Request.Files.Count > 0 ? context.Request.Files[0] : null;
             try
             {
                 //调用保存方法
                 string realpath = SaveHttpPostedFile(file, uploadPath);
-                realpath = "https://media-bucket.example" + realpath;
+                realpath = (System.Configuration.ConfigurationManager.AppSettings["OssPublicUrl"] ?? "https://media-bucket.example") + realpath;
                 ImgResult result = new ImgResult
                 {
                     data = new string[] { realpath },

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RENVENIX.Web.admin.qusay.UserDialog" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <meta charset="utf-8" />
+    <title>用户对话</title>
+    <script src="/admin/js/admin.js"></script>
+    <script src="/admin/qusay/qusay.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <h2>用户对话</h2>
+        <p>手机号：<input id="searchKwd" /> 处理状态：<select id="handleStatus"><option value="">全部</option><option value="false">未处理</option><option value="true">已处理</option></select> <input type="button" value="查询" onclick="load(1)" /></p>
+        <table id="rows" border="1"></table>
+        <p><span id="rowsCount"></span> <input type="button" value="上一页" onclick="load(page - 1)" /> <input type="button" value="下一页" onclick="load(page + 1)" /></p>
+        <script>
+            var url = "/admin/ajax/UserDialog.ashx";
+            function load(p) {
+                page = Math.max(p, 1);
+                ajaxGet(url + "?action=list&limit=20&page=" + page + query(["searchKwd", "handleStatus"]), function (res) {
+                    showRows("rows", res, [["UserMobile", "手机号"], ["Title", "标题"], ["Content", "内容"], ["CreateTime", "时间"], ["IsHandle", "已处理", yn], ["HandleResult", "处理结果"]],
+                        function (r) { return r.IsHandle ? "" : link("处理", "handle(" + r.Id + ")"); });
+                });
+            }
+            function handle(id) {
+                var result = prompt("处理结果");
+                if (result) ajaxPost(url + "?action=handle", { id: id, result: result }, function () { load(page); });
+            }
+            load(1);
+        </script>
+    </form>
+</body>
+</html>
