@@ -196,6 +196,14 @@ namespace RENVENIX.Web.Tests
         }
 
         /// <summary>
+        /// Posts a body (form fields or a multipart upload) to a path, as a page's script does.
+        /// </summary>
+        public string PostTo(string path, HttpContent content)
+        {
+            return Read(http.PostAsync(path, content).Result);
+        }
+
+        /// <summary>
         /// Logs in on login.aspx: asks for the DingTalk code, reads it from the stand-in's outbox, signs in.
         /// </summary>
         public AdminClient Login(string user = "admin", string password = "admin888", string realName = "系统管理员")
