@@ -30,11 +30,13 @@
             var gf = "/admin/ajax/gf.ashx", fields = ["Name", "OriginalPrice", "DiscountPrice", "SkuList", "OneUserMaxBuyCount", "Sort", "IsEnable", "CoverImage", "InfoImageList"];
             function loadGoods() {
                 ajaxGet(gf + "?action=list", function (res) {
-                    showRows("goods", res, [["Id", "编号"], ["Name", "名称"], ["CoverImage", "封面图"], ["OriginalPrice", "原价"], ["DiscountPrice", "优惠价"], ["SkuList", "尺码"],
+                    showRows("goods", res, [["Id", "编号"], ["Name", "名称", decode], ["CoverImage", "封面图"], ["OriginalPrice", "原价"], ["DiscountPrice", "优惠价"], ["SkuList", "尺码", decode],
                         ["OneUserMaxBuyCount", "每人限购"], ["Sort", "排序"], ["IsEnable", "上架", yn]],
                         function (r) { return link("编辑", "edit(" + r.Id + ")") + link("删除", "del(" + r.Id + ")"); });
                 });
             }
+            // 列表里的名称和尺码已经过 HTML 编码
+            function decode(v) { var t = document.createElement("textarea"); t.innerHTML = v; return t.value; }
             function edit(id) {
                 ajaxGet(gf + "?action=info&id=" + id, function (res) {
                     document.getElementById("gfId").value = res.data.Id;
