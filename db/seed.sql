@@ -33,6 +33,7 @@ insert into [UserLeavel] (id, leavelName, sortId, orderCount, star, workerOrderC
   ('5e000000-0000-0000-0000-000000000003', '三星', 3, 100, 4.5, 100, 4.5),
   ('5e000000-0000-0000-0000-000000000002', '二星', 2, 30, 4.0, 30, 4.0),
   ('5e000000-0000-0000-0000-000000000001', '一星', 1, 0, 0, 0, 0);
+
 -- Order lists (issue 4): their paths contain order_list.aspx, so ManagePage skips the navigation check; the rows list them in the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
