@@ -13,7 +13,6 @@ using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Cache;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Repository;
 
 namespace RENVENIX.Web.admin.user

@@ -77,6 +77,14 @@ namespace RENVENIX.Common
         }
 
         /// <summary>
+        /// 工人端冻结、解冻消息的订单类型（Message.orderTypes）：与 RENVENIX.Content.OrderType 同号（2 预约）
+        /// </summary>
+        public enum OrderType
+        {
+            货物预约 = 2
+        }
+
+        /// <summary>
         /// 用户类型（注册统计）
         /// </summary>
         public enum UserType
