@@ -566,8 +566,9 @@ namespace RENVENIX.Web.admin.user
 
         /// <summary>
         /// This handler saves the current form values as the search, then exports matching workers
-        /// to Excel. It uses fewer filters than BindData. For example, it does not add isBlock,
-        /// isValidate, validateStatus, level, work type, dates or province.
+        /// to Excel. Like the list it keeps to blocked workers, but it uses fewer filters than
+        /// BindData. For example, it does not add isValidate, validateStatus, level, work type,
+        /// dates or province.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -660,6 +661,7 @@ namespace RENVENIX.Web.admin.user
 
             // Only the first page of up to 5000 rows is exported. Matching workers beyond that are
             // left out.
+            where.Add("isBlock", "1");
             Page<UserWorker> mlist = AppService.UserWorkerService.GetWorkerList(page, 5000, where, " order by createTime desc");
             DataTable dt = new DataTable();
             dt.Columns.Add("姓名");

@@ -886,6 +886,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             int page = StringExt.ToInt(searchDic["page"], 1);
@@ -1009,6 +1010,7 @@ namespace RENVENIX.Web.admin.user
             searchDic["village"] = selVil.Value;
 
 
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             Dictionary<string, string> param = new Dictionary<string, string>();

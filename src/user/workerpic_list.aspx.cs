@@ -537,6 +537,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
             int ps = searchDic["page"].ToInt(1);
             int pageSize = GetPageSize(5000);
@@ -592,10 +593,11 @@ namespace RENVENIX.Web.admin.user
             {
                 dictionary.Add("cbvip", searchDic["cbvip"]);
             }
-            // At most 5000 rows are fetched, newest registrations first. The status, lock and
-            // car-type filters match the list, but the skill, validation, level, date and
-            // work-type filters are not sent.
-            Page<UserWorker> workerPicList = AppService.UserWorkerService.GetWorkerList(ps, 5000, dictionary, " order by createTime desc");
+            // At most 5000 rows of the list's workers (unblocked, with pictures) are fetched in the
+            // list's order. The status, lock and car-type filters match the list, but the skill,
+            // validation, level, date and work-type filters are not sent.
+            dictionary.Add("isBlock", "0");
+            Page<UserWorker> workerPicList = AppService.UserWorkerService.GetWorkerPicList(ps, 5000, dictionary, " order by clothesStatus desc");
             DataTable dataTable = new DataTable();
             dataTable.Columns.Add("姓名");
             dataTable.Columns.Add("手机");
@@ -653,6 +655,7 @@ namespace RENVENIX.Web.admin.user
             searchDic["carType"] = ddlCarType.SelectedValue;
             searchDic["city"] = selCity.Value;
             searchDic["village"] = selVil.Value;
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
             // This export has no row limit. It sends fewer filters than the list: there is no
             // recent-order, VIP-user or region filter.

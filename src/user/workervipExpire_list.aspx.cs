@@ -608,6 +608,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             int pageNumber = StringExt.ToInt(searchDic["page"], 1);
@@ -733,6 +734,7 @@ namespace RENVENIX.Web.admin.user
             // The area is always taken from the selects here, whatever the area checkbox says.
             searchDic["city"] = selCity.Value;
             searchDic["village"] = selVil.Value;
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             Dictionary<string, string> dicParamIsValidate = new Dictionary<string, string>();

@@ -630,6 +630,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
             // 当前页码
             int pageIndex = StringExt.ToInt(searchDic["page"], 1);
@@ -751,6 +752,7 @@ namespace RENVENIX.Web.admin.user
             // Unlike the page export, the area always comes from the visible selects here.
             searchDic["city"] = selCity.Value;
             searchDic["village"] = selVil.Value;
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
             // 查询条件上
             Dictionary<string, string> propertyDic = new Dictionary<string, string>();
