@@ -455,7 +455,7 @@ namespace RENVENIX.Web.admin.user
             {
                 JscriptMsg("city为空,并且修改成功", "worker_list.aspx");
             }
-            Worker.city = txtCityName.Text;
+            model.city = txtCityName.Text;
 
             // A positive free grab count sets the VIP flag. A count of zero never clears it.
             if (model.FreeSnapCount > 0)
