@@ -13,7 +13,6 @@ using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Cache;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
-using static RENVENIX.Content.Service.AppService;
 using RENVENIX.Repository;
 
 namespace RENVENIX.Web.admin.user
@@ -609,6 +608,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             int pageNumber = StringExt.ToInt(searchDic["page"], 1);
@@ -734,6 +734,7 @@ namespace RENVENIX.Web.admin.user
             // The area is always taken from the selects here, whatever the area checkbox says.
             searchDic["city"] = selCity.Value;
             searchDic["village"] = selVil.Value;
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             Dictionary<string, string> dicParamIsValidate = new Dictionary<string, string>();
