@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RENVENIX.Web.payment.AlipayNotifyServiceFee" %>
