@@ -46,7 +46,7 @@ namespace WxPayAPI
         }
 
         /// <summary>
-        /// 解析 XML；return_code 为 SUCCESS 时校验签名，不通过抛 WxPayException
+        /// 解析 XML 并校验签名（无论 return_code），不通过抛 WxPayException：未签名的通知不能带着 result_code SUCCESS 通过
         /// </summary>
         public SortedDictionary<string, object> FromXml(string xml)
         {
@@ -67,7 +67,7 @@ namespace WxPayAPI
             {
                 m_values[node.Name] = node.InnerText;
             }
-            if ((GetValue("return_code") as string) == "SUCCESS" && !CheckSign(ConfigurationManager.AppSettings["WxPayKey"]))
+            if (!CheckSign(ConfigurationManager.AppSettings["WxPayKey"]))
             {
                 throw new WxPayException("WxPayData签名验证错误!");
             }
