@@ -55,7 +55,9 @@ namespace Aliyun.OSS
 
         public Uri GeneratePresignedUri(string bucketName, string key, DateTime expiration)
         {
-            return new Uri(endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds(), UriKind.RelativeOrAbsolute);
+            string url = endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds();
+            // a site-relative endpoint ("/oss") stays relative (Mono would read "/..." as a file path)
+            return new Uri(url, url.StartsWith("/") ? UriKind.Relative : UriKind.Absolute);
         }
     }
 }
