@@ -128,11 +128,12 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 福利券购买成功：交易流水记为该状态
+        /// 福利券购买成功：把交易流水（orderNo）flag 所指的福利券发给货主；发出返回 1
         /// </summary>
         public int PayWelfareDiscount(string orderNo, int status, decimal amount, string userId, int payType)
         {
-            return Execute("update OrderTransactionLog set status=@1 where orderNo=@0", orderNo, status);
+            var log = new OrderTransactionLogService().GetTransactionByOrderNo(orderNo);
+            return log != null && new UserDiscountService().GainDiscount(userId, log.flag, GetModel(userId)?.city, false) ? 1 : 0;
         }
     }
 }
