@@ -78,7 +78,7 @@ namespace RENVENIX.Web.payment
 
 
                 }
-                catch (Exception exp)
+                catch (Exception exp) when (!(exp is System.Threading.ThreadAbortException)) // Mono does not always raise a caught Response.End again
                 {
                     errMsg = exp.Message;
                 }

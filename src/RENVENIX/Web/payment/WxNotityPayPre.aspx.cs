@@ -74,7 +74,7 @@ namespace RENVENIX.Web.payment
 
 
                 }
-                catch (Exception exp)
+                catch (Exception exp) when (!(exp is System.Threading.ThreadAbortException)) // Mono does not always raise a caught Response.End again
                 {
                     Log.Info(this.GetType().ToString(), "订单处理失败: " + exp.Message + exp.StackTrace, "");
 

@@ -53,13 +53,12 @@ namespace RENVENIX.Web.payment
                         res.SetValue("return_msg", "OK");
                         Log.Info("订单处理成功", out_trade_no, "");
                         Response.Write(res.ToXml());
-                        // Response.End raises ThreadAbortException; the catch below sets msg from
-                        // it, but the abort carries on, so the FAIL reply is never written after
-                        // SUCCESS.
+                        // Response.End raises ThreadAbortException; the catch below lets it pass,
+                        // so the FAIL reply is never written after SUCCESS.
                         Response.End();
                     }
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException)) // Mono does not always raise a caught Response.End again
                 {
                     // The exception text goes back to the caller as return_msg.
                     msg = ex.Message;
