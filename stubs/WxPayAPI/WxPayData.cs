@@ -69,6 +69,7 @@ namespace WxPayAPI
             }
             if (!CheckSign(ConfigurationManager.AppSettings["WxPayKey"]))
             {
+                m_values.Clear(); // nothing of a refused notification stays readable
                 throw new WxPayException("WxPayData签名验证错误!");
             }
             return m_values;
