@@ -307,8 +307,8 @@ namespace RENVENIX.Web.admin.other
             DateTime.TryParse(DateTime.Now.ToString(), out timeNow);
             DateTime lastTimeNow;
             DateTime.TryParse((DateTime.Now.AddDays(-1)).ToString(), out lastTimeNow);
-            basicRegisterUserCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(1, timeNow.Day, timeNow.Month, timeNow.Year);
-            basicRegisterDriverCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(2, timeNow.Day, timeNow.Month, timeNow.Year);
+            this.basicRegisterUserCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(1, timeNow.Day, timeNow.Month, timeNow.Year);
+            this.basicRegisterDriverCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(2, timeNow.Day, timeNow.Month, timeNow.Year);
             int basicRegisterUserCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(1, lastTimeNow.Day, lastTimeNow.Month, lastTimeNow.Year);
             int basicRegisterDriverCount = new UserReportDataInfoService().GetDayRegisterTotalCountByUserType(2, lastTimeNow.Day, lastTimeNow.Month, lastTimeNow.Year);
             basicRegisterUserGrowth = GetAcpReportDataGrowthOrDecrease(this.basicRegisterUserCount, basicRegisterUserCount);

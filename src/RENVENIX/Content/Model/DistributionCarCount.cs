@@ -5,7 +5,7 @@ namespace RENVENIX.Content.Model
     /// </summary>
     public class DistributionCarCount
     {
-        public int carType { get; set; }
+        public long carType { get; set; }
         public int numberOfCarTypeCount { get; set; }
     }
 }
