@@ -48,9 +48,9 @@ namespace RENVENIX.Web.admin.other
         public int sumAndroidRegisterUserCount;
         public int sumIOSRegisterUserCount;
         public string topTenAreaByFinishedOrdersArray;
-        public string dayStr;
-        public string orderAddStr;
-        public string orderFinishStr;
+        public string dayStr = "";
+        public string orderAddStr = "";
+        public string orderFinishStr = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)

@@ -539,7 +539,7 @@ namespace RENVENIX.Content.Service
                     case "cartype": sql.Append("and grType=@0", kv.Value.ToInt()); break;
                     case "year": sql.Append("and year(createTime)=@0", kv.Value.ToInt()); break;
                     case "month": sql.Append("and date_format(createTime,'%Y-%m')=@0", kv.Value); break;
-                    case "day": sql.Append("and date(createTime)=@0", DateTime.Parse(kv.Value).Date); break;
+                    case "day": DateTime.TryParse(kv.Value, out var day); sql.Append("and date(createTime)=@0", day.Date); break;
                     case "bookType": sql.Append("and bookType=@0", kv.Value.ToInt()); break;
                     case "hungorder": sql.Append("and cancelStatus=0 and status not in (11000,11100,20700,20800,30700,30800)"); break;
                     case "finishedorder": sql.Append("and" + Finished); break;
@@ -904,7 +904,7 @@ namespace RENVENIX.Content.Service
             DateTime from = DateTime.Parse(start), to = DateTime.Parse(end).AddDays(1);
             var add = Daily("[Order]", "count(*)", "createTime", from, to);
             var finish = Daily("[Order]", "count(*)", "finishTime", from, to, "and" + Finished);
-            return Days(from, to).Select(d => new dtOrder { createdate = d, ordercount = (int)Get(add, d), finishordercount = (int)Get(finish, d) }).ToList();
+            return Days(add, finish).Select(d => new dtOrder { createdate = d, ordercount = (int)Get(add, d), finishordercount = (int)Get(finish, d) }).ToList();
         }
 
         /// <summary>
@@ -919,7 +919,7 @@ namespace RENVENIX.Content.Service
             var driverSnap = Daily("UserVIPSnapBuyLog", "sum(amount)", "createTime", from, to);
             var order = Daily("[Order]", "sum(totalAmount)", "createTime", from, to);
             var finish = Daily("[Order]", "sum(totalAmount)", "finishTime", from, to, "and" + Finished);
-            return Days(from, to).Select(d => new dtPrice
+            return Days(workerMonth, workerSnap, driverMonth, driverSnap, order, finish).Select(d => new dtPrice
             {
                 createdate = d,
                 workervipmonthamount = Get(workerMonth, d),
@@ -942,7 +942,7 @@ namespace RENVENIX.Content.Service
             var driver = Daily("UserBusiness", "count(*)", "createTime", from, to);
             var driverVip = Daily("UserVIPAccountLog", "count(*)", "createTime", from, to);
             var user = Daily("UserShipper", "count(*)", "createTime", from, to);
-            return Days(from, to).Select(d => new dtUser
+            return Days(worker, workerVip, driver, driverVip, user).Select(d => new dtUser
             {
                 createdate = d,
                 workercount = (int)Get(worker, d),
@@ -961,7 +961,7 @@ namespace RENVENIX.Content.Service
             DateTime from = string.IsNullOrEmpty(start) ? DateTime.Today.AddDays(-29) : DateTime.Parse(start);
             DateTime to = string.IsNullOrEmpty(end) ? DateTime.Today.AddDays(1) : DateTime.Parse(end).AddDays(1);
             var add = Daily("[Order]", "count(*)", "createTime", from, to);
-            return Days(from, to).ToDictionary(d => d, d => Get(add, d));
+            return Days(add).ToDictionary(d => d, d => Get(add, d));
         }
 
         /// <summary>
@@ -972,7 +972,7 @@ namespace RENVENIX.Content.Service
             DateTime from = string.IsNullOrEmpty(start) ? DateTime.Today.AddDays(-29) : DateTime.Parse(start);
             DateTime to = string.IsNullOrEmpty(end) ? DateTime.Today.AddDays(1) : DateTime.Parse(end).AddDays(1);
             var avg = Daily("[Order]", "avg(timestampdiff(MINUTE, createTime, snapTime))", "createTime", from, to, "and snapTime is not null");
-            return Days(from, to).ToDictionary(d => d, d => Math.Round(Get(avg, d), 1));
+            return Days(avg).ToDictionary(d => d, d => Math.Round(Get(avg, d), 1));
         }
 
         /// <summary>
@@ -985,12 +985,12 @@ namespace RENVENIX.Content.Service
             return dt.Rows.Cast<DataRow>().ToDictionary(r => (string)r["d"], r => r["v"] == DBNull.Value ? 0 : Convert.ToDecimal(r["v"]));
         }
 
-        private static IEnumerable<string> Days(DateTime from, DateTime to)
+        /// <summary>
+        /// 有数据的日子（yyyy-MM-dd，升序）：起始日无效（最小日期）时也只列有数据的日子
+        /// </summary>
+        private static IEnumerable<string> Days(params Dictionary<string, decimal>[] series)
         {
-            for (var d = from.Date; d < to; d = d.AddDays(1))
-            {
-                yield return d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            }
+            return series.SelectMany(s => s.Keys).Distinct().OrderBy(d => d, StringComparer.Ordinal);
         }
 
         private static decimal Get(Dictionary<string, decimal> values, string day)
