@@ -231,15 +231,15 @@ namespace RENVENIX.Web.admin.other
                 }
                 if(num!=0)
                 {
-                    if (mianBaoCarSource.Count % num != 0)
+                    if (mianBaoCarSource.Count < num)
                     {
                         mianBaoCarSource.Add(0.ToString());
                     }
-                    if (jinBeiCarSource.Count % num != 0)
+                    if (jinBeiCarSource.Count < num)
                     {
                         jinBeiCarSource.Add(0.ToString());
                     }
-                    if (xiangHuoCarSource.Count % num != 0)
+                    if (xiangHuoCarSource.Count < num)
                         xiangHuoCarSource.Add(0.ToString());
                 }
                 else

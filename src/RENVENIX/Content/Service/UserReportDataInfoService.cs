@@ -23,11 +23,11 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 今年每月的货主注册数（registerMonth 1~12，registerCount）
+        /// 今年每月的货主注册数（monthDate yyyy-MM，registerCount）
         /// </summary>
         public List<EveryMonthRegister> GetEveryMonthRegisterUserCountList(long terminal)
         {
-            return Db.Fetch<EveryMonthRegister>("select month(createTime) as registerMonth, count(*) as registerCount from [UserShipper] where terminalType=@0 and year(createTime)=@1 group by month(createTime) order by registerMonth",
+            return Db.Fetch<EveryMonthRegister>("select date_format(createTime,'%Y-%m') as monthDate, count(*) as registerCount from [UserShipper] where terminalType=@0 and year(createTime)=@1 group by date_format(createTime,'%Y-%m') order by monthDate",
                 terminal, DateTime.Now.Year);
         }
 
@@ -65,11 +65,11 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 时间段内（yeardatestar.. / yeardateend..）某终端每天的注册数（registerDate，registerCount）
+        /// 时间段内（yeardatestar.. / yeardateend..）某终端各时段（0-23 点）的注册数（hour，orderCount）
         /// </summary>
         public List<DifferentTimePeriods> GetDifferTimeUserDataInfo(Dictionary<string, string> where, int userType, int terminal)
         {
-            var sql = new Sql("select date_format(createTime,'%Y-%m-%d') as registerDate, count(*) as registerCount from " + UserTable(userType) + " where terminalType=@0", terminal);
+            var sql = new Sql("select hour(createTime) as hour, count(*) as orderCount from " + UserTable(userType) + " where terminalType=@0", terminal);
             if (where.ContainsKey("yeardatestar"))
             {
                 sql.Append("and createTime>=@0", new DateTime(where["yeardatestar"].ToInt(), where["monthdatestar"].ToInt(), where["daydatestar"].ToInt()));
@@ -78,7 +78,8 @@ namespace RENVENIX.Content.Service
             {
                 sql.Append("and createTime<@0", new DateTime(where["yeardateend"].ToInt(), where["monthdateend"].ToInt(), where["daydateend"].ToInt()).AddDays(1));
             }
-            return Db.Fetch<DifferentTimePeriods>(sql.Append("group by date_format(createTime,'%Y-%m-%d') order by registerDate"));
+            var counts = Db.Fetch<DifferentTimePeriods>(sql.Append("group by hour(createTime)")).ToDictionary(t => t.hour, t => t.orderCount);
+            return Enumerable.Range(0, 24).Select(h => new DifferentTimePeriods { hour = h, orderCount = counts.TryGetValue(h, out var c) ? c : 0 }).ToList();
         }
     }
 }
