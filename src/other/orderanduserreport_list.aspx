@@ -29,18 +29,19 @@
         <p>安卓</p><table id="monthAndroid" border="1"></table><p>iOS</p><table id="monthIOS" border="1"></table>
         <h3>司机分布 <asp:Button ID="btnCarAreaDistrcut" runat="server" Text="刷新" /></h3>
         <table id="carArea" border="1"></table>
+        <% if (totalOrderArray != null) { %>
         <script>
-            if (<%= totalOrderArray != null ? "true" : "false" %>) {
             var fin = <%= finishOrderArray %>, ios = <%= userRegisterIOSArray %>;
             table("hours", ["时段", "下单数", "完成数"], <%= totalOrderArray %>.map(function (t, i) { return [t.hour, t.orderCount, fin[i].orderCount]; }));
             table("regs", ["时段", "安卓", "iOS"], <%= userRegisterAndroidArray %>.map(function (t, i) { return [t.hour, t.orderCount, ios[i].orderCount]; }));
-            objTable("topArea", <%= topFiveAreaByOrder %>); objTable("topFinished", <%= topTenAreaByFinishedOrdersArray %>);
-            objTable("avgAndroid", <%= everyAvgAndroidExpendArray %>); objTable("avgIOS", <%= everyAvgIOSExpendArray %>);
-            objTable("monthAndroid", <%= everyMonthAndroidRegisterUserArray %>); objTable("monthIOS", <%= everyMonthIOSRegisterUserArray %>);
+            var area = [["areaName", "城市"], ["orderCount", "订单数"]], avg = [["monthDate", "月份"], ["avgAmount", "平均消费"]], reg = [["monthDate", "月份"], ["registerCount", "注册数"]];
+            objTable("topArea", <%= topFiveAreaByOrder %>, area); objTable("topFinished", <%= topTenAreaByFinishedOrdersArray %>, area);
+            objTable("avgAndroid", <%= everyAvgAndroidExpendArray %>, avg); objTable("avgIOS", <%= everyAvgIOSExpendArray %>, avg);
+            objTable("monthAndroid", <%= everyMonthAndroidRegisterUserArray %>, reg); objTable("monthIOS", <%= everyMonthIOSRegisterUserArray %>, reg);
             var mb = <%= mianBaoCarCountArray %>, jb = <%= jinBeiCarCountArray %>, xh = <%= xiangHuoCarCountArray %>;
             table("carArea", ["城市", "司机数", "面包", "金杯", "厢货"], <%= topFiveAreaByCarArray %>.map(function (a, i) { return [a.city, a.driverCount, mb[i], jb[i], xh[i]]; }));
-            }
         </script>
+        <% } %>
     </form>
 </body>
 </html>

@@ -11,14 +11,13 @@ function dayTable(id, days, series) {
     rows.push(["合计"].concat(series.map(function (s) { return Math.round(s[1].reduce(function (a, b) { return a + b; }, 0) * 100) / 100; })));
     table(id, ["日期"].concat(series.map(function (s) { return s[0]; })), rows);
 }
-// 对象数组：列为对象的键
-function objTable(id, data) {
-    var keys = data && data.length ? Object.keys(data[0]) : [];
-    table(id, keys, (data || []).map(function (o) { return keys.map(function (k) { return o[k]; }); }));
+// 对象数组：每行一个对象，heads 为 [[键, 列名], ...]
+function objTable(id, data, heads) {
+    table(id, heads.map(function (h) { return h[1]; }), data.map(function (o) { return heads.map(function (h) { return o[h[0]]; }); }));
 }
 // 地图点：列表与地图中心（各点经纬度范围的中点）
 function pointTable(id, points) {
-    objTable(id, points);
+    objTable(id, points, [["lng", "经度"], ["lat", "纬度"], ["count", "单数"]]);
     var c = "无";
     if (points.length) {
         var lng = points.map(function (p) { return p.lng; }), lat = points.map(function (p) { return p.lat; });
