@@ -146,7 +146,7 @@ namespace RENVENIX.Web.Tests
             Worker("WbA", block: 1);
             Worker("WbB");
             Worker("WbC", picture: "http://img/1.jpg", clothes: 1);
-            string d = TelOf(Worker("WbD", picture: "http://img/2.jpg", clothes: 2)), e = TelOf(Worker("WbE", picture: "http://img/3.jpg", block: 1));
+            string d = TelOf(Worker("WbD", picture: "http://img/2.jpg", clothes: 2)), e = TelOf(Worker("WbE", picture: "http://img/3.jpg", block: 1, created: "2024-01-02"));
             Assert.Equal(new[] { "WbE", "WbA" }, Names(Search("workerBlock_list", "Wb"), "Wb"));
             var c = Search("workerpic_list", "Wb");
             Assert.Equal(new[] { "WbD", "WbC" }, Names(c, "Wb"));
