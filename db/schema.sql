@@ -844,6 +844,7 @@ create table [DriverInviteCorrelation] (
   [userId] char(36) null,
   [inviteUserId] char(36) null,
   [uniqCode] text null,
+  [status] int not null default 0,
   [createTime] datetime null
 );
 
@@ -1837,6 +1838,13 @@ create table [SFWithdraw] (
   [createTime] datetime null
 );
 
+create table [sms] (
+  [id] char(36) not null primary key,
+  [tel] text null,
+  [content] text null,
+  [createTime] datetime null
+);
+
 create table [SnapOrderTbl] (
   [id] char(36) not null primary key,
   [orderNo] text null,
@@ -2040,6 +2048,8 @@ create table [UserBusiness] (
   [isVIPUser] tinyint(1) not null default 0,
   [FreeSnapCount] int not null default 0,
   [FreeSnapCount2] int not null default 0,
+  [completeRate] decimal(18,2) not null default 0,
+  [yearFiveStarRate] decimal(18,2) not null default 0,
   [totalBalance] decimal(18,2) not null default 0,
   [totalAmount] decimal(18,2) not null default 0,
   [onAmount] decimal(18,2) not null default 0,

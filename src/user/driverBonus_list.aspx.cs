@@ -37,6 +37,7 @@ namespace RENVENIX.Web.admin.user
             searchDic["page"] = "1";
             searchDic["key"] = txtKey.Text;
             searchDic["city"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
+            searchDic["star"] = txtStar.Text;
             if (txtStar.Text != "")
             {
                 searchTime = txtStar.Text;
@@ -166,7 +167,7 @@ namespace RENVENIX.Web.admin.user
 
             bonuslist = dataSource;
             txtPageNum.Text = pageSize.ToString();
-            string orderBy = Utils.CombUrlTxt("driverbonus_list.aspx", "page={0}", "__id__");
+            string orderBy = Utils.CombUrlTxt("driverBonus_list.aspx", "page={0}", "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, page, count, orderBy, 8);
         }
         /// <summary>
@@ -196,7 +197,7 @@ namespace RENVENIX.Web.admin.user
                     Utils.WriteCookie(pageCode, "RENVENIXPage", _pagesize.ToString(), 14400);
                 }
             }
-            Response.Redirect("driverbonus_list.aspx");
+            Response.Redirect("driverBonus_list.aspx");
         }
     }
 }

@@ -4,6 +4,7 @@ using static RENVENIX.Common.DTEnums;
 using RENVENIX.Content.Model;
 using RENVENIX.Content.Service;
 using static RENVENIX.Content.Service.AppService;
+using UserBusinessService = RENVENIX.Content.Service.UserBusinessService;
 using System;
 using System.Collections.Generic;
 using System.Data;

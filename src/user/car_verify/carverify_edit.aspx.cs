@@ -49,7 +49,7 @@ namespace RENVENIX.Web.admin.user.car_verify
                 txtStar.Text = item.startValidateTime.ToString();
                 txtEnd.Text = item.endValidateTime.ToString();
                 //车贴
-                EveryMonthPic = GetPictureHtml(item.resourcesPictureId, sericesType: 0);
+                EveryMonthPic = GetPictureHtml(item.resourcesPictureId, 0);
                 txtPictureId.Text = item.resourcesPictureId.ToString();
                 rbLock.SelectedValue = item.status.ToString();
                 hfId.Value = item.areaId;
@@ -141,10 +141,10 @@ namespace RENVENIX.Web.admin.user.car_verify
             // Area and car type ids are looked up from the names in the hidden fields, not taken
             // from the id fields, so the names must match stored records.
             new AreaService().GetAreaIdByName(hfArea.Value, ref areaIds);
-            DriverValidate.areaId = areaIds;
+            DriverValidate.areaId = areaIds = areaIds.TrimEnd(',');
             string carIds = string.Empty;
             new CarTypeDictionaryService().GetCarTypeIdByName(hfCar.Value, ref carIds);
-            DriverValidate.carTypeId = carIds;
+            DriverValidate.carTypeId = carIds = carIds.TrimEnd(',');
             List<DriverValidateSetting> listDri = new List<DriverValidateSetting>();
             listDri = new DriverValidateSettingService().getDriverValidateSetttingList(id.ToGuid()).ToList();
             // Existing settings for this id are deleted before the duplicate check, so a setting

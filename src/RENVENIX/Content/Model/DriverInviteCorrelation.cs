@@ -14,6 +14,10 @@ namespace RENVENIX.Content.Model
         /// 被邀请人注册时填的邀请人专属码
         /// </summary>
         public string uniqCode { get; set; }
+        /// <summary>
+        /// 被邀请司机的资料审核状态（保存司机时同步）
+        /// </summary>
+        public int status { get; set; }
         public DateTime createTime { get; set; }
     }
 }

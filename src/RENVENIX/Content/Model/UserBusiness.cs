@@ -77,6 +77,10 @@ namespace RENVENIX.Content.Model
         /// <summary>免费抢单次数（搬家、货运）</summary>
         public int FreeSnapCount { get; set; }
         public int FreeSnapCount2 { get; set; }
+        /// <summary>推送信息完成率（0~1），会员司机列表按它筛选、排序</summary>
+        public decimal completeRate { get; set; }
+        /// <summary>一年内五星好评率</summary>
+        public decimal yearFiveStarRate { get; set; }
         public decimal totalBalance { get; set; }
         public decimal totalAmount { get; set; }
         public decimal onAmount { get; set; }

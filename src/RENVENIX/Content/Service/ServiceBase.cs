@@ -88,7 +88,8 @@ namespace RENVENIX.Content.Service
             {
                 key.SetValue(model, Guid.NewGuid());
             }
-            if (key != null && !db.IsNew(model) && db.Update(model) > 0)
+            // Update tells whether the row exists (IsNew would look in a table named after the parameter type, object)
+            if (key != null && db.Update(model) > 0)
             {
                 return key.GetValue(model);
             }

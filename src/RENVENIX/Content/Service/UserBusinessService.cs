@@ -69,6 +69,22 @@ namespace RENVENIX.Content.Service
                 sql.Append("and (select count(*) from DriverInviteCorrelation c where c.userId=[UserBusiness].id)" + (value.ToInt() > 0 ? ">=@0" : "=@0"), value.ToInt());
                 return true;
             }
+            switch (key)
+            {
+                // 会员司机列表：完成率区间（0~1）、有免费抢单次数、资格证审核状态
+                case "complete":
+                    sql.Append("and [UserBusiness].completeRate>=@0", decimal.Parse(value));
+                    return true;
+                case "complete2":
+                    sql.Append("and [UserBusiness].completeRate<=@0", decimal.Parse(value));
+                    return true;
+                case "cbvip":
+                    sql.Append("and ([UserBusiness].FreeSnapCount>0 or [UserBusiness].FreeSnapCount2>0)");
+                    return true;
+                case "skillstatus":
+                    sql.Append("and [UserBusiness].id in (select userid from UserDriverJobCheck where status=@0)", value.ToInt());
+                    return true;
+            }
             return UserWhere.Common(sql, "[UserBusiness]", key, value);
         }
 

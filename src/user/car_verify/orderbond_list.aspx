@@ -1,0 +1,32 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RENVENIX.Web.admin.user.car_verify.orderbond_list" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>订单奖励设置</title>
+    <script src="/admin/js/admin.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <h2>订单奖励设置</h2>
+        <table id="list" border="1">
+            <tr><th>城市</th><th>车型</th><th>完成单数</th><th>奖励金额</th><th>状态</th><th>备注</th><th>创建时间</th></tr>
+            <asp:Repeater ID="rptList" runat="server">
+                <ItemTemplate>
+                    <tr>
+                        <td><%# GetAreaName(Convert.ToInt32(Eval("areaId"))) %></td>
+                        <td><%# GetCarName((Guid)Eval("carTypeId")) %></td>
+                        <td><%# Eval("finishedOrderCount") %></td>
+                        <td><%# Eval("awardAmount", "{0:0.00}") %></td>
+                        <td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "禁用" %></td>
+                        <td><%# Eval("remorks") %></td>
+                        <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
+                    </tr>
+                </ItemTemplate>
+            </asp:Repeater>
+        </table>
+        <p>每页 <asp:TextBox ID="txtPageNum" runat="server" AutoPostBack="true" OnTextChanged="txtPageNum_TextChanged" Width="40" /> 条</p>
+        <div id="PageContent" runat="server"></div>
+    </form>
+</body>
+</html>
