@@ -80,11 +80,11 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 列表里各 areaId（城市编码）去重后，拼出逗号结尾的编码串和城市名串
+        /// 列表里各 areaId（城市编码，可逗号分隔多个）去重后，拼出逗号结尾的编码串和城市名串
         /// </summary>
         public void GetAreaNamesByIds(List<CurrentClass> list, ref string ids, ref string names)
         {
-            foreach (var areaId in list.Select(c => Member(c, "areaId")).Where(a => !string.IsNullOrEmpty(a)).Distinct())
+            foreach (var areaId in list.SelectMany(c => (Member(c, "areaId") ?? "").Split(',')).Where(a => a != "").Distinct())
             {
                 var area = GetAreaByCityId(areaId);
                 if (area != null)

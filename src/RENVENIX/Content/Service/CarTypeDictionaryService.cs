@@ -86,11 +86,11 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 列表里各 carTypeId 去重后，拼出逗号结尾的 id 串和车型名串
+        /// 列表里各 carTypeId（可逗号分隔多个）去重后，拼出逗号结尾的 id 串和车型名串
         /// </summary>
         public void GetCarTypeNameById(List<CurrentClass> list, ref string ids, ref string names)
         {
-            foreach (var id in list.Select(c => AreaService.Member(c, "carTypeId")).Where(a => !string.IsNullOrEmpty(a)).Distinct())
+            foreach (var id in list.SelectMany(c => (AreaService.Member(c, "carTypeId") ?? "").Split(',')).Where(a => a != "").Distinct())
             {
                 var type = GetModel(id.ToGuid());
                 if (type != null)
