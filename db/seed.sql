@@ -18,8 +18,9 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'driverranking_list', '司机排行', 'user/driverranking_list.aspx', 305),
   (0, 'driverBonus_list', '司机奖励列表', 'user/driverBonus_list.aspx', 306),
   (0, 'driverworksetting_list', '司机出车设置', 'user/driverworksetting_list.aspx', 307),
-  (0, 'driverMsg', '推送司机消息', 'user/driverMsg.aspx', 308),
   (0, 'heatMap', '订单热力图', 'user/heatMap.aspx', 309);
+-- driverMsg.aspx needs ?id=<city> (driver_list links it per driver's city), so its row stays out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'driverMsg', '推送司机消息', 'user/driverMsg.aspx', 308, 1);
 
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)

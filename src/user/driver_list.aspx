@@ -67,6 +67,7 @@
                 <td><%= d.createTime.ToString("yyyy-MM-dd HH:mm") %></td>
                 <td><a href="driver_edit.aspx?id=<%= d.id %>&action=show">查看</a>
                     <a href="driver_edit.aspx?id=<%= d.id %>&city=<%= Server.UrlEncode(d.city) %>">编辑</a>
+                    <a href="driverMsg.aspx?id=<%= Server.UrlEncode(d.city) %>">推送本城</a>
                     <% if (d.isBlock) { %><a href="promot_them.aspx?id=<%= d.id %>">解冻</a><% } else { %><a href="promot_tip.aspx?id=<%= d.id %>">冻结</a><% } %></td>
             </tr>
             <% } %>

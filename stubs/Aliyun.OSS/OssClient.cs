@@ -55,7 +55,8 @@ namespace Aliyun.OSS
 
         public Uri GeneratePresignedUri(string bucketName, string key, DateTime expiration)
         {
-            return new Uri(endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds(), UriKind.RelativeOrAbsolute);
+            // A site-relative endpoint ("/oss") stays relative: Mono reads "/..." with RelativeOrAbsolute as a file:// address.
+            return new Uri(endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds(), endpoint.StartsWith("/") ? UriKind.Relative : UriKind.Absolute);
         }
     }
 }
