@@ -88,6 +88,7 @@ namespace RENVENIX.Content.Service
             {
                 key.SetValue(model, Guid.NewGuid());
             }
+            // Update tells whether the row exists (IsNew would look in a table named after the parameter type, object)
             if (key != null && db.Update(model) > 0)
             {
                 return key.GetValue(model);
