@@ -1841,11 +1841,8 @@ create table [SFWithdraw] (
 create table [sms] (
   [id] char(36) not null primary key,
   [tel] text null,
-<<<<<<< HEAD
   [code] text null,
-=======
   [content] text null,
->>>>>>> p3-i8
   [createTime] datetime null
 );
 

@@ -3,7 +3,6 @@ using System;
 namespace RENVENIX.Content.Model
 {
     /// <summary>
-    /// 发出的短信验证码（表 sms；后台编辑页“清除短信验证码”按电话删除）
     /// 发给用户的短信记录（验证码等）；司机、工人、货主、合伙人详情页的“清除短信记录”按电话删除
     /// </summary>
     public class sms
