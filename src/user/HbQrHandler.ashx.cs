@@ -31,6 +31,8 @@ namespace RENVENIX.Web.admin.user
             System.Net.HttpWebRequest request = null;//创建一个请求，并设置请求的各种属性
             System.Net.HttpWebResponse response = null;//返回的响应
             var qrUrl = GetPictureUrl(picId);
+            // The stand-in object store gives addresses on this site (Mono reads "/oss/..." as file:///oss/...): ask this site for them.
+            if (!RENVENIX.Common.UrlHelper.IsURL(qrUrl)) qrUrl = context.Request.Url.GetLeftPart(UriPartial.Authority) + Uri.UnescapeDataString(qrUrl.StartsWith("file://") ? qrUrl.Substring(7) : qrUrl);
 
             if (qrUrl.Contains("https://"))
             {
@@ -85,7 +87,7 @@ namespace RENVENIX.Web.admin.user
                 Guid gid = Guid.Empty;
                 if (Guid.TryParse(id.ToString(), out gid))
                 {
-                    var model = PictureService.GetPicture(gid.ToString());
+                    var model = AppService.PictureService.GetPicture(gid.ToString());
                     if (model != null)
                         url = model.path;
                 }

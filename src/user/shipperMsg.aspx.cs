@@ -35,10 +35,10 @@ namespace RENVENIX.Web.admin.user
 
 		protected void btnTuresh_Click(object sender, EventArgs e)
 		{
-			// With a sendType present, the one-argument overload is used.
+			// The class has only the parameterless sender: both branches send the same message.
 			if (!string.IsNullOrEmpty(sendtype))
 			{
-				sendSystemMsg(sendtype);
+				sendSystemMsg();
 			}
 			else
 			{
