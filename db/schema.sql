@@ -1837,6 +1837,13 @@ create table [SFWithdraw] (
   [createTime] datetime null
 );
 
+create table [sms] (
+  [id] char(36) not null primary key,
+  [tel] text null,
+  [code] text null,
+  [createTime] datetime null
+);
+
 create table [SnapOrderTbl] (
   [id] char(36) not null primary key,
   [orderNo] text null,

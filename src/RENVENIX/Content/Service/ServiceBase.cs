@@ -88,7 +88,7 @@ namespace RENVENIX.Content.Service
             {
                 key.SetValue(model, Guid.NewGuid());
             }
-            if (key != null && !db.IsNew(model) && db.Update(model) > 0)
+            if (key != null && db.Update(model) > 0)
             {
                 return key.GetValue(model);
             }
