@@ -390,15 +390,18 @@ namespace RENVENIX.Content.Service
             }
             var drivers = FetchTable("select b.id, b.mobileId, p.lng, p.lat from UserBusiness b join DriverPoint p on p.userId=b.id");
             int count = 0;
+            var mobileIds = new List<string>();
             foreach (DataRow d in drivers.Rows)
             {
                 decimal km = Km(order.StartAddressesLat, order.StartAddressesLng, Convert.ToDecimal(d["lat"]), Convert.ToDecimal(d["lng"]));
                 if (km <= PushRange)
                 {
                     AddPushLog(order.orderNo, d, pushType, km);
+                    mobileIds.Add(Convert.ToString(d["mobileId"]));
                     count++;
                 }
             }
+            PushToDevices(order, mobileIds, "2");
             if (order.isCarGroupOrder == (int)CarGroupOrderEnum.拼车订单 && order.status == (int)Enum.OrderStatus.未处理)
             {
                 Execute("update [Order] set status=1 where orderNo=@0", orderNo);
@@ -422,7 +425,20 @@ namespace RENVENIX.Content.Service
             {
                 AddPushLog(order.orderNo, w, pushType, 0);
             }
+            PushToDevices(order, workers.Rows.Cast<DataRow>().Select(w => Convert.ToString(w["mobileId"])), "3");
             return workers.Rows.Count;
+        }
+
+        /// <summary>
+        /// 把订单推送到这些设备（app "2" 司机端、"3" 工人端）；没有设备时不推
+        /// </summary>
+        private static void PushToDevices(Order order, IEnumerable<string> mobileIds, string app)
+        {
+            string[] ids = mobileIds.Where(m => !string.IsNullOrEmpty(m)).Distinct().ToArray();
+            if (ids.Length > 0)
+            {
+                Jpush.PushMessageToAll("新订单：" + order.areaName + " " + order.orderNo, app, new Dictionary<string, string> { { "orderNo", order.orderNo } }, 120, !ConfigService.IsDev, ids);
+            }
         }
 
         private void AddPushLog(string orderNo, DataRow user, int pushType, decimal km)
