@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="RENVENIX.Web.admin.user.HbQrHandler" %>

@@ -1,0 +1,60 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RENVENIX.Web.admin.user.userService_list" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>业务员列表</title>
+    <script src="/admin/js/admin.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <h2>业务员列表</h2>
+        <p><a href="addUserService.aspx?id=0">添加业务员</a></p>
+        <p>
+            <asp:DropDownList ID="ddlLock" runat="server" AutoPostBack="true" OnSelectedIndexChanged="lbtnLock_Click">
+                <asp:ListItem Value="-1">启用状态</asp:ListItem><asp:ListItem Value="0">启用</asp:ListItem><asp:ListItem Value="1">禁用</asp:ListItem>
+            </asp:DropDownList>
+            <asp:DropDownList ID="ddlOrderCount" runat="server">
+                <asp:ListItem Value="-1">下单情况</asp:ListItem><asp:ListItem Value="1">下过单</asp:ListItem><asp:ListItem Value="0">未下单</asp:ListItem>
+            </asp:DropDownList>
+            注册时间 <asp:TextBox ID="txtStar" runat="server" placeholder="开始日期" /> - <asp:TextBox ID="txtEnd" runat="server" placeholder="结束日期" />
+            <asp:CheckBox ID="isCheckArea" runat="server" Text="按城市" />
+            <select id="selProvince" runat="server"></select>
+            <select id="selCity" runat="server" onchange="document.getElementById('hfCity').value=this.value">
+                <option value="">城市</option><option>北京市</option><option>上海市</option><option>广州市</option><option>深圳市</option><option>杭州市</option>
+            </select>
+            <asp:HiddenField ID="hfCity" runat="server" /><asp:HiddenField ID="hfId" runat="server" />
+            <asp:TextBox ID="txtKey" runat="server" placeholder="姓名或手机" />
+            <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="lbtnSearch_Click" />
+            <asp:LinkButton ID="btnDelete" runat="server" OnClick="btnDelele_Click" OnClientClick="return confirm('确定删除选中的业务员？')">删除</asp:LinkButton>
+        </p>
+        <table border="1" cellspacing="0" cellpadding="4">
+            <tr><th>选择</th><th>姓名</th><th>性别</th><th>手机</th><th>城市</th><th>负责人</th><th>区域</th><th>第三方昵称</th><th>下单数</th><th>完成数</th><th>注册时间</th><th>状态</th><th>操作</th></tr>
+            <asp:Repeater ID="rptList" runat="server">
+                <ItemTemplate>
+                    <tr>
+                        <td><asp:CheckBox ID="chkId" runat="server" /><asp:HiddenField ID="hidId" runat="server" Value='<%# Eval("id") %>' /></td>
+                        <td><%# Eval("name") %></td>
+                        <td><%# GetSexName(Convert.ToInt32(Eval("sex"))) %></td>
+                        <td><%# Eval("tel") %></td>
+                        <td><%# Eval("city") %></td>
+                        <td><%# Eval("managerUser") %></td>
+                        <td><%# Eval("marketArea") %></td>
+                        <td><%# GetThirdPartyName(Eval("id")) %></td>
+                        <td><%# GetAddOrderCount(Eval("id")) %></td>
+                        <td><%# GetFinishOrderCount(Eval("id")) %></td>
+                        <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
+                        <td><%# GetUserLockName(Eval("isLock")) %></td>
+                        <td><a href="partner_edit.aspx?id=<%# Eval("id") %>">详情</a></td>
+                    </tr>
+                </ItemTemplate>
+            </asp:Repeater>
+        </table>
+        <p>每页
+            <asp:DropDownList ID="ddltxtPageNum" runat="server" onchange="location.href='userService_list.aspx?pageSize='+this.value">
+                <asp:ListItem>10</asp:ListItem><asp:ListItem>20</asp:ListItem><asp:ListItem>30</asp:ListItem><asp:ListItem>50</asp:ListItem><asp:ListItem>100</asp:ListItem>
+            </asp:DropDownList> 条</p>
+        <div id="PageContent" runat="server"></div>
+    </form>
+</body>
+</html>
