@@ -22,12 +22,12 @@ namespace RENVENIX.Web.admin.user
         public string query = string.Empty;
 
         /// <summary>
-        /// Session["userid"] is read on every request, so the log list is always filtered to the
-        /// signed-in admin; the page throws if the session has no such entry.
+        /// Session["userid"] (the driver or worker that driver_edit / worker_edit last opened) is read on
+        /// every request, so the log list is filtered to that user; without it the list is empty.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            query = Session["userid"].ToString();
+            query = Convert.ToString(Session["userid"]);
             if (!IsPostBack)
             {
                 BindData();

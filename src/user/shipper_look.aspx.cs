@@ -54,9 +54,10 @@ namespace RENVENIX.Web.admin.user
                     new Content.Service.LoginTokenService().ClearZxToken(Shipper.id.ToString());
                 }
             }
-            // The password is always rehashed from the text box with the stored salt, even when
-            // the box is empty.
-            Shipper.pwd = new Content.Service.UserShipperService().CreatePwd(txtPwd.Text, Shipper.salt);
+            // The password is rehashed from the text box with the stored salt only when one is typed,
+            // so saving the other settings keeps the old password.
+            if (!string.IsNullOrEmpty(txtPwd.Text))
+                Shipper.pwd = new Content.Service.UserShipperService().CreatePwd(txtPwd.Text, Shipper.salt);
             var business = new Content.Service.UserBusinessService().GetByTel(txtSpecialBusiness.Text);
             // An unknown phone number leaves the old supplier in place, unless the box is empty,
             // which clears it below.

@@ -244,7 +244,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
-            // Only ticked rows are deleted. For each one, the login token of type 1 is also
+            // Only ticked rows are deleted. For each one, the partner login token is also
             // removed, so the user cannot keep using an existing token.
             for (int i = 0; i < rptList.Items.Count; i++)
             {
@@ -252,9 +252,10 @@ namespace RENVENIX.Web.admin.user
                 CheckBox cbo = (CheckBox)rptList.Items[i].FindControl("chkId");
                 if (cbo.Checked)
                 {
-                    RENVENIX.Content.Service.AppService.UserShipperService.Delete(id);
+                    // The rows are salesmen (UserPartner, see BindData), so their partner row and token go.
+                    new UserPartnerService().Delete(id);
                     //删除token
-                    LoginToken loginToken = RENVENIX.Content.Service.AppService.LoginTokenService.GetToken(id, 1);
+                    LoginToken loginToken = RENVENIX.Content.Service.AppService.LoginTokenService.GetToken(id, (int)LoginType.partner);
                     if (loginToken != null)
                     {
                         RENVENIX.Content.Service.AppService.LoginTokenService.Delete(loginToken);

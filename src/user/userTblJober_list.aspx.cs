@@ -411,7 +411,7 @@ namespace RENVENIX.Web.admin.user
             this.workerList = workers.Items;
             this.ddltxtPageNum.SelectedValue = pageSize.ToString();
             //页码
-            string pageUrl = Utils.CombUrlTxt("usertbl_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("userTblJober_list.aspx", "page={0}", "__id__");
             // Pager links point to usertbl_list.aspx with the page number in the query. At most 8
             // page links are shown.
             this.PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, workers.TotalItems, pageUrl, 8);
@@ -572,6 +572,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["city"] = this.selCity.Value;
             }
 
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
             //获取页码
             int pageIndex = StringExt.ToInt(searchDic["page"], 1);
@@ -689,6 +690,7 @@ namespace RENVENIX.Web.admin.user
             searchDic["carType"] = this.ddlCarType.SelectedValue;
             searchDic["city"] = this.selCity.Value;
             searchDic["village"] = this.selVil.Value;
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;  
             Dictionary<string, string> param = new Dictionary<string, string>();
             //工人姓名or手机号

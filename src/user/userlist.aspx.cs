@@ -469,7 +469,7 @@ namespace RENVENIX.Web.admin.user
             // The dropdown is synced to the page size actually used, including one taken from the
             // cookie.
             ddltxtPageNum.SelectedValue = pagesize.ToString();
-            string pageUrl = Utils.CombUrlTxt("usertbl_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("userlist.aspx", "page={0}", "__id__");
             // The pager needs the total count from the same query to work out the number of pages.
             PageContent.InnerHtml = Utils.OutPageList(pagesize, page, list.TotalItems, pageUrl, 8);
         }
@@ -650,6 +650,7 @@ namespace RENVENIX.Web.admin.user
                 searchDic["city"] = selCity.Value;
             }
 
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             int page = StringExt.ToInt(searchDic["page"], 1);
@@ -778,6 +779,7 @@ namespace RENVENIX.Web.admin.user
             searchDic["city"] = selCity.Value;
             searchDic["village"] = selVil.Value;
 
+            searchDic["cbvip"] = cbvip.Checked ? "1" : "";
             Session[pageCode] = searchDic;
 
             Dictionary<string, string> dics = new Dictionary<string, string>();

@@ -58,7 +58,7 @@ namespace RENVENIX.Web.admin.user
                 order.recruitType = ddlZgType.SelectedValue;
                 order.browseCount = 0;
                 order.applyCount = 0;
-                order.addressTitle = txtTitle.Text;
+                order.addressTitle = txtAddressTitle.Text;
                 order.detailAddress = txtAddressDetail.Text;
                 order.lng = 0;
                 order.lat = 0;
