@@ -412,7 +412,7 @@ namespace RENVENIX.Web.admin.user
             this.ddltxtPageNum.SelectedValue = pageSize.ToString();
             //页码
             string pageUrl = Utils.CombUrlTxt("userTblJober_list.aspx", "page={0}", "__id__");
-            // Pager links point to usertbl_list.aspx with the page number in the query. At most 8
+            // Pager links point back to this page with the page number in the query. At most 8
             // page links are shown.
             this.PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, workers.TotalItems, pageUrl, 8);
         }
