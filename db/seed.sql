@@ -29,6 +29,45 @@ insert into [ZWorkerTypeDictionary] (id, code, name) values
   ('5d1c3f0e-0a10-4c1e-9a01-000000000001', 1, '搬运工'),
   ('5d1c3f0e-0a10-4c1e-9a01-000000000002', 2, '保洁工'),
   ('5d1c3f0e-0a10-4c1e-9a01-000000000003', 3, '安装工');
+-- City settings pages (issue 5)
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'area_list', '开通城市', 'settings/area_list.aspx', 500),
+  (0, 'carTypearea_list', '车型地区设置', 'settings/carTypearea_list.aspx', 501),
+  (0, 'car_list', '特殊车辆', 'settings/car_list.aspx', 502),
+  (0, 'discount_list', '优惠券', 'settings/discount_list.aspx', 503),
+  (0, 'discountWelfare_list', '福利券', 'settings/discountWelfare_list.aspx', 504),
+  (0, 'package_list', '服务项', 'settings/package_list.aspx', 505),
+  (0, 'discount_list', '企业充值金额', 'settings/companyAmount_list.aspx', 506);
+
+-- Region dictionary the city pages pick from: provinces (level 1) and their cities (level 2, pid = province).
+-- A city's first three digits are its province's id (cityqr_list finds the province that way).
+insert into [City] (id, name, pid, level) values
+  (110, '北京', 0, 1), (110100, '北京市', 110, 2),
+  (320, '江苏省', 0, 1), (320100, '南京市', 320, 2), (320500, '苏州市', 320, 2),
+  (350, '福建省', 0, 1), (350100, '福州市', 350, 2), (350500, '泉州市', 350, 2),
+  (440, '广东省', 0, 1), (440100, '广州市', 440, 2), (440300, '深圳市', 440, 2);
+
+-- Driver and worker levels, highest first: the city settings pages give each level its push turn.
+insert into [UserLeavel] (id, leavelName, sortId, orderCount, star, workerOrderCount, workerStar) values
+  ('5e000000-0000-0000-0000-000000000005', '五星', 5, 500, 4.9, 500, 4.9),
+  ('5e000000-0000-0000-0000-000000000004', '四星', 4, 200, 4.7, 200, 4.7),
+  ('5e000000-0000-0000-0000-000000000003', '三星', 3, 100, 4.5, 100, 4.5),
+  ('5e000000-0000-0000-0000-000000000002', '二星', 2, 30, 4.0, 30, 4.0),
+  ('5e000000-0000-0000-0000-000000000001', '一星', 1, 0, 0, 0, 0);
+
+-- Order lists (issue 4): their paths contain order_list.aspx, so ManagePage skips the navigation check; the rows list them in the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
+  (0, 'order_list', '订单管理', 'order/order_list.aspx', 401);
+-- Worker pages of src/user (issue 9).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'worker_list', '工人列表', 'user/worker_list.aspx', 300),
+  (0, 'workerBlock_list', '冻结工人列表', 'user/workerBlock_list.aspx', 301),
+  (0, 'workerpic_list', '工人基本信息审核', 'user/workerpic_list.aspx', 302),
+  (0, 'workervip_list', '会员工人列表', 'user/workervip_list.aspx', 303),
+  (0, 'workervipExpire_list', '会员到期工人列表', 'user/workervipExpire_list.aspx', 304),
+  (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
+  (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
 
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
