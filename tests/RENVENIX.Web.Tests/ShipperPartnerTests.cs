@@ -276,17 +276,23 @@ namespace RENVENIX.Web.Tests
             site.Execute("insert into SendMoneyLog (id, orderNo, amount, createTime) values (uuid(), 'T10-131', 5, '2019-03-03 09:00'), (uuid(), 'T10-131', 6, '2019-03-04 09:30')");
             var c = Admin("/admin/user/sendMoneyLogList.aspx");
             c.Post("txtKey", "T10-131", "btnSearch", "x");
-            Assert.Matches("<td>T10-131</td><td>13910000001</td><td>20.00</td><td>2</td>\\s*<td>03/04/2019 09:30:00</td><td>9.00</td>", c.Html);
+            Assert.Matches("<td>T10-131</td><td>13910000001</td><td>20.00</td><td>2</td>\\s*<td>2019/3/4 9:30:00</td><td>9.00</td>", c.Html);
             c.Get("/admin/user/sendMoneyLogListdeDetails.aspx?orderno=T10-131");
-            Assert.Matches("<td>6.00</td><td>03/04/2019 09:30:00</td></tr>\\s*<tr><td>5.00</td>", c.Html);
+            Assert.Matches("<td>6.00</td><td>2019/3/4 9:30:00</td></tr>\\s*<tr><td>5.00</td>", c.Html);
         }
 
         [Fact]
-        public void OperationRecordListIsEmptyUntilADriverOrWorkerIsOpened()
+        public void OperationRecordListShowsTheLogOfTheWorkerLastOpened()
         {
+            site.Execute("insert into UserWorker (id, name, tel, createTime) values ('30000000-0000-0000-0000-000000000141', '十测日志', '13710000141', now())");
+            site.Execute("insert into ManagerLog (user_id, user_name, action_type, remark, content_key, add_time) values " +
+                "(1, 'admin', 'Edit', '十测改工人', '30000000-0000-0000-0000-000000000141', now()), (1, 'admin', 'Edit', '十测别人', 'other', now())");
             var c = Admin("/admin/user/operationrecord_list.aspx");
-            Assert.Contains("操作记录", c.Html);
-            Assert.DoesNotContain("<td>admin</td>", c.Html);
+            Assert.DoesNotContain("十测", c.Html);
+            c.Get("/admin/user/worker_edit.aspx?id=30000000-0000-0000-0000-000000000141");
+            c.Get("/admin/user/operationrecord_list.aspx");
+            Assert.Contains("十测改工人", c.Html);
+            Assert.DoesNotContain("十测别人", c.Html);
         }
 
         [Fact]
