@@ -10,19 +10,19 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 
 -- Shipper, partner and recruitment pages of src/user (issue 10). The pop-ups that need an id (?id=) stay out of the menu (is_lock 1).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
-  (0, 'shipper_list', '货主列表', 'user/shipper_list.aspx', 300, 0),
-  (0, 'shipperSendMsg', '订单重新推送', 'user/shipperSendMsg.aspx', 301, 1),
-  (0, 'senddiscount_list', '发券审核列表', 'user/senddiscount_list.aspx', 302, 0),
-  (0, 'shipperdatastatistics_list', '货主数据统计', 'user/shipperdatastatistics_list.aspx', 303, 0),
-  (0, 'userService_list', '业务员列表', 'user/userService_list.aspx', 304, 0),
-  (0, 'addUserService', '添加业务员', 'user/addUserService.aspx', 305, 1),
-  (0, 'userInviter', '邀请人列表', 'user/userInviter.aspx', 306, 0),
-  (0, 'userpartner', '合伙人列表', 'user/userpartner.aspx', 307, 0),
-  (0, 'user_list', '司机与供应商账号', 'user/user_list.aspx', 308, 0),
-  (0, 'orderMsg', '订单信息', 'user/orderMsg.aspx', 309, 1),
-  (0, 'sendMoneyLogList', '奖励金发放记录', 'user/sendMoneyLogList.aspx', 310, 0),
-  (0, 'usertbl_list', '招聘方列表', 'user/userlist.aspx', 311, 0),
-  (0, 'usertblJober_list', '求职者列表', 'user/userTblJober_list.aspx', 312, 0);
+  (0, 'shipper_list', '货主列表', 'user/shipper_list.aspx', 320, 0),
+  (0, 'shipperSendMsg', '订单重新推送', 'user/shipperSendMsg.aspx', 321, 1),
+  (0, 'senddiscount_list', '发券审核列表', 'user/senddiscount_list.aspx', 322, 0),
+  (0, 'shipperdatastatistics_list', '货主数据统计', 'user/shipperdatastatistics_list.aspx', 323, 0),
+  (0, 'userService_list', '业务员列表', 'user/userService_list.aspx', 324, 0),
+  (0, 'addUserService', '添加业务员', 'user/addUserService.aspx', 325, 1),
+  (0, 'userInviter', '邀请人列表', 'user/userInviter.aspx', 326, 0),
+  (0, 'userpartner', '合伙人列表', 'user/userpartner.aspx', 327, 0),
+  (0, 'user_list', '司机与供应商账号', 'user/user_list.aspx', 328, 0),
+  (0, 'orderMsg', '订单信息', 'user/orderMsg.aspx', 329, 1),
+  (0, 'sendMoneyLogList', '奖励金发放记录', 'user/sendMoneyLogList.aspx', 330, 0),
+  (0, 'usertbl_list', '招聘方列表', 'user/userlist.aspx', 331, 0),
+  (0, 'usertblJober_list', '求职者列表', 'user/userTblJober_list.aspx', 332, 0);
 
 -- Work types of the recruitment order form (usertblAddOrder_edit lists their codes).
 insert into [ZWorkerTypeDictionary] (id, code, name) values
