@@ -406,10 +406,10 @@ namespace RENVENIX.Web.Tests
             var c = site.Client().Login();
             c.Get("/admin/user/heatMap.aspx");
             c.Post("txtStar", "2019-03-01", "txtEnd", "2019-03-31", "selOrdertype", "0", "selCity", "热力城八");
-            Assert.Contains("var driverLocation = [{\"lng\":118.10,\"lat\":38.10,\"count\":2}];", c.Html);
-            Assert.Equal("118.10,38.10", c.Text("center"));
+            Assert.Contains("var driverLocation = [{\"lng\":118.100000,\"lat\":38.100000,\"count\":2}];", c.Html);
+            Assert.Equal("118.100000,38.100000", c.Text("center"));
             c.Post("txtStar", "", "txtEnd", "", "selOrdertype", "2", "selCity", "热力城八");
-            Assert.Contains("var driverLocation = [{\"lng\":118.20,\"lat\":38.20,\"count\":1}];", c.Html);
+            Assert.Contains("var driverLocation = [{\"lng\":118.200000,\"lat\":38.200000,\"count\":1}];", c.Html);
         }
     }
 }

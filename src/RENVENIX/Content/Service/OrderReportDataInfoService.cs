@@ -57,7 +57,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public List<DifferentTimePeriods> GetDifferTimeOrderDataInfo(Dictionary<string, string> where, int type)
         {
-            var sql = Range(new Sql("select hour(createTime) as hour, count(*) as orderCount from [Order] where" + (type == 1 ? OrderService.Finished : " 1=1 ")), "createTime", where);
+            var sql = Range(new Sql("select hour(createTime) as hour, count(*) as orderCount from [Order] where createTime is not null and" + (type == 1 ? OrderService.Finished : " 1=1 ")), "createTime", where);
             var counts = Db.Fetch<DifferentTimePeriods>(sql.Append("group by hour(createTime)")).ToDictionary(t => t.hour, t => t.orderCount);
             return Enumerable.Range(0, 24).Select(h => new DifferentTimePeriods { hour = h, orderCount = counts.TryGetValue(h, out var c) ? c : 0 }).ToList();
         }
