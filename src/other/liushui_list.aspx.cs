@@ -15,6 +15,7 @@ using System.Web.UI.WebControls;
 
 namespace RENVENIX.Web.admin.other
 {
+    using UserBusinessService = RENVENIX.Content.Service.UserBusinessService;
     public partial class liushui_list : ManagePage
     {
         public string pageCode = "liushui_list";

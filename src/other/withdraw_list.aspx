@@ -1,0 +1,47 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RENVENIX.Web.admin.other.withdraw_list" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>司机提现列表</title>
+    <script src="/admin/js/admin.js"></script>
+    <script src="finance_audit.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <h2>司机提现列表</h2>
+        <p>
+            姓名/手机号：<asp:TextBox ID="txtKey" runat="server" />
+            <asp:DropDownList ID="ddlbankName" runat="server">
+                <asp:ListItem Value="0">提现至</asp:ListItem>
+                <asp:ListItem Value="微信">微信</asp:ListItem>
+                <asp:ListItem Value="支付宝">支付宝</asp:ListItem>
+            </asp:DropDownList>
+            时间：<asp:TextBox ID="txtStar" runat="server" /> 至 <asp:TextBox ID="txtEnd" runat="server" />
+            <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
+            <asp:Button ID="btnExport" runat="server" Text="导出Excel" OnClick="btnExport_Click" />
+        </p>
+        <p>总提成：<span id="totalBrokeage"><%= totalBrokeage %></span> 总已提现：<span id="totalWithdraw"><%= totalWithdraw %></span> 总收入：<span id="totalAmount"><%= totalAmount %></span>
+            已转账：<span id="getWithdraw"><%= getWithdraw %></span> 未转账：<span id="noGetWithdraw"><%= noGetWithdraw %></span></p>
+        <table id="list" border="1">
+            <tr><th>姓名</th><th>手机号</th><th>城市</th><th>钱包总额</th><th>线上余额</th><th>线下余额</th><th>提现金额</th><th>提现至</th><th>提现账户</th><th>账户持有人</th><th>时间</th><th>申请状态</th><th>处理状态</th><th>操作时间</th><th>操作</th></tr>
+            <% foreach (var item in withList) { %>
+            <tr>
+                <td><%: item.name %></td><td><%: item.tel %></td><td><%: GetDriverCity(item.userId) %></td>
+                <td><%= item.totalBalance %></td><td><%= item.onAmount %></td><td><%= item.offAmount %></td><td><%= item.amount %></td>
+                <td><%: item.bankName %></td><td><%: item.bankNo %></td><td><%: item.bankUser %></td>
+                <td><%= item.createTime.ToString("yyyy-MM-dd HH:mm") %></td>
+                <td><%= GetApplyName(item.applyStatus.ToString()) %></td><td><%= GetDealName(item.dealStatus.ToString()) %></td>
+                <td><%= item.dealTime %></td>
+                <td><% if (isAdminControl && item.applyStatus != 3 && item.dealStatus != 2) { %>
+                    <input type="button" value="同意并转账" onclick="audit('dowithdraw', 'id=<%= item.id %>&s=2&d=2')" />
+                    <input type="button" value="拒绝" onclick="audit('dowithdraw', 'id=<%= item.id %>&s=3&d=1')" />
+                <% } %></td>
+            </tr>
+            <% } %>
+        </table>
+        <p>每页 <asp:TextBox ID="txtPageNum" runat="server" AutoPostBack="true" OnTextChanged="txtPageNum_TextChanged" /> 条</p>
+        <div id="PageContent" runat="server"></div>
+    </form>
+</body>
+</html>
