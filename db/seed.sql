@@ -13,6 +13,24 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
   (0, 'order_list', '订单管理', 'order/order_list.aspx', 401);
 
+-- Finance pages (issue 11); invoice_edit and withdraw_edit are exempt (edit.aspx).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'Deposit_list', '保证金提取列表', 'other/Deposit_list.aspx', 500),
+  (0, 'bondwithdrawliushui_list', '保证金流水列表', 'other/bondwithdrawliushui_list.aspx', 501),
+  (0, 'WorkerWithdraw_list', '工人提现列表', 'other/WorkerWithdraw_list.aspx', 502),
+  (0, 'endorserWithdraw_list', '代言人提现列表', 'other/endorserWithdraw_list.aspx', 503),
+  (0, 'PlatformIncomeAndPayment_list', '平台损益明细', 'other/PlatformIncomeAndPayment_list.aspx', 504),
+  (0, 'fanancialsummary_list', '平台财务数据汇总', 'other/fanancialsummary_list.aspx', 505),
+  (0, 'liushui_list', '资金流水', 'other/liushui_list.aspx', 506),
+  (0, 'liushuifalse_list', '资金流水二', 'other/liushuifalse_list.aspx', 507),
+  (0, 'qushi_charge', '收入趋势', 'other/qushi_charge.aspx', 508),
+  (0, 'withdraw_list', '司机提现列表', 'other/withdraw_list.aspx', 509),
+  (0, 'sfwithdraw_list', '顺丰车提现列表', 'other/sfwithdraw_list.aspx', 510),
+  (0, 'shipperChargeList', '货主充值记录', 'other/shipperChargeList.aspx', 511),
+  (0, 'shipperChargePayList', '货主余额支付记录', 'other/shipperChargePayList.aspx', 512),
+  (0, 'workerTelVipAccountlogList', '工人电话会员购买记录', 'other/workerTelVipAccountlogList.aspx', 513),
+  (0, 'invoice_list', '发票列表', 'other/invoice_list.aspx', 514);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
