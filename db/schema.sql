@@ -1181,6 +1181,7 @@ create table [HelpDiscountLog] (
 
 create table [Invoice] (
   [id] char(36) not null primary key,
+  [userId] char(36) null,
   [orderNo] text null,
   [title] text null,
   [taxCode] text null,

@@ -8,6 +8,8 @@ namespace RENVENIX.Content.Model
     public class Invoice
     {
         public Guid id { get; set; }
+        /// <summary>申请发票的用户（处理后给他发消息）</summary>
+        public Guid userId { get; set; }
         public string orderNo { get; set; }
         public string title { get; set; }
         public string taxCode { get; set; }
