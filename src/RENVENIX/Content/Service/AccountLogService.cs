@@ -77,6 +77,10 @@ namespace RENVENIX.Content.Service
                 case "city":
                     sql.Append("and userId in (select id from [UserBusiness] where city like @0)", "%" + value + "%");
                     return true;
+                case "name":
+                    // 工人提现列表按工人姓名算工人（userType 3）的合计：司机、工人都查
+                    sql.Append("and (userId in (select id from [UserBusiness] where name like @0 or tel like @0) or userId in (select id from [UserWorker] where name like @0 or tel like @0))", "%" + value + "%");
+                    return true;
             }
             return MoneyFilter.User(sql, key, value, "UserBusiness") || MoneyFilter.Time(sql, key, value, "createTime");
         }
