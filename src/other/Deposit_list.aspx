@@ -33,7 +33,7 @@
                 <td><%= item.createTime.ToString("yyyy-MM-dd HH:mm") %></td>
                 <td><%= GetApplyName(item.applyStatus.ToString()) %></td><td><%= GetDealName(item.dealStatus.ToString()) %></td>
                 <td><%= item.dealTime %></td>
-                <td><% if (isAdminControl && item.applyStatus != 3 && item.dealStatus != 2) { %>
+                <td><% if (item.applyStatus != 3 && item.dealStatus != 2) { %>
                     <input type="button" value="同意并退款" onclick="audit('deposit_list', 'id=<%= item.id %>&s=2&d=2')" />
                     <input type="button" value="拒绝" onclick="audit('deposit_list', 'id=<%= item.id %>&s=3&d=1')" />
                 <% } %></td>
