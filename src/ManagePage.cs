@@ -2021,9 +2021,9 @@ namespace RENVENIX.Web.admin
             {
                 headerRow.CreateCell(column.Ordinal).SetCellValue(column.ColumnName);
             }
-            for (int i = 2; i < dtSource.Rows.Count; i++)
+            for (int i = 0; i < dtSource.Rows.Count; i++)
             {
-                IRow row = sheet.CreateRow(i + 1);
+                IRow row = sheet.CreateRow(i + 3);
                 for (int j = 0; j < dtSource.Columns.Count; j++)
                 {
                     row.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
