@@ -201,7 +201,7 @@ namespace RENVENIX.Web.admin.other
                 DateTime.TryParse(this.searchDic["end"], out dataed);
                 dicSearch.Add("yeardateend", dataed.Year.ToString());
                 dicSearch.Add("monthdateend", dataed.Month.ToString());
-                dicSearch.Add("daydateend", dataed.AddDays(1).Day.ToString());
+                dicSearch.Add("daydateend", dataed.Day.ToString());
 
             }
 
