@@ -196,6 +196,21 @@ namespace RENVENIX.Web.Tests
         }
 
         /// <summary>
+        /// Posts the current page back like Post and returns the answer's bytes (an export's file); the page stays current.
+        /// </summary>
+        public byte[] Download(params string[] nameValues)
+        {
+            var data = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
+            for (int i = 0; i < nameValues.Length; i += 2)
+            {
+                data[nameValues[i]] = nameValues[i + 1];
+            }
+            string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form method=\"post\" action=\"([^\"]*)\"").Groups[1].Value);
+            return http.PostAsync(new Uri(new Uri(http.BaseAddress, Url), action), new FormUrlEncodedContent(data)).Result.Content.ReadAsByteArrayAsync().Result;
+        }
+
+        /// <summary>
         /// Posts a body (form fields or a multipart upload) to a path, as a page's script does.
         /// </summary>
         public string PostTo(string path, HttpContent content)
