@@ -1,0 +1,11 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class carTypePrice_list
+    {
+        protected global::System.Web.UI.WebControls.DropDownList ddlCarType;
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}
