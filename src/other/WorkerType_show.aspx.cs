@@ -46,7 +46,9 @@ namespace RENVENIX.Web.admin.other
                 }
             }
             carTypeIds = carTypeIds.TrimEnd(',');
-            Server.Transfer("areaWorker_settings.aspx?action=addcarTypeIds&carTypeIds=" + carTypeIds);
+            // The settings page lives in src/settings. Mono's Server.Transfer keeps the old request's Params (the settings page then
+            // misses carTypeIds and ManagePage throws), so the browser is sent there, with the area it came from.
+            Response.Redirect("../settings/areaWorker_settings.aspx?action=addcarTypeIds&carTypeIds=" + carTypeIds + "&areaid=" + Request["areaid"]);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace RENVENIX.Web.admin.other
             model.code = int.Parse(selArea.Value);
             model.lengthlist = txtServerInstration.Value;
             new CarTypeCapitityService().Save(model);
-            JscriptMsg("保存成功！", "CarTypeCapatity_list.aspx");
+            JscriptMsg("保存成功！", "cartypeCapatity_list.aspx");
 
         }
         #endregion

@@ -86,7 +86,7 @@ namespace RENVENIX.Web.admin.other
 
             new CarTypePricetblService().Save(mode);
 
-            JscriptMsg("操作成功！", "CarTypeMoveHomePrice_list.aspx");
+            JscriptMsg("操作成功！", "carTypeMoveHomePrice_list.aspx");
         }
     }
 }

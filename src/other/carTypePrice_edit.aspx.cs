@@ -105,7 +105,7 @@ namespace RENVENIX.Web.admin.other
 
             new CarTypePricetblService().Save(mode);
 
-            JscriptMsg("操作成功！", "CarTypePrice_list.aspx");
+            JscriptMsg("操作成功！", "carTypePrice_list.aspx");
         }
     }
 }

@@ -97,10 +97,10 @@ namespace RENVENIX.Web.admin.other
 
             txtMinValue.Text = model.minPushValue.ToString();
             txtMaxValue.Text = model.maxPushValue.ToString();
-            txtCapatityDesc.Text = model.capacityDesc.ToString();
-            txtSizeDesc.Text = model.sizeDesc.ToString();
-            txtHeightDesc.Text = model.heightDesc.ToString();
-            txtLengthDesc.Text = model.lengthDesc.ToString();
+            txtCapatityDesc.Text = model.capacityDesc?.ToString();
+            txtSizeDesc.Text = model.sizeDesc?.ToString();
+            txtHeightDesc.Text = model.heightDesc?.ToString();
+            txtLengthDesc.Text = model.lengthDesc?.ToString();
 
             txtSpecialTitle.Text = model.specialCarTitle?.ToString();
             txtSpecialDesc.Text = model.specialCarDesc?.ToString();

@@ -115,7 +115,7 @@ namespace RENVENIX.Web.admin.other
             carTypeArea.sortId = Convert.ToInt32(txtSort.Text);
             carTypeArea.updateTime = DateTime.Now;
             new CarAreaSettingService().Save(carTypeArea);
-            JscriptMsg("操作成功！", "carTypearea_list.aspx");
+            JscriptMsg("操作成功！", "../settings/carTypearea_list.aspx");
         }
     }
 }

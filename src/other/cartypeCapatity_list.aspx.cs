@@ -43,7 +43,7 @@ namespace RENVENIX.Web.admin.other
             //绑定页数
             this.txtPageNum.Text = pageSize.ToString();
             //绑定页码
-            string pageUrl = Utils.CombUrlTxt("CarTypeCapatity_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("cartypeCapatity_list.aspx", "page={0}", "__id__");
             //绑定页码
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, model.TotalItems, pageUrl, 8);
         }
@@ -72,7 +72,7 @@ namespace RENVENIX.Web.admin.other
                 if (_pagesize > 0)
                     Utils.WriteCookie(pageCode, "RENVENIXPage", _pagesize.ToString(), 14400);
             }
-            Response.Redirect("CarTypeCapatity_list.aspx");
+            Response.Redirect("cartypeCapatity_list.aspx");
         }
         #endregion
     }

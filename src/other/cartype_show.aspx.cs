@@ -67,7 +67,9 @@ namespace RENVENIX.Web.admin.other
             carTypeIds = carTypeIds.TrimEnd(',');
             // The ids are sent comma-joined with no trailing comma. When nothing is selected,
             // carTypeIds is an empty string.
-            Server.Transfer("area_settings.aspx?action=addcarTypeIds&carTypeIds=" + carTypeIds);
+            // The settings page lives in src/settings. Mono's Server.Transfer keeps the old request's Params (the settings page then
+            // misses carTypeIds and ManagePage throws), so the browser is sent there, with the area it came from.
+            Response.Redirect("../settings/area_settings.aspx?action=addcarTypeIds&carTypeIds=" + carTypeIds + "&areaid=" + Request["areaid"]);
         }
     }
 }
