@@ -39,6 +39,17 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
   (0, 'order_list', '订单管理', 'order/order_list.aspx', 401);
 
+-- Car types, worker types and prices (issue 14); the features are what carType_edit ticks for a type.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'cartype_list', '车型列表', 'other/cartype_list.aspx', 610),
+  (0, 'cartypeCapatity_list', '车型容量', 'other/cartypeCapatity_list.aspx', 611),
+  (0, 'workertype_list', '工种列表', 'other/workertype_list.aspx', 612),
+  (0, 'carTypePrice_list', '用车价格配置', 'other/carTypePrice_list.aspx', 613),
+  (0, 'carTypeMoveHomePrice_list', '搬家价格配置', 'other/carTypeMoveHomePrice_list.aspx', 614);
+insert into [CarTypeFeatureDictionary] (id, featureName) values
+  ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
+  ('c7000000-0000-0000-0000-000000000003', '带尾板');
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
