@@ -33,6 +33,7 @@
                             <a href="area_edit.aspx?action=look&id=<%# Eval("id") %>">查看</a>
                             <a href="area_settings.aspx?action=edit&areaid=<%# Eval("id") %>">车辆设置</a>
                             <a href="areaWorker_settings.aspx?action=edit&areaid=<%# Eval("id") %>">工人设置</a>
+                            <a href="../other/area_Msg.aspx?id=<%# Eval("id") %>">复制开通</a>
                         </td>
                     </tr>
                 </ItemTemplate>

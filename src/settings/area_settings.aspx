@@ -32,7 +32,7 @@
                     <asp:TableRow><asp:TableCell ColumnSpan="28">抽成按百分比；推送轮次为公里数与间隔秒数。</asp:TableCell></asp:TableRow>
                     <asp:TableRow><asp:TableCell ColumnSpan="28">隐私号码每行一个。</asp:TableCell></asp:TableRow>
                 </asp:Table>
-                <div id="divDivBT" runat="server"><asp:Button ID="btAddRow" runat="server" Text="添加车型" OnClientClick="location.href='../other/cartype_show.aspx?areaid=' + encodeURIComponent(document.getElementById('hfId').value); return false;" /></div>
+                <div id="divDivBT" runat="server"><asp:Button ID="btAddRow" runat="server" Text="添加车型" OnClientClick="location.href='../other/cartype_show.aspx?areaid=' + encodeURIComponent(document.getElementById('hfId').value) + '&city=' + encodeURIComponent(document.getElementById('hfCity').value); return false;" /></div>
             </ContentTemplate>
         </asp:UpdatePanel>
         <h3>置顶分单派发</h3>

@@ -10,12 +10,13 @@
     <form id="form1" runat="server">
         <h2>车型地区设置</h2>
         <p>
+            <a href="../other/carTypearea_edit.aspx">添加</a>
             <asp:LinkButton ID="btnDelete" runat="server" OnClientClick="return confirm('确认删除选中的记录吗？')" OnClick="btnDelele_Click">删除</asp:LinkButton>
             城市编码：<asp:TextBox ID="txtKey" runat="server" />
             <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
         </p>
         <table id="list" border="1">
-            <tr><th>选择</th><th>城市</th><th>编码</th><th>车型</th><th>排序</th><th>状态</th><th>添加时间</th></tr>
+            <tr><th>选择</th><th>城市</th><th>编码</th><th>车型</th><th>排序</th><th>状态</th><th>添加时间</th><th>操作</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
@@ -26,6 +27,7 @@
                         <td><%# Eval("sortId") %></td>
                         <td><%# GetAreaStatusName(Eval("status")) %></td>
                         <td><%# Eval("insertTime") %></td>
+                        <td><a href="../other/carTypearea_edit.aspx?action=edit&id=<%# Eval("id") %>">编辑</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>
