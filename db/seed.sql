@@ -124,6 +124,34 @@ insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
 
+-- Operations pages of src/other (issue 20). The pages that need an id (?no=, ?id=) stay out of the menu (is_lock 1).
+-- The dictionaries are what the problem-order and exam-question drop-downs list; subject_edit files every question
+-- under the level dfb7675c-..., which subject_list names.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'OfficialEventsSetting_list', '官方活动', 'other/official/OfficialEventsSetting_list.aspx', 2000, 0),
+  (0, 'orderquestion_list', '订单问题列表', 'other/orderQuestion/orderquestion_list.aspx', 2001, 0),
+  (0, 'QuestionProcessFlow_list', '问题处理记录', 'other/orderQuestion/QuestionProcessFlow_list.aspx', 2002, 1),
+  (0, 'DeviceLog_list', '设备日志', 'other/orderQuestion/DeviceLog_list.aspx', 2003, 0),
+  (0, 'privacyTelNums_list', '隐私号码列表', 'other/privacyTelNumsManagement/privacyTelNums_list.aspx', 2004, 0),
+  (0, 'pusharea_list', '推送地区设置', 'other/pushSettings/pusharea_list.aspx', 2005, 0),
+  (0, 'push_whitelist', '推送白名单', 'other/pushSettings/push_whitelist.aspx', 2006, 0),
+  (0, 'pushorderRecord_list', '订单推送记录', 'other/pushSettings/pushorderRecord_list.aspx', 2007, 0),
+  (0, 'carveritybond_list', '司机车贴奖励', 'other/rewardActivities/carveritybond_list.aspx', 2008, 0),
+  (0, 'carveritystaments_list', '车贴补助发放', 'other/rewardActivities/carveritystaments_list.aspx', 2009, 0),
+  (0, 'rewardbonddetail_list', '奖励明细', 'other/rewardActivities/rewardbonddetail_list.aspx', 2010, 1),
+  (0, 'stevedore_list', '搬运工列表', 'other/stevedore/stevedore_list.aspx', 2011, 0),
+  (0, 'subject_list', '考题列表', 'other/subjectCenter/subject_list.aspx', 2012, 0),
+  (0, 'SubjectAreaSetting_list', '城市车型考题', 'other/subjectCenter/SubjectAreaSetting_list.aspx', 2013, 0);
+insert into [QuestionCategory] (id, name, remorks) values
+  ('a2000000-0000-0000-0000-000000000001', '货物损坏', ''), ('a2000000-0000-0000-0000-000000000002', '费用纠纷', ''),
+  ('a2000000-0000-0000-0000-000000000003', '服务投诉', '');
+insert into [SubjectCategory] (id, name) values
+  ('a2000000-0000-0000-0000-000000000011', '安全知识'), ('a2000000-0000-0000-0000-000000000012', '服务规范');
+insert into [SubjectType] (id, name) values
+  ('a2000000-0000-0000-0000-000000000021', '入驻考试'), ('a2000000-0000-0000-0000-000000000022', '培训考试');
+insert into [SubjectLeavel] (id, name) values
+  ('dfb7675c-b3ed-4d51-871a-3bd081e69612', '初级'), ('a2000000-0000-0000-0000-000000000032', '中级');
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
