@@ -35,7 +35,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
         /// </summary>
         public string GetQuestionType(string id)
         {
-            return new QuestionCategoryService().GetModelById(StringExt.ToGuid(id.ToString())).name;
+            return new QuestionCategoryService().GetModelById(StringExt.ToGuid(id.ToString()))?.name;
         }
         /// <summary>
         /// Unknown codes give an empty string; 0 and 1 are pending and solved.

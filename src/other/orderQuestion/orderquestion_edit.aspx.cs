@@ -45,7 +45,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
                 this.orderNo.Text = QuestionRecord.orderNo;
                 this.questionType.SelectedValue = QuestionRecord.category.ToString();
                 this.questionStatus.SelectedValue = QuestionRecord.status.ToString();
-                this.txtQuestionsInstration.InnerText = Server.HtmlEncode(QuestionRecord.content);
+                this.txtQuestionsInstration.InnerText = Server.HtmlDecode(QuestionRecord.content);
                 if (QuestionRecord.status == "1")
                 {
                     btnSubmit.Visible = false;

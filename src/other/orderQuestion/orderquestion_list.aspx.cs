@@ -170,7 +170,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
 
         public string GetQuestionType(object id)
         {
-            return new QuestionCategoryService().GetModelById(StringExt.ToGuid(id.ToString())).name;
+            return new QuestionCategoryService().GetModelById(StringExt.ToGuid(id.ToString()))?.name;
         }
         public string GetQuestionStatus(int type)
         {
