@@ -35,7 +35,7 @@ namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
                     txtTelNum.Text = Model.telNum;
                     txtPoolKey.Text = Model.poolKey.ToString();
                     ddlType.Text = Model.telType.ToString();
-                    txtRemorks.Text = Model.remorks;
+                    txtRemorks.Text = Server.HtmlDecode(Model.remorks);
                     // Throws if a stored record has a null area.
                     hfCity.Value = Model.area.Trim();
                     rblIsStatus.Text = Model.status.ToString();

@@ -37,13 +37,7 @@ namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
             // No filters and no sort order are passed.
             var orderPrivacyPoolSettings = new OrderPrivacyPoolSettingService().Page(pageIndex, pageSize, whereData, "");
 
-            orderPrivacyPoolSettings.Items.ForEach(item =>
-            {
-                // This encodes the remarks again on display; text stored already encoded by the
-                // edit page is encoded twice.
-                item.remorks =Server.HtmlEncode(item.remorks);
-            });
-
+            // The remarks are shown as stored: the edit page stores them HTML-encoded.
             rptList.DataSource = orderPrivacyPoolSettings.Items;
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
