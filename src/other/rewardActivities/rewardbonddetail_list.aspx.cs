@@ -48,7 +48,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
             rptList.DataSource = dataList.Items;
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
-            string pageUrl = Utils.CombUrlTxt("rewardbonddetail_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("rewardbonddetail_list.aspx", "page={0}&id={1}", "__id__", id);
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, dataList.TotalItems, pageUrl, 8);
         }
 
@@ -129,9 +129,8 @@ namespace RENVENIX.Web.admin.other.rewardActivities
                     Utils.WriteCookie(pageCode, "RENVENIXPage", _pagesize.ToString(), 14400);
                 }
             }
-            // The redirect drops the query string, so the "id" parameter is lost and Page_Load
-            // then throws on Request["id"].
-            Response.Redirect("rewardbonddetail_list.aspx");
+            // The redirect keeps the driver's "id", which Page_Load needs.
+            Response.Redirect("rewardbonddetail_list.aspx?id=" + id);
         }
     }
 }
