@@ -205,7 +205,7 @@ namespace RENVENIX.Web.admin.other.stevedore
                         }
                         else
                         {
-                            JscriptMsg("正在更新司机信息,请重新编辑保证金状态！", "driver_edit.aspx?id=" + driver.id.ToString());
+                            JscriptMsg("正在更新司机信息,请重新编辑保证金状态！", "stevedore_edit.aspx?id=" + driver.id.ToString());
                             return;
                         }
                     }
