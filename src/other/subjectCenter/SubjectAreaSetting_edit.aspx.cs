@@ -140,10 +140,9 @@ namespace RENVENIX.Web.admin.other.subjectCenter
                     model = new SubjectAreaSetting();
 
                 }
-                else
+                else if (checkid != null)
                 {
-                    // Runs before the check on checkid below, so a save with nothing picked has
-                    // already removed the pairing's rows.
+                    // Only a save with picked questions replaces the pairing's rows.
                     new SubjectAreaSettingService().DeleteByAreaIdAndCarId(ddlOpenCity.SelectedValue, ddlOpenCar.SelectedValue.ToGuid());
                 }
                 if (checkid != null)
