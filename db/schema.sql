@@ -1936,7 +1936,7 @@ create table [SubjetAnswerd] (
   [questiontId] char(36) null,
   [answerd] text null,
   [isStandard] tinyint(1) not null default 0,
-  [createTime] datetime null
+  [createTime] datetime(6) null
 );
 
 create table [TimingMessage] (

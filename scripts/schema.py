@@ -14,6 +14,8 @@ TYPES = {
 NULLABLE = {'int': 'int null', 'long': 'bigint null', 'short': 'smallint null', 'byte': 'tinyint unsigned null',
             'bool': 'tinyint(1) null', 'decimal': 'decimal(18,2) null', 'double': 'double null', 'float': 'float null',
             'DateTime': 'datetime null', 'Guid': 'char(36) null', 'TimeSpan': 'time null'}
+# Rows saved in one loop and read back in the order of this time: it keeps fractions of a second (SQL Server's datetime does).
+FINE_TIMES = {('SubjetAnswerd', 'createTime')}
 PROP = re.compile(r'^\s*(\[[^\]]*\]\s*)*public\s+(?:virtual\s+)?([\w.]+\??)\s+(\w+)\s*\{\s*get;', re.M)
 
 classes = {}
@@ -65,6 +67,8 @@ for name in sorted(classes, key=str.lower):
             sql = NULLABLE[base] if nullable else TYPES[base]
             if base == 'decimal' and re.search(r'(lat|lng)$', col, re.I):
                 sql = sql.replace('(18,2)', '(18,6)')  # coordinates keep 6 decimals
+            if (name, col) in FINE_TIMES:
+                sql = sql.replace('datetime', 'datetime(6)')
             cols.append('  [%s] %s' % (col, sql))
     out.append('create table [%s] (\n%s\n);\n' % (name, ',\n'.join(cols)))
 open(os.path.join(ROOT, 'db/schema.sql'), 'w').write('\n'.join(out))
