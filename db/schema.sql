@@ -2426,8 +2426,8 @@ create table [WorkerPoint] (
   [id] char(36) not null primary key,
   [userId] text null,
   [city] text null,
-  [lng] double not null default 0,
-  [lat] double not null default 0
+  [lng] decimal(18,6) not null default 0,
+  [lat] decimal(18,6) not null default 0
 );
 
 create table [WorkerPushAreaLeavelSetting] (

@@ -10,7 +10,7 @@ namespace RENVENIX.Content.Model
         public Guid id { get; set; }
         public string userId { get; set; }
         public string city { get; set; }
-        public double lng { get; set; }
-        public double lat { get; set; }
+        public decimal lng { get; set; }
+        public decimal lat { get; set; }
     }
 }
