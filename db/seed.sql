@@ -48,10 +48,30 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
   (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
 
+-- Order pages of src/other (issue 12). Placeorder_list, cargrouporder_list and noopenorder_list contain order_list.aspx (no
+-- navigation check): their rows list them in the menu. orderpic_list and orderLarge_list check the right of order_list, as
+-- their code does; orderMap (the address picker of addorder_edit) is kept out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'Placeorder_list', '区域订单列表', 'other/Placeorder_list.aspx', 410, 0),
+  (0, 'cargrouporder_list', '车队订单列表', 'other/cargrouporder_list.aspx', 411, 0),
+  (0, 'orderFalse_list', '订单展示列表', 'other/orderFalse_list.aspx', 412, 0),
+  (0, 'order_list', '订单图片列表', 'other/orderpic_list.aspx', 413, 0),
+  (0, 'ordersurvival_list', '订单存活跟踪', 'other/ordersurvival_list.aspx', 414, 0),
+  (0, 'order_list', '大件运输订单', 'other/orderLarge_list.aspx', 415, 0),
+  (0, 'noopenorder_list', '未开通城市订单', 'other/noopenorder_list.aspx', 416, 0),
+  (0, 'orderMap', '订单地图选点', 'other/orderMap.aspx', 417, 1),
+  (0, 'reminder_list', '温馨提示', 'other/reminder_list.aspx', 418, 0),
+  (0, 'orderSetDictionaryInfo_list', '订单常规项', 'other/orderSetDictionaryInfo_list.aspx', 419, 0),
+  (0, 'userRecruit_list', '招工订单', 'other/userRecruit_list.aspx', 420, 0),
+  (0, 'userRecruitCall_list', '招工通话记录', 'other/userRecruitCall_list.aspx', 421, 0);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
 cross join (select 'View' as action_type union all select 'Add' union all select 'Edit' union all select 'Delete') a;
+-- The "Edit" right of Placeorder_list, orderFalse_list and order_list is, on those lists, the 顺丰车-only view (orderFalse_list
+-- and orderpic_list then show nothing): the administrator's role does not hold it (issue 12).
+delete from [ManagerRoleValue] where role_id=1 and action_type='Edit' and nav_name in ('Placeorder_list', 'orderFalse_list', 'order_list');
 
 insert into [Setting] (id, value) values
   ('web:tel', '400-000-0000'), ('web:email', 'service@example.com'), ('web:bank', ''), ('web:bank1', ''),
