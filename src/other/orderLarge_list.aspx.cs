@@ -12,7 +12,8 @@ namespace RENVENIX.Web.admin.other
 {
     /// <summary>
     /// Admin list of large transport orders. It shares pageCode "order_list", and with it the
-    /// session search state and page-size cookie, with any other page using that code.
+    /// right and the page-size cookie, with any other page using that code; its search is kept
+    /// under its own session key.
     /// </summary>
     public class orderLarge_list : ManagePage
     {
@@ -80,13 +81,13 @@ namespace RENVENIX.Web.admin.other
 
         private void InitSearch()
         {
-            if (Session[pageCode] == null)
+            if (Session["orderLarge_list"] == null)
             {
                 LoadSearch();
             }
             else
             {
-                searchDic = Session[pageCode] as Dictionary<string, string>;
+                searchDic = Session["orderLarge_list"] as Dictionary<string, string>;
                 string page = DTRequest.GetString("page");
                 if (!string.IsNullOrEmpty(page))
                 {
@@ -146,7 +147,7 @@ namespace RENVENIX.Web.admin.other
             {
                 searchDic["check"] = "1";
             }
-            Session[pageCode] = searchDic;
+            Session["orderLarge_list"] = searchDic;
             BindData();
 
         }

@@ -75,13 +75,13 @@ namespace RENVENIX.Web.admin.other
 
         private void InitSearch()
         {
-            if (Session[pageCode] == null)
+            if (Session["orderpic_list"] == null)
             {
                 LoadSearch();
             }
             else
             {
-                searchDic = Session[pageCode] as Dictionary<string, string>;
+                searchDic = Session["orderpic_list"] as Dictionary<string, string>;
                 string page = DTRequest.GetString("page");
 
                 if (!string.IsNullOrEmpty(page))
@@ -191,7 +191,7 @@ namespace RENVENIX.Web.admin.other
                 searchDic["check"] = "1";
             }
 
-            Session[pageCode] = searchDic;
+            Session["orderpic_list"] = searchDic;
 
             BindData();
         }
