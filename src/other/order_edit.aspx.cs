@@ -372,7 +372,7 @@ namespace RENVENIX.Web.admin.other
 
                 var orderModel = new OrderService().GetOrderInfo(no);//offcieRunning 当前订单
 
-                locations = new OrderLocationService().GetLocationListByTime(orderModel.serviceTime.ToString(), orderModel.serviceCompletedTime.ToString());		//获取路径点根据时间
+                locations = new OrderLocationService().GetLocationListByTime(orderModel?.serviceTime.ToString(), orderModel?.serviceCompletedTime.ToString());		//获取路径点根据时间
 
                 locations = locations.OrderBy(s => s.insertTime).ToList();
 
@@ -524,7 +524,7 @@ namespace RENVENIX.Web.admin.other
                 }
             }
 
-            JscriptMsg("修改成功！", "order_list.aspx");
+            JscriptMsg("修改成功！", "../trip/order_list.aspx");
         }
 
         /// <summary>
