@@ -44,14 +44,14 @@ namespace RENVENIX.Web.admin.other
             
 
                 var orderModel = new OrderService().GetOrderInfo(orderNo);
-                if (orderModel.isCarGroupOrder != (int)CarGroupOrderEnum.拼车订单)
+                if (orderModel?.isCarGroupOrder != (int)CarGroupOrderEnum.拼车订单)
                 {
                     return;
                 }
                 switch (action.ToLower())
                 {
                     case "payorder":
-                      
+                        groupid = orderModel.GroupId.ToString(); LoadSearch();
                         if (orderModel.status > 6)
                             {
                                 JscriptMsg($"订单支付完成");
@@ -305,7 +305,7 @@ namespace RENVENIX.Web.admin.other
         /// <param name="e"></param>
         protected void btnIsPayOrder_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(groupid))
+            if (!string.IsNullOrEmpty(groupid))
             {
                 LoadSearch();
             }
