@@ -58,7 +58,8 @@ namespace RENVENIX.Web.admin.other
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
 
-            bool isRepeatTitle = new OrderDictionaryService().IsRepeatTitle(txtTitle.Text, hfArea.Value, ddlDictionaryTypeDesc.SelectedValue);
+            bool isRepeatTitle = new OrderDictionaryService().IsRepeatTitle(txtTitle.Text, hfArea.Value, ddlDictionaryTypeDesc.SelectedValue)
+                && new OrderDictionaryService().GetModel(DTRequest.GetString("id").ToGuid())?.value != txtTitle.Text;
 
             if (isRepeatTitle)
             {
