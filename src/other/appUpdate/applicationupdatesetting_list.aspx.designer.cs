@@ -1,0 +1,10 @@
+namespace RENVENIX.Web.admin.other.appUpdate
+{
+    public partial class applicationupdatesetting_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}
