@@ -48,6 +48,24 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
   (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
 
+-- Activities and app update pages (issue 16); their *_edit pages are exempt (edit.aspx). The rules of a gift package are
+-- reached from its list (?id=), so their row is kept out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'activitiesgifsetting_list', '优惠礼包', 'other/activities/activitiesgifsetting_list.aspx', 600, 0),
+  (0, 'activitiesgifrecord_list', '礼包使用统计', 'other/activities/activitiesgifrecord_list.aspx', 601, 0),
+  (0, 'activitiesgifdetail_list', '礼包规则', 'other/activities/activitiesgifdetail_list.aspx', 602, 1),
+  (0, 'activityexchangesetting_list', '兑换码', 'other/activities/activityexchangesetting_list.aspx', 603, 0),
+  (0, 'activityexchangerecord_list', '兑换记录', 'other/activities/activityexchangerecord_list.aspx', 604, 0),
+  (0, 'activitysweepsstakessettings_list', '扫码抽奖', 'other/activities/activitysweepsstakessettings_list.aspx', 605, 0),
+  (0, 'activitysweepsstakesrecord_list', '中奖记录', 'other/activities/activitysweepsstakesrecord_list.aspx', 606, 0),
+  (0, 'activityshare_list', '活动分享', 'other/activities/activityshare_list.aspx', 607, 0),
+  (0, 'applicationupdatesetting_list', '应用更新', 'other/appUpdate/applicationupdatesetting_list.aspx', 608, 0);
+-- Car types the activity pages' discount rows pick from (issue 16).
+insert into [CarTypeDictionary] (id, code, name, status, sortId) values
+  ('c7000000-0000-0000-0000-000000000001', 1, '小面包车', 1, 1),
+  ('c7000000-0000-0000-0000-000000000002', 2, '中面包车', 1, 2),
+  ('c7000000-0000-0000-0000-000000000003', 3, '厢式货车', 1, 3);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n

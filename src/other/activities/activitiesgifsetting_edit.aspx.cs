@@ -36,12 +36,12 @@ namespace RENVENIX.Web.admin.other.activities
               var Info=  new ActivityGiftPackageSettingService().GetModelById(RENVENIX.Common.StringExt.ToGuid(id));
                 if(Info!=null)
                 {
-                    txtPlatform.Text = Info.name;
+                    txtDescribe.Text = Info.name;
                     txtCode.Text = Info.code;
                     txtTimeoutDay.Text = Info.intervalDays.ToString();
                     // The collaborate setting is looked up with the package id, not with
                     // activityCorrelationSettingId.
-                    txtDescribe.Text=new ActivityCollaborateSettingService().GetNameById(RENVENIX.Common.StringExt.ToGuid(id)).name;
+                    txtPlatform.Text=new ActivityCollaborateSettingService().GetNameById(RENVENIX.Common.StringExt.ToGuid(id)).name;
                  
                     var mjList= new ActivityManJianSettingService().GetListByAcitvitiesGifPackageId(Info.id);
                     if (mjList != null)

@@ -197,6 +197,7 @@ namespace RENVENIX.Web.admin.other.activities
             }
             model.code = txtCode.Text.Trim();
             model.link = txtLink.Text.Trim();
+            model.intervalDays = txtTimeoutDay.Text.ToInt(0); // the days box was shown from the code but never saved on it
             // createTime is reset on every save, so an edited code moves to the top of the
             // newest-first list.
             model.createTime = System.DateTime.Now;

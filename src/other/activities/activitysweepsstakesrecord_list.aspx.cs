@@ -60,9 +60,8 @@ namespace RENVENIX.Web.admin.other.activities
         }
 
         /// <summary>
-        /// Describes the prizes for one record. The coupon text appears only when both
-        /// full-reduction and discount settings exist; otherwise cash, then goods, is tried, and
-        /// only one group is shown.
+        /// Describes the prize of one record (id: the won item's own id, so it is found in one list only):
+        /// a full-reduction or discount coupon, else cash, else goods.
         /// </summary>
         public string GetContentById(object id)
         {
@@ -76,7 +75,7 @@ namespace RENVENIX.Web.admin.other.activities
             //获取金额信息
             var listamount = new ActivitySweepstakesAmountSettingService().GetListByMyId(id.ToGuid());
             var listmaterial = new ActivitySweepstakesMaterialSettingService().GetListByMyId(id.ToGuid());
-            if (list.Count != 0 && listdiscunt.Count != 0)
+            if (list.Count != 0 || listdiscunt.Count != 0)
             {
                 foreach (var item in list)
                 {
