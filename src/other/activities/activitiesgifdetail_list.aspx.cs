@@ -52,16 +52,16 @@ namespace RENVENIX.Web.admin.other.activities
             rptList.DataSource = manlist.Items;
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
-            // The pager link carries only "page", so moving through either list loses the "id"
-            // value and the other list's page.
-            string pageUrl = Utils.CombUrlTxt("activitiesgifdetail_list.aspx", "page={0}", "__id__");
+            // The pager link carries the "id" and its own list's page only, so moving through either
+            // list loses the other list's page.
+            string pageUrl = Utils.CombUrlTxt("activitiesgifdetail_list.aspx?id=" + query, "page={0}", "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, page, manlist.TotalItems, pageUrl, 8);
 
             RENVENIX.Repository.Page<ActivityDiscuntSetting> discountlist = new ActivityDiscuntSettingService().Page(page1,pageSize,query,"ORDER BY updateTime DESC");
             rptList1.DataSource = discountlist.Items;
             rptList1.DataBind();
             TextBox1.Text = pageSize.ToString();
-            string pageUrl1 = Utils.CombUrlTxt("activitiesgifdetail_list.aspx", "page1={0}", "__id__");
+            string pageUrl1 = Utils.CombUrlTxt("activitiesgifdetail_list.aspx?id=" + query, "page1={0}", "__id__");
             PageContent1.InnerHtml = Utils.OutPageList(pageSize, page1, discountlist.TotalItems, pageUrl1, 8);
         }
         /// <summary>
@@ -106,7 +106,7 @@ namespace RENVENIX.Web.admin.other.activities
                     Utils.WriteCookie(pageCode, "RENVENIXPage", pagesize.ToString(), 14400);
                 }
             }
-            Response.Redirect("activitiesgifdetail_list.aspx");
+            Response.Redirect("activitiesgifdetail_list.aspx?id=" + query);
         }
         protected void TextBox1_TextChanged(object sender, EventArgs e)
         {
@@ -120,7 +120,7 @@ namespace RENVENIX.Web.admin.other.activities
                     Utils.WriteCookie(pageCode, "RENVENIXPage", pagesize.ToString(), 14400);
                 }
             }
-            Response.Redirect("activitiesgifdetail_list.aspx");
+            Response.Redirect("activitiesgifdetail_list.aspx?id=" + query);
         }
     }
 }

@@ -45,9 +45,7 @@ namespace RENVENIX.Web.admin.other.activities
             rptList.DataSource = result.Items;
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
-            // The pager link carries no "id", so a page change lists records for the package id
-            // from StringExt.ToGuid of a missing value.
-            string pageUrl = Utils.CombUrlTxt("activitiesgifrecord_edit.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("activitiesgifrecord_edit.aspx?id=" + query, "page={0}", "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, page, result.TotalItems, pageUrl, 8);
         }
 
@@ -104,7 +102,7 @@ namespace RENVENIX.Web.admin.other.activities
                     Utils.WriteCookie(pageCode, "RENVENIXPage", pagesize.ToString(), 14400);
                 }
             }
-            Response.Redirect("activitiesgifrecord_edit.aspx");
+            Response.Redirect("activitiesgifrecord_edit.aspx?id=" + query);
         }
     }
 }
