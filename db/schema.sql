@@ -844,6 +844,7 @@ create table [DriverInviteCorrelation] (
   [userId] char(36) null,
   [inviteUserId] char(36) null,
   [uniqCode] text null,
+  [status] int not null default 0,
   [createTime] datetime null
 );
 
@@ -1181,6 +1182,7 @@ create table [HelpDiscountLog] (
 
 create table [Invoice] (
   [id] char(36) not null primary key,
+  [userId] char(36) null,
   [orderNo] text null,
   [title] text null,
   [taxCode] text null,
@@ -1841,6 +1843,7 @@ create table [sms] (
   [id] char(36) not null primary key,
   [tel] text null,
   [code] text null,
+  [content] text null,
   [createTime] datetime null
 );
 
@@ -2047,6 +2050,8 @@ create table [UserBusiness] (
   [isVIPUser] tinyint(1) not null default 0,
   [FreeSnapCount] int not null default 0,
   [FreeSnapCount2] int not null default 0,
+  [completeRate] decimal(18,2) not null default 0,
+  [yearFiveStarRate] decimal(18,2) not null default 0,
   [totalBalance] decimal(18,2) not null default 0,
   [totalAmount] decimal(18,2) not null default 0,
   [onAmount] decimal(18,2) not null default 0,

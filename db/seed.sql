@@ -8,6 +8,27 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'sysRubbishWords_Edit', '敏感词设置', 'manager/sysRubbishWords_Edit.aspx', 901),
   (0, 'manager_conn', '访问地址列表', 'manager/manager_conn.aspx', 902);
 
+-- Shipper, partner and recruitment pages of src/user (issue 10). The pop-ups that need an id (?id=) stay out of the menu (is_lock 1).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'shipper_list', '货主列表', 'user/shipper_list.aspx', 320, 0),
+  (0, 'shipperSendMsg', '订单重新推送', 'user/shipperSendMsg.aspx', 321, 1),
+  (0, 'senddiscount_list', '发券审核列表', 'user/senddiscount_list.aspx', 322, 0),
+  (0, 'shipperdatastatistics_list', '货主数据统计', 'user/shipperdatastatistics_list.aspx', 323, 0),
+  (0, 'userService_list', '业务员列表', 'user/userService_list.aspx', 324, 0),
+  (0, 'addUserService', '添加业务员', 'user/addUserService.aspx', 325, 1),
+  (0, 'userInviter', '邀请人列表', 'user/userInviter.aspx', 326, 0),
+  (0, 'userpartner', '合伙人列表', 'user/userpartner.aspx', 327, 0),
+  (0, 'user_list', '司机与供应商账号', 'user/user_list.aspx', 328, 0),
+  (0, 'orderMsg', '订单信息', 'user/orderMsg.aspx', 329, 1),
+  (0, 'sendMoneyLogList', '奖励金发放记录', 'user/sendMoneyLogList.aspx', 330, 0),
+  (0, 'usertbl_list', '招聘方列表', 'user/userlist.aspx', 331, 0),
+  (0, 'usertblJober_list', '求职者列表', 'user/userTblJober_list.aspx', 332, 0);
+
+-- Work types of the recruitment order form (usertblAddOrder_edit lists their codes).
+insert into [ZWorkerTypeDictionary] (id, code, name) values
+  ('5d1c3f0e-0a10-4c1e-9a01-000000000001', 1, '搬运工'),
+  ('5d1c3f0e-0a10-4c1e-9a01-000000000002', 2, '保洁工'),
+  ('5d1c3f0e-0a10-4c1e-9a01-000000000003', 3, '安装工');
 -- City settings pages (issue 5)
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'area_list', '开通城市', 'settings/area_list.aspx', 500),
@@ -64,6 +85,77 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) va
   (0, 'orderSetDictionaryInfo_list', '订单常规项', 'other/orderSetDictionaryInfo_list.aspx', 419, 0),
   (0, 'userRecruit_list', '招工订单', 'other/userRecruit_list.aspx', 420, 0),
   (0, 'userRecruitCall_list', '招工通话记录', 'other/userRecruitCall_list.aspx', 421, 0);
+-- Statistics and map pages of other/ (issue 13).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'dataSmsReport_list', '订单统计', 'other/dataSmsReport_list.aspx', 1300),
+  (0, 'dataSmsReportAmount_list', '金额统计', 'other/dataSmsReportAmount_list.aspx', 1301),
+  (0, 'dataSmsReportReg_list', '注册统计', 'other/dataSmsReportReg_list.aspx', 1302),
+  (0, 'endpointvisualization', '卸货地点分布', 'other/endpointvisualization.aspx', 1303),
+  (0, 'visualizationofstartingpoint', '出发地点分布', 'other/visualizationofstartingpoint.aspx', 1304),
+  (0, 'orderDictionaryInfo_Statistics', '订单统计分析', 'other/orderDictionaryInfo_Statistics.aspx', 1305),
+  (0, 'orderanduserreport_list', '订单与用户报表', 'other/orderanduserreport_list.aspx', 1306),
+  (0, 'orderavgresponsetime', '订单平均响应时间', 'other/orderavgresponsetime.aspx', 1307),
+  (0, 'orderdistinctdata_list', '订单数据筛选', 'other/orderdistinctdata_list.aspx', 1308),
+  (0, 'visualmapdriverdistribution_list', '司机分布', 'other/visualmapdriverdistribution_list.aspx', 1309);
+-- issue 8: driver pages of user/ and user/car_verify/.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'carverify_list', '车贴验证设置', 'user/car_verify/carverify_list.aspx', 300),
+  (0, 'verifybond_list', '车贴奖励设置', 'user/car_verify/verifybond_list.aspx', 301),
+  (0, 'orderbond_list', '订单奖励设置', 'user/car_verify/orderbond_list.aspx', 302),
+  (0, 'driver_list', '司机列表', 'user/driver_list.aspx', 303),
+  (0, 'drivervip_list', '会员司机列表', 'user/drivervip_list.aspx', 304),
+  (0, 'driverranking_list', '司机排行', 'user/driverranking_list.aspx', 305),
+  (0, 'driverBonus_list', '司机奖励列表', 'user/driverBonus_list.aspx', 306),
+  (0, 'driverworksetting_list', '司机出车设置', 'user/driverworksetting_list.aspx', 307),
+  (0, 'heatMap', '订单热力图', 'user/heatMap.aspx', 309);
+-- driverMsg.aspx needs ?id=<city> (driver_list links it per driver's city), so its row stays out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'driverMsg', '推送司机消息', 'user/driverMsg.aspx', 308, 1);
+
+-- Finance pages (issue 11); invoice_edit and withdraw_edit are exempt (edit.aspx).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'Deposit_list', '保证金提取列表', 'other/Deposit_list.aspx', 500),
+  (0, 'bondwithdrawliushui_list', '保证金流水列表', 'other/bondwithdrawliushui_list.aspx', 501),
+  (0, 'WorkerWithdraw_list', '工人提现列表', 'other/WorkerWithdraw_list.aspx', 502),
+  (0, 'endorserWithdraw_list', '代言人提现列表', 'other/endorserWithdraw_list.aspx', 503),
+  (0, 'PlatformIncomeAndPayment_list', '平台损益明细', 'other/PlatformIncomeAndPayment_list.aspx', 504),
+  (0, 'fanancialsummary_list', '平台财务数据汇总', 'other/fanancialsummary_list.aspx', 505),
+  (0, 'liushui_list', '资金流水', 'other/liushui_list.aspx', 506),
+  (0, 'liushuifalse_list', '资金流水二', 'other/liushuifalse_list.aspx', 507),
+  (0, 'qushi_charge', '收入趋势', 'other/qushi_charge.aspx', 508),
+  (0, 'withdraw_list', '司机提现列表', 'other/withdraw_list.aspx', 509),
+  (0, 'sfwithdraw_list', '顺丰车提现列表', 'other/sfwithdraw_list.aspx', 510),
+  (0, 'shipperChargeList', '货主充值记录', 'other/shipperChargeList.aspx', 511),
+  (0, 'shipperChargePayList', '货主余额支付记录', 'other/shipperChargePayList.aspx', 512),
+  (0, 'workerTelVipAccountlogList', '工人电话会员购买记录', 'other/workerTelVipAccountlogList.aspx', 513),
+  (0, 'invoice_list', '发票列表', 'other/invoice_list.aspx', 514);
+
+-- Car types, worker types and prices (issue 14); the features are what carType_edit ticks for a type.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'cartype_list', '车型列表', 'other/cartype_list.aspx', 610),
+  (0, 'cartypeCapatity_list', '车型容量', 'other/cartypeCapatity_list.aspx', 611),
+  (0, 'workertype_list', '工种列表', 'other/workertype_list.aspx', 612),
+  (0, 'carTypePrice_list', '用车价格配置', 'other/carTypePrice_list.aspx', 613),
+  (0, 'carTypeMoveHomePrice_list', '搬家价格配置', 'other/carTypeMoveHomePrice_list.aspx', 614);
+insert into [CarTypeFeatureDictionary] (id, featureName) values
+  ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
+  ('c7000000-0000-0000-0000-000000000003', '带尾板');
+-- Activities and app update pages (issue 16); their *_edit pages are exempt (edit.aspx). The rules of a gift package are
+-- reached from its list (?id=), so their row is kept out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'activitiesgifsetting_list', '优惠礼包', 'other/activities/activitiesgifsetting_list.aspx', 600, 0),
+  (0, 'activitiesgifrecord_list', '礼包使用统计', 'other/activities/activitiesgifrecord_list.aspx', 601, 0),
+  (0, 'activitiesgifdetail_list', '礼包规则', 'other/activities/activitiesgifdetail_list.aspx', 602, 1),
+  (0, 'activityexchangesetting_list', '兑换码', 'other/activities/activityexchangesetting_list.aspx', 603, 0),
+  (0, 'activityexchangerecord_list', '兑换记录', 'other/activities/activityexchangerecord_list.aspx', 604, 0),
+  (0, 'activitysweepsstakessettings_list', '扫码抽奖', 'other/activities/activitysweepsstakessettings_list.aspx', 605, 0),
+  (0, 'activitysweepsstakesrecord_list', '中奖记录', 'other/activities/activitysweepsstakesrecord_list.aspx', 606, 0),
+  (0, 'activityshare_list', '活动分享', 'other/activities/activityshare_list.aspx', 607, 0),
+  (0, 'applicationupdatesetting_list', '应用更新', 'other/appUpdate/applicationupdatesetting_list.aspx', 608, 0);
+-- Car types the activity pages' discount rows pick from (issue 16).
+insert into [CarTypeDictionary] (id, code, name, status, sortId) values
+  ('c7000000-0000-0000-0000-000000000001', 1, '小面包车', 1, 1),
+  ('c7000000-0000-0000-0000-000000000002', 2, '中面包车', 1, 2),
+  ('c7000000-0000-0000-0000-000000000003', 3, '厢式货车', 1, 3);
 
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
@@ -72,6 +164,9 @@ cross join (select 'View' as action_type union all select 'Add' union all select
 -- The "Edit" right of Placeorder_list, orderFalse_list and order_list is, on those lists, the 顺丰车-only view (orderFalse_list
 -- and orderpic_list then show nothing): the administrator's role does not hold it (issue 12).
 delete from [ManagerRoleValue] where role_id=1 and action_type='Edit' and nav_name in ('Placeorder_list', 'orderFalse_list', 'order_list');
+-- issue 8: a View right on driver_list is what limits a role to 顺丰车 drivers and hides the export (driver_list.aspx.cs);
+-- the administrator (role_type 1) needs no right to open a page, so role 1 does not hold that one.
+delete from [ManagerRoleValue] where role_id=1 and nav_name='driver_list' and action_type='View';
 
 insert into [Setting] (id, value) values
   ('web:tel', '400-000-0000'), ('web:email', 'service@example.com'), ('web:bank', ''), ('web:bank1', ''),
