@@ -21,12 +21,12 @@ namespace RENVENIX.Web.Tests
                 return;
             }
             seeded = true;
-            site.Execute("insert into CarTypeDictionary (id, code, name, status) values (uuid(), 1209, '顺丰车', 1)");
+            site.Execute("insert into CarTypeDictionary (id, code, name, status) select uuid(), 1209, '顺丰车', 1 from dual where not exists (select 1 from CarTypeDictionary where name='顺丰车')");
             site.Execute("insert into OrderDictionary (id, type, value) values (uuid(), 1, '十二测取消')");
             site.Execute("insert into Area (id, cityId, name, status) values (uuid(), 912001, '十二测市', 1), (uuid(), 912002, '十二测县', 1)");
             Order("T12-1", "[Order]", 1, 11000, 200m, 1, "2024-06-01", "OrderFeatureDic", "http://img.example/a-1.jpg");
             Order("T12-2", "[Order]", 1, 10000, 150m, 0, "2024-06-02", "cancelStatus", 1, "businessId", "d1", "cancelRemarks", "十二测取消");
-            Order("T12-3", "[Order]", 3, 30700, 80m, 1, "2024-06-03", "survivalState", 1, "grType", 1209);
+            Order("T12-3", "[Order]", 3, 30700, 80m, 1, "2024-06-03", "survivalState", 1);
             Order("T12-4", "[Order]", 2, 20000, 120m, 0, "2024-06-04", "areaName", "别处");
             Order("T12L-1", "LargeOrder", 2, 20000, 5000m, 0, "2024-06-01");
             Order("T12N-1", "NoOpenOrder", 1, 0, 99m, 0, "2024-06-01");
@@ -94,6 +94,8 @@ namespace RENVENIX.Web.Tests
         public void EditRightIsTheSfCarView()
         {
             Manager("i12sf", 1202, "十二测顺丰", "", "Placeorder_list:Edit", "orderFalse_list:Edit", "orderFalse_list:View");
+            // The type the page finds by name (other tests add their own 顺丰车 rows).
+            site.Execute("update [Order] set grType=(select code from CarTypeDictionary where name='顺丰车' order by id limit 1) where orderNo='T12-3'");
             var c = Page("Placeorder_list.aspx", "i12sf", "pass", "十二测顺丰");
             c.Post("txtKey", P, "btnSearch", "x");
             Assert.Equal("T12-3", Rows(c));
