@@ -20,6 +20,10 @@ namespace RENVENIX.Content.Model
         /// </summary>
         public int sendType { get; set; }
         public Guid? userId { get; set; }
+        /// <summary>
+        /// 单个用户的系统消息所在 App（OrderService.SendSysMsg 的 appType）：1 货主，2 司机，3 工人
+        /// </summary>
+        public int userType { get; set; }
         public string orderNo { get; set; }
         public int orderTypes { get; set; }
         /// <summary>

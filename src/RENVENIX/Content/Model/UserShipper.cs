@@ -14,6 +14,8 @@ namespace RENVENIX.Content.Model
         public string salt { get; set; }
         public int sex { get; set; }
         public string city { get; set; }
+        /// <summary>所在地区（userdiscount_list 的导出写它）</summary>
+        public string areaName { get; set; }
         public string mobileId { get; set; }
         public bool isLock { get; set; }
         public string lockRemark { get; set; }

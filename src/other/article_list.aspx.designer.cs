@@ -1,0 +1,13 @@
+namespace RENVENIX.Web.admin.other
+{
+    public partial class article_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.LinkButton btnDelete;
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+        protected global::System.Web.UI.WebControls.Button btnSearch;
+        protected global::System.Web.UI.WebControls.Repeater rptList;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}
