@@ -48,6 +48,28 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
   (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
 
+-- Content and service-desk pages of src/other (issue 15); helplog_list checks the gongfu_list right.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'ad_list', '广告列表', 'other/ad_list.aspx', 1500),
+  (0, 'article_list', '帮助文章', 'other/article_list.aspx', 1501),
+  (0, 'articleWorker_list', '工人招募文案', 'other/articleWorker_list.aspx', 1502),
+  (0, 'comment_list', '评价列表', 'other/comment_list.aspx', 1503),
+  (0, 'commentFalse_list', '五星评价', 'other/commentFalse_list.aspx', 1504),
+  (0, 'discountgroup_list', '组合优惠券', 'other/discountgroup_list.aspx', 1505),
+  (0, 'driverschoolsetting_list', '司机学堂', 'other/driverschoolsetting_list.aspx', 1506),
+  (0, 'driverschoolsettingread_list', '司机学堂学习记录', 'other/driverschoolsettingread_list.aspx', 1507),
+  (0, 'drivervalidaterecord_list', '司机验证记录', 'other/drivervalidaterecord_list.aspx', 1508),
+  (0, 'feedback_list', '意见反馈', 'other/feedback_list.aspx', 1509),
+  (0, 'gongfu_list', '工服申请记录', 'other/gongfu_list.aspx', 1510),
+  (0, 'gongyou_list', '工友申请', 'other/gongyou_list.aspx', 1511),
+  (0, 'gongfu_list', '助力领券记录', 'other/helplog_list.aspx', 1512),
+  (0, 'message_list', '系统消息', 'other/message_list.aspx', 1513),
+  (0, 'notice_list', '公告', 'other/notice_list.aspx', 1514),
+  (0, 'openscreenad_list', '开屏广告', 'other/openscreenad_list.aspx', 1515),
+  (0, 'picture_list', '图片库', 'other/picture_list.aspx', 1516),
+  (0, 'userdiscount_list', '用户优惠券', 'other/userdiscount_list.aspx', 1517),
+  (0, 'youmeng_list', '友盟推送', 'other/youmeng_list.aspx', 1518);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
