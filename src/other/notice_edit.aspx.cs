@@ -84,7 +84,7 @@ namespace RENVENIX.Web.admin.other
                 {
                     return;
                 }
-                JscriptMsg("修改信息成功！", "Notice_list.aspx");
+                JscriptMsg("修改信息成功！", "notice_list.aspx");
             }
             else {
 

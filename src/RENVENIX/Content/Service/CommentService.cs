@@ -40,13 +40,19 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// content 为任意值时只取有文字的评价
+        /// content 为任意值时只取有文字的评价；contents 按内容模糊查找
         /// </summary>
         protected override bool Where(Sql sql, string key, string value)
         {
             if (key == "content")
             {
                 sql.Append("and coalesce(content,'')<>''");
+                return true;
+            }
+            if (key == "contents")
+            {
+                // 评价列表按"评价内容"查找
+                sql.Append("and content like @0", "%" + value + "%");
                 return true;
             }
             return false;
