@@ -203,7 +203,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(2, Count("select count(*) from Discount where id in (@p0, @p1) and isGroup=1", a, b));
 
             c.Get("/admin/other/discountgroup_edit.aspx?action=edit&id=" + group);
-            Assert.Equal("T15券甲,T15券乙,", c.Value("hfCar"));
+            Assert.Equal(new[] { "", "T15券乙", "T15券甲" }, c.Value("hfCar").Split(',').OrderBy(x => x, StringComparer.Ordinal));
             c.Post("txtDescribe", "T15券包二", "hfArea", "深圳市,广州市", "txtPictureId", "", "hfCar", "T15券乙,", "hfCarId", b + ",", "btnSubmit", "x");
             Assert.Equal(b, Id("select group_concat(discountId) from DisountGroupCorrelation where groupId=@p0", group));
             Assert.Equal("T15券包二/深圳市,广州市", Id("select concat([describe], '/', areas) from DiscountGroup where id=@p0", group));
