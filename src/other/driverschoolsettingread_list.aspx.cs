@@ -137,7 +137,7 @@ namespace RENVENIX.Web.admin.other
                 if (ch.Checked == true)
                 {
                   
-                    new AdService().Remove(Id);
+                    new DriverSchoolSettingReadService().Remove(Id);
                     AddAdminLog(DTEnums.ActionEnum.Delete.ToString(), "删除广告");
                 }
             }

@@ -139,7 +139,7 @@ namespace RENVENIX.Web.admin.other
                 if (cb.Checked)
                 {
 
-                    new AdService().Remove(id);
+                    new GongfuRecordService().Remove(id);
                     AddAdminLog(ActionEnum.Delete.ToString(), "删除广告", null, 0);
                 }
             }

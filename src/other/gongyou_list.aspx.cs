@@ -193,7 +193,7 @@ namespace RENVENIX.Web.admin.other
                 if (ch.Checked == true)
                 {
                   
-                    new AdService().Remove(Id);
+                    new FriendApplyService().Remove(Id);
                     AddAdminLog(DTEnums.ActionEnum.Delete.ToString(), "删除广告");
                 }
             }

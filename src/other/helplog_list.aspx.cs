@@ -135,7 +135,7 @@ namespace RENVENIX.Web.admin.other
                 if (ch.Checked == true)
                 {
                   
-                    new AdService().Remove(Id);
+                    new HelpDiscountLogService().Remove(Id);
                     AddAdminLog(DTEnums.ActionEnum.Delete.ToString(), "删除广告");
                 }
             }

@@ -338,6 +338,13 @@ namespace RENVENIX.Web.Tests
             Assert.StartsWith("2/admin于", Id("select concat(OrderNo, '/', Remark) from GongfuRecord where id=@p0", a));
             c.Get("/admin/ajax/admin_ajax.ashx?action=dealgongfu&id=" + a + "&user=admin");
             Assert.Contains("操作失败", c.Html);
+
+            // Delete removes the ticked application itself.
+            c = Open("gongfu_list.aspx");
+            c.Post("ddlGetType", "-1", "txtStar", "2031-03-01", "txtEnd", "2031-03-06", "txtKey", "", "btnSearch", "x");
+            Delete(c, b);
+            Assert.Equal(0, Count("select count(*) from GongfuRecord where id=@p0", b));
+            Assert.Equal(1, Count("select count(*) from GongfuRecord where id=@p0", a));
         }
 
         [Fact]
