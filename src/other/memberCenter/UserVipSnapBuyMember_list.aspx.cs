@@ -441,7 +441,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
                     Utils.WriteCookie(pageCode, "RENVENIXPage", _num.ToString(), 14400);
                 }
             }
-            Response.Redirect("WorkerVipSnapBuyMember_list.aspx");
+            Response.Redirect("UserVipSnapBuyMember_list.aspx");
         }
         public string GetDriverCity(Guid id)
         {

@@ -127,16 +127,15 @@ namespace RENVENIX.Web.admin.other.memberCenter
         #region 数据库方法
         private void SaveUserVIPSettingItem()
         {
-            // A missing setting row is not an error: an empty row is created, and the lookup of
-            // its item id then usually finds nothing, which leads to a fresh item.
+            // A missing setting row is not an error: an empty row is created.
             var model = new UserVIPSettingService().GetModelById(id);
             if (model == null)
             {
                 model = new UserVIPSetting();
             }
             // When an item already exists, rows for the id are deleted first and then added again,
-            // so an edit is a delete followed by a full re-insert.
-            var newModel = new UserVIPItemSettingService().GetModelById(model.userVIPSettingItemId);
+            // so an edit is a delete followed by a full re-insert. The query id is the item's id (as in show and DeleteById).
+            var newModel = new UserVIPItemSettingService().GetModelById(id);
             if (newModel == null)
             {
                 newModel = new UserVIPItemSetting();

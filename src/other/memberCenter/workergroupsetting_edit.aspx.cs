@@ -135,7 +135,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
                     }
                 }
             }
-            this.JscriptMsg("保存成功", "workergroupsetting_list.aspx");
+            this.JscriptMsg("保存成功", "Workergroupsetting_list.aspx");
         }
 
         protected void btnSubmit_Click(object sender, EventArgs e)
