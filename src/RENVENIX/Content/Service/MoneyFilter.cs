@@ -86,7 +86,8 @@ namespace RENVENIX.Content.Service
 
         /// <summary>
         /// 会员类列表的用户条件：driver 为真时用户是司机（UserBusiness，车型、工种都按其 carType），否则是工人（UserWorker）；
-        /// freetype 0 免费、1 付费；cbvip 只要会员未到期的用户；其余同 User 与 Time（createTime）
+        /// freetype 0 免费、1 付费；cbvip 只要还有免费抢单次数的用户（同 UserBusinessService、UserWorkerService 的 cbvip）；
+        /// recentDay “天数|单量”：近若干天的订单不少于该单量（同 UserWhere.Common）；其余同 User 与 Time（createTime）
         /// </summary>
         public static bool Member(Sql sql, string key, string value, bool driver)
         {
@@ -101,7 +102,12 @@ namespace RENVENIX.Content.Service
                     sql.Append(value == "0" ? "and amount=0" : "and amount>0");
                     return true;
                 case "cbvip":
-                    sql.Append("and userId in (select userId from [" + (driver ? "UserVIPSettingCorrelation" : "WorkerVIPSettingCorrelation") + "] where endTime>@0)", DateTime.Now);
+                    sql.Append("and userId in (select id from [" + users + "] where FreeSnapCount>0" + (driver ? " or FreeSnapCount2>0)" : ")"));
+                    return true;
+                case "recentday":
+                    string[] parts = value.Split('|');
+                    sql.Append("and userId in (select id from [" + users + "] u where (select count(*) from [Order] o where o.businessId=u.id and o.createTime>=@0)>=@1)",
+                        DateTime.Today.AddDays(-RENVENIX.Common.StringExt.ToInt(parts[0])), parts.Length > 1 ? RENVENIX.Common.StringExt.ToInt(parts[1]) : 0);
                     return true;
             }
             return User(sql, key, value, users) || Time(sql, key, value, "createTime");

@@ -161,7 +161,7 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 会员购买记录的条件：司机、城市、购买时间、车型、会员类型
+        /// 会员购买记录的条件：司机、城市、购买时间、车型、会员类型（套餐的推荐类型，同 UserVIPSettingCorrelationService）
         /// </summary>
         private Sql VipSql(string select, Dictionary<string, string> where)
         {
@@ -189,7 +189,7 @@ namespace RENVENIX.Content.Service
                         sql.Append("and u.carType=@0", kv.Value.ToInt());
                         break;
                     case "viptype":
-                        sql.Append("and c.userVIPGroupSettingId=@0", kv.Value);
+                        sql.Append("and c.userVIPGroupSettingId in (select id from [UserVIPGroupSetting] where recommendType=@0)", kv.Value);
                         break;
                 }
             }
