@@ -124,6 +124,18 @@ insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
 
+-- Member center (issue 19): VIP members, fee logs and packages; the edit pages are exempt (edit.aspx).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'member_list', '司机会员列表', 'other/memberCenter/member_list.aspx', 1900),
+  (0, 'Workermember_list', '工人会员列表', 'other/memberCenter/Workermember_list.aspx', 1901),
+  (0, 'UserVipSnapBuyMember_list', '司机会费购买记录', 'other/memberCenter/UserVipSnapBuyMember_list.aspx', 1902),
+  (0, 'WorkerVipSnapBuyMember_list', '工人会费购买记录', 'other/memberCenter/WorkerVipSnapBuyMember_list.aspx', 1903),
+  (0, 'memberwithdraw_list', '司机会员费记录', 'other/memberCenter/memberwithdraw_list.aspx', 1904),
+  (0, 'memberworkerwithdraw_list', '工人会员费记录', 'other/memberCenter/memberworkerwithdraw_list.aspx', 1905),
+  (0, 'membergroupsetting_list', '司机会员套餐', 'other/memberCenter/membergroupsetting_list.aspx', 1906),
+  (0, 'memberitemsetting_list', '会员特权', 'other/memberCenter/memberitemsetting_list.aspx', 1907),
+  (0, 'Workergroupsetting_list', '工人会员套餐', 'other/memberCenter/Workergroupsetting_list.aspx', 1908);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
