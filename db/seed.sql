@@ -190,6 +190,19 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'memberitemsetting_list', '会员特权', 'other/memberCenter/memberitemsetting_list.aspx', 1907),
   (0, 'Workergroupsetting_list', '工人会员套餐', 'other/memberCenter/Workergroupsetting_list.aspx', 1908);
 
+-- Area monitor and query pages (issue 6): plain pages (no navigation check) fed by their ajax handlers; the rows list them in the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'AreaMonitorUserList', '区域班长', 'AreaMonitor/AreaMonitorUserList.aspx', 700),
+  (0, 'AreaMonitorAreaList', '区域列表', 'AreaMonitor/AreaMonitorAreaList.aspx', 701),
+  (0, 'AreaMonitor_Config', '区域经销商配置', 'qusay/AreaMonitor_Config.aspx', 702),
+  (0, 'BigMoveLog', '大件搬家申请', 'qusay/BigMoveLog.aspx', 703),
+  (0, 'BusinessCooperation', '商务合作', 'qusay/BusinessCooperation.aspx', 704),
+  (0, 'UserDialog', '用户对话', 'qusay/UserDialog.aspx', 705),
+  (0, 'OrderViolationLog', '订单违规记录', 'qusay/OrderViolationLog.aspx', 706),
+  (0, 'DyOrder', '抖音订单', 'qusay/DyOrder.aspx', 707),
+  (0, 'OrderTransaction', '订单交易记录', 'qusay/OrderTransaction.aspx', 708),
+  (0, 'workerclothes', '工服', 'qusay/workerclothes.aspx', 709);
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
