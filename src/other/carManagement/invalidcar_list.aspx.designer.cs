@@ -1,0 +1,15 @@
+namespace RENVENIX.Web.admin.other.carManagement
+{
+    public partial class invalidcar_list
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtStar;
+        protected global::System.Web.UI.WebControls.DropDownList txtBaoType;
+        protected global::System.Web.UI.WebControls.DropDownList ddlCarType;
+        protected global::System.Web.UI.WebControls.HiddenField hfCity;
+        protected global::System.Web.UI.WebControls.CheckBox isCheckArea;
+        protected global::System.Web.UI.WebControls.TextBox txtKey;
+        protected global::System.Web.UI.WebControls.Button btnExport;
+        protected global::System.Web.UI.WebControls.TextBox txtPageNum;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageContent;
+    }
+}
