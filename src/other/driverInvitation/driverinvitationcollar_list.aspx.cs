@@ -339,8 +339,8 @@ namespace RENVENIX.Web.admin.other.driverInvitation
         {
             // True only when status is 0 or below.
             DriverInviteRecord driverInvite = new DriverInviteRecordService().GetModel(id);
-            // The driverInvite.status read has no null check on the record.
-            var status = driverInvite.status > 0 ? 0 : 1;
+            // A claimed driver with no invite record yet can be invited.
+            var status = driverInvite?.status > 0 ? 0 : 1;
             return status == 1;
         }
 
