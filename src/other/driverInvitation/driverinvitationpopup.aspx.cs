@@ -67,7 +67,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
             };
 
             new DriverInviteRecordService().Add(model);
-            JscriptMsg("操作成功！", "driverinvitationpopup.aspx");
+            JscriptMsg("操作成功！", "driverinvitationpopup.aspx?id=" + id);
         }
     }
 }

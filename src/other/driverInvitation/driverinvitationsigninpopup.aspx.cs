@@ -52,7 +52,7 @@ namespace RENVENIX.Web.admin.other.driverInvitation
             };
 
             new DriverSignInRecordService().Add(model);
-            JscriptMsg("操作成功！", "driverinvitationpopup.aspx");
+            JscriptMsg("操作成功！", "driverinvitationsigninpopup.aspx?id=" + id + "&inviteId=" + inviteId);
         }
     }
 }
