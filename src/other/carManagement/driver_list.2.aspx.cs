@@ -213,7 +213,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             {
                 columns.Add("createTime", searchDic["createTime"]);
             }
-            if (StringExt.ToInt(searchDic["ddlCarType"]) > -1)
+            if (searchDic["ddlCarType"] != Guid.Empty.ToString())
             {
                 columns.Add("carType", searchDic["ddlCarType"]);
             }
