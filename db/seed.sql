@@ -124,6 +124,34 @@ insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
 
+-- Car archive, customer center and driver invitation pages (issue 17); the add and edit pages are exempt (edit.aspx).
+-- The car archive's driver list is named after its page code: user/driver_list already holds the name driver_list.
+-- The pages that need ?id= (or ?imgurl=) stay out of the menu (is_lock 1).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'carmanage_list', '车辆管理', 'other/carManagement/carmanage_list.aspx', 1700, 0),
+  (0, 'cardriver_list', '车辆档案', 'other/carManagement/driver_list.aspx', 1701, 0),
+  (0, 'invalidcar_list', '无效车辆', 'other/carManagement/invalidcar_list.aspx', 1702, 0),
+  (0, 'cost_list', '车辆费用', 'other/carManagement/cost_list.aspx', 1703, 0),
+  (0, 'PhotoGraph', '拍照上传', 'other/carManagement/PhotoGraph.aspx', 1704, 0),
+  (0, 'driver_list_show', '司机档案详情', 'other/carManagement/driver_list_show.aspx', 1705, 1),
+  (0, 'displaycarImg', '查看车辆图片', 'other/carManagement/displaycarImg.aspx', 1706, 1),
+  (0, 'customerquestionsetting_list', '常见问题设置', 'other/customerCenter/customerquestionsetting_list.aspx', 1710, 0),
+  (0, 'customerunsolvedreason_list', '未解决原因', 'other/customerCenter/customerunsolvedreason_list.aspx', 1711, 0),
+  (0, 'customerquestionrecord_list', '问题反馈', 'other/customerCenter/customerquestionrecord_list.aspx', 1712, 0),
+  (0, 'driverinvitationpool_list', '司机邀约池', 'other/driverInvitation/driverinvitationpool_list.aspx', 1720, 0),
+  (0, 'driverinvitationcollar_list', '我领取的司机', 'other/driverInvitation/driverinvitationcollar_list.aspx', 1721, 0),
+  (0, 'driverinvitationsignin_list', '培训签到', 'other/driverInvitation/driverinvitationsignin_list.aspx', 1722, 0),
+  (0, 'driverinvitationdetail_list', '司机邀约详情', 'other/driverInvitation/driverinvitationdetail_list.aspx', 1723, 1),
+  (0, 'driverinvitationpopup', '司机邀约', 'other/driverInvitation/driverinvitationpopup.aspx', 1724, 1),
+  (0, 'driverinvitationsigninpopup', '培训签到登记', 'other/driverInvitation/driverinvitationsigninpopup.aspx', 1725, 1);
+-- The car archive's car types and brands (add_driver_edit's drop-downs; no page of the project edits them).
+insert into [C_CarType] (id, typeCode, typeName) values
+  ('c1000000-0000-0000-0000-000000000001', 1, '小面包车'), ('c1000000-0000-0000-0000-000000000002', 2, '中面包车'),
+  ('c1000000-0000-0000-0000-000000000003', 3, '小货车'), ('c1000000-0000-0000-0000-000000000004', 4, '中货车');
+insert into [C_CarBrand] (id, chineseName, nickName) values
+  ('cb000000-0000-0000-0000-000000000001', '五菱宏光', '五菱'), ('cb000000-0000-0000-0000-000000000002', '金杯海狮', '金杯'),
+  ('cb000000-0000-0000-0000-000000000003', '江淮帅铃', '江淮');
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
