@@ -8,6 +8,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <h2>司机邀约详情</h2>
         <p>姓名：<asp:TextBox ID="txtDriverName" runat="server" ReadOnly="true" /> 身份证号：<asp:TextBox ID="txtDriverIdCard" runat="server" ReadOnly="true" />
             手机：<%= Driver.tel %> 城市：<%= Driver.city %> 车型：<%= GetDriverCarType(Driver.carType) %> 资料审核：<%= GetBaseInfoStatusDesc(Driver.baseInfoStatus) %></p>

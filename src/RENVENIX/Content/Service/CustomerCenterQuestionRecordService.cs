@@ -28,6 +28,18 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
+        /// userId 给了却为空（按昵称没找到用户）时，没有反馈相符
+        /// </summary>
+        public override Repository.Page<CustomerCenterQuestionRecord> Page(int pageIndex, int pageSize, Dictionary<string, string> where, string orderBy = null)
+        {
+            if (where != null && where.ContainsKey("userId") && string.IsNullOrEmpty(where["userId"]))
+            {
+                where = new Dictionary<string, string>(where) { ["userId"] = Guid.Empty.ToString() };
+            }
+            return base.Page(pageIndex, pageSize, where, orderBy);
+        }
+
+        /// <summary>
         /// star、end 按反馈时间
         /// </summary>
         protected override bool Where(Sql sql, string key, string value)
