@@ -1338,6 +1338,7 @@ create table [Message] (
   [getType] int not null default 0,
   [sendType] int not null default 0,
   [userId] char(36) null,
+  [userType] int not null default 0,
   [orderNo] text null,
   [orderTypes] int not null default 0,
   [carcodes] text null,
@@ -2159,6 +2160,7 @@ create table [UserShipper] (
   [salt] text null,
   [sex] int not null default 0,
   [city] text null,
+  [areaName] text null,
   [mobileId] text null,
   [isLock] tinyint(1) not null default 0,
   [lockRemark] text null,
@@ -2438,8 +2440,8 @@ create table [WorkerPoint] (
   [id] char(36) not null primary key,
   [userId] text null,
   [city] text null,
-  [lng] double not null default 0,
-  [lat] double not null default 0
+  [lng] decimal(18,6) not null default 0,
+  [lat] decimal(18,6) not null default 0
 );
 
 create table [WorkerPushAreaLeavelSetting] (

@@ -69,6 +69,22 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
   (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
 
+-- Order pages of src/other (issue 12). Placeorder_list, cargrouporder_list and noopenorder_list contain order_list.aspx (no
+-- navigation check): their rows list them in the menu. orderpic_list and orderLarge_list check the right of order_list, as
+-- their code does; orderMap (the address picker of addorder_edit) is kept out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'Placeorder_list', '区域订单列表', 'other/Placeorder_list.aspx', 410, 0),
+  (0, 'cargrouporder_list', '车队订单列表', 'other/cargrouporder_list.aspx', 411, 0),
+  (0, 'orderFalse_list', '订单展示列表', 'other/orderFalse_list.aspx', 412, 0),
+  (0, 'order_list', '订单图片列表', 'other/orderpic_list.aspx', 413, 0),
+  (0, 'ordersurvival_list', '订单存活跟踪', 'other/ordersurvival_list.aspx', 414, 0),
+  (0, 'order_list', '大件运输订单', 'other/orderLarge_list.aspx', 415, 0),
+  (0, 'noopenorder_list', '未开通城市订单', 'other/noopenorder_list.aspx', 416, 0),
+  (0, 'orderMap', '订单地图选点', 'other/orderMap.aspx', 417, 1),
+  (0, 'reminder_list', '温馨提示', 'other/reminder_list.aspx', 418, 0),
+  (0, 'orderSetDictionaryInfo_list', '订单常规项', 'other/orderSetDictionaryInfo_list.aspx', 419, 0),
+  (0, 'userRecruit_list', '招工订单', 'other/userRecruit_list.aspx', 420, 0),
+  (0, 'userRecruitCall_list', '招工通话记录', 'other/userRecruitCall_list.aspx', 421, 0);
 -- Statistics and map pages of other/ (issue 13).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'dataSmsReport_list', '订单统计', 'other/dataSmsReport_list.aspx', 1300),
@@ -123,6 +139,97 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
+-- Activities and app update pages (issue 16); their *_edit pages are exempt (edit.aspx). The rules of a gift package are
+-- reached from its list (?id=), so their row is kept out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'activitiesgifsetting_list', '优惠礼包', 'other/activities/activitiesgifsetting_list.aspx', 600, 0),
+  (0, 'activitiesgifrecord_list', '礼包使用统计', 'other/activities/activitiesgifrecord_list.aspx', 601, 0),
+  (0, 'activitiesgifdetail_list', '礼包规则', 'other/activities/activitiesgifdetail_list.aspx', 602, 1),
+  (0, 'activityexchangesetting_list', '兑换码', 'other/activities/activityexchangesetting_list.aspx', 603, 0),
+  (0, 'activityexchangerecord_list', '兑换记录', 'other/activities/activityexchangerecord_list.aspx', 604, 0),
+  (0, 'activitysweepsstakessettings_list', '扫码抽奖', 'other/activities/activitysweepsstakessettings_list.aspx', 605, 0),
+  (0, 'activitysweepsstakesrecord_list', '中奖记录', 'other/activities/activitysweepsstakesrecord_list.aspx', 606, 0),
+  (0, 'activityshare_list', '活动分享', 'other/activities/activityshare_list.aspx', 607, 0),
+  (0, 'applicationupdatesetting_list', '应用更新', 'other/appUpdate/applicationupdatesetting_list.aspx', 608, 0);
+-- Car types the activity pages' discount rows pick from (issue 16).
+insert into [CarTypeDictionary] (id, code, name, status, sortId) values
+  ('c7000000-0000-0000-0000-000000000001', 1, '小面包车', 1, 1),
+  ('c7000000-0000-0000-0000-000000000002', 2, '中面包车', 1, 2),
+  ('c7000000-0000-0000-0000-000000000003', 3, '厢式货车', 1, 3);
+-- Content and service-desk pages of src/other (issue 15); helplog_list checks the gongfu_list right.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'ad_list', '广告列表', 'other/ad_list.aspx', 1500),
+  (0, 'article_list', '帮助文章', 'other/article_list.aspx', 1501),
+  (0, 'articleWorker_list', '工人招募文案', 'other/articleWorker_list.aspx', 1502),
+  (0, 'comment_list', '评价列表', 'other/comment_list.aspx', 1503),
+  (0, 'commentFalse_list', '五星评价', 'other/commentFalse_list.aspx', 1504),
+  (0, 'discountgroup_list', '组合优惠券', 'other/discountgroup_list.aspx', 1505),
+  (0, 'driverschoolsetting_list', '司机学堂', 'other/driverschoolsetting_list.aspx', 1506),
+  (0, 'driverschoolsettingread_list', '司机学堂学习记录', 'other/driverschoolsettingread_list.aspx', 1507),
+  (0, 'drivervalidaterecord_list', '司机验证记录', 'other/drivervalidaterecord_list.aspx', 1508),
+  (0, 'feedback_list', '意见反馈', 'other/feedback_list.aspx', 1509),
+  (0, 'gongfu_list', '工服申请记录', 'other/gongfu_list.aspx', 1510),
+  (0, 'gongyou_list', '工友申请', 'other/gongyou_list.aspx', 1511),
+  (0, 'gongfu_list', '助力领券记录', 'other/helplog_list.aspx', 1512),
+  (0, 'message_list', '系统消息', 'other/message_list.aspx', 1513),
+  (0, 'notice_list', '公告', 'other/notice_list.aspx', 1514),
+  (0, 'openscreenad_list', '开屏广告', 'other/openscreenad_list.aspx', 1515),
+  (0, 'picture_list', '图片库', 'other/picture_list.aspx', 1516),
+  (0, 'userdiscount_list', '用户优惠券', 'other/userdiscount_list.aspx', 1517),
+  (0, 'youmeng_list', '友盟推送', 'other/youmeng_list.aspx', 1518);
+
+-- Member center (issue 19): VIP members, fee logs and packages; the edit pages are exempt (edit.aspx).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'member_list', '司机会员列表', 'other/memberCenter/member_list.aspx', 1900),
+  (0, 'Workermember_list', '工人会员列表', 'other/memberCenter/Workermember_list.aspx', 1901),
+  (0, 'UserVipSnapBuyMember_list', '司机会费购买记录', 'other/memberCenter/UserVipSnapBuyMember_list.aspx', 1902),
+  (0, 'WorkerVipSnapBuyMember_list', '工人会费购买记录', 'other/memberCenter/WorkerVipSnapBuyMember_list.aspx', 1903),
+  (0, 'memberwithdraw_list', '司机会员费记录', 'other/memberCenter/memberwithdraw_list.aspx', 1904),
+  (0, 'memberworkerwithdraw_list', '工人会员费记录', 'other/memberCenter/memberworkerwithdraw_list.aspx', 1905),
+  (0, 'membergroupsetting_list', '司机会员套餐', 'other/memberCenter/membergroupsetting_list.aspx', 1906),
+  (0, 'memberitemsetting_list', '会员特权', 'other/memberCenter/memberitemsetting_list.aspx', 1907),
+  (0, 'Workergroupsetting_list', '工人会员套餐', 'other/memberCenter/Workergroupsetting_list.aspx', 1908);
+
+-- Area monitor and query pages (issue 6): plain pages (no navigation check) fed by their ajax handlers; the rows list them in the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'AreaMonitorUserList', '区域班长', 'AreaMonitor/AreaMonitorUserList.aspx', 700),
+  (0, 'AreaMonitorAreaList', '区域列表', 'AreaMonitor/AreaMonitorAreaList.aspx', 701),
+  (0, 'AreaMonitor_Config', '区域经销商配置', 'qusay/AreaMonitor_Config.aspx', 702),
+  (0, 'BigMoveLog', '大件搬家申请', 'qusay/BigMoveLog.aspx', 703),
+  (0, 'BusinessCooperation', '商务合作', 'qusay/BusinessCooperation.aspx', 704),
+  (0, 'UserDialog', '用户对话', 'qusay/UserDialog.aspx', 705),
+  (0, 'OrderViolationLog', '订单违规记录', 'qusay/OrderViolationLog.aspx', 706),
+  (0, 'DyOrder', '抖音订单', 'qusay/DyOrder.aspx', 707),
+  (0, 'OrderTransaction', '订单交易记录', 'qusay/OrderTransaction.aspx', 708),
+  (0, 'workerclothes', '工服', 'qusay/workerclothes.aspx', 709);
+
+-- Car archive, customer center and driver invitation pages (issue 17); the add and edit pages are exempt (edit.aspx).
+-- The car archive's driver list is named after its page code: user/driver_list already holds the name driver_list.
+-- The pages that need ?id= (or ?imgurl=) stay out of the menu (is_lock 1).
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
+  (0, 'carmanage_list', '车辆管理', 'other/carManagement/carmanage_list.aspx', 1700, 0),
+  (0, 'cardriver_list', '车辆档案', 'other/carManagement/driver_list.aspx', 1701, 0),
+  (0, 'invalidcar_list', '无效车辆', 'other/carManagement/invalidcar_list.aspx', 1702, 0),
+  (0, 'cost_list', '车辆费用', 'other/carManagement/cost_list.aspx', 1703, 0),
+  (0, 'PhotoGraph', '拍照上传', 'other/carManagement/PhotoGraph.aspx', 1704, 0),
+  (0, 'driver_list_show', '司机档案详情', 'other/carManagement/driver_list_show.aspx', 1705, 1),
+  (0, 'displaycarImg', '查看车辆图片', 'other/carManagement/displaycarImg.aspx', 1706, 1),
+  (0, 'customerquestionsetting_list', '常见问题设置', 'other/customerCenter/customerquestionsetting_list.aspx', 1710, 0),
+  (0, 'customerunsolvedreason_list', '未解决原因', 'other/customerCenter/customerunsolvedreason_list.aspx', 1711, 0),
+  (0, 'customerquestionrecord_list', '问题反馈', 'other/customerCenter/customerquestionrecord_list.aspx', 1712, 0),
+  (0, 'driverinvitationpool_list', '司机邀约池', 'other/driverInvitation/driverinvitationpool_list.aspx', 1720, 0),
+  (0, 'driverinvitationcollar_list', '我领取的司机', 'other/driverInvitation/driverinvitationcollar_list.aspx', 1721, 0),
+  (0, 'driverinvitationsignin_list', '培训签到', 'other/driverInvitation/driverinvitationsignin_list.aspx', 1722, 0),
+  (0, 'driverinvitationdetail_list', '司机邀约详情', 'other/driverInvitation/driverinvitationdetail_list.aspx', 1723, 1),
+  (0, 'driverinvitationpopup', '司机邀约', 'other/driverInvitation/driverinvitationpopup.aspx', 1724, 1),
+  (0, 'driverinvitationsigninpopup', '培训签到登记', 'other/driverInvitation/driverinvitationsigninpopup.aspx', 1725, 1);
+-- The car archive's car types and brands (add_driver_edit's drop-downs; no page of the project edits them).
+insert into [C_CarType] (id, typeCode, typeName) values
+  ('c1000000-0000-0000-0000-000000000001', 1, '小面包车'), ('c1000000-0000-0000-0000-000000000002', 2, '中面包车'),
+  ('c1000000-0000-0000-0000-000000000003', 3, '小货车'), ('c1000000-0000-0000-0000-000000000004', 4, '中货车');
+insert into [C_CarBrand] (id, chineseName, nickName) values
+  ('cb000000-0000-0000-0000-000000000001', '五菱宏光', '五菱'), ('cb000000-0000-0000-0000-000000000002', '金杯海狮', '金杯'),
+  ('cb000000-0000-0000-0000-000000000003', '江淮帅铃', '江淮');
 
 -- Operations pages of src/other (issue 20). The pages that need an id (?no=, ?id=) stay out of the menu (is_lock 1).
 -- The dictionaries are what the problem-order and exam-question drop-downs list; subject_edit files every question
@@ -156,6 +263,9 @@ insert into [SubjectLeavel] (id, name) values
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
 cross join (select 'View' as action_type union all select 'Add' union all select 'Edit' union all select 'Delete') a;
+-- The "Edit" right of Placeorder_list, orderFalse_list and order_list is, on those lists, the 顺丰车-only view (orderFalse_list
+-- and orderpic_list then show nothing): the administrator's role does not hold it (issue 12).
+delete from [ManagerRoleValue] where role_id=1 and action_type='Edit' and nav_name in ('Placeorder_list', 'orderFalse_list', 'order_list');
 -- issue 8: a View right on driver_list is what limits a role to 顺丰车 drivers and hides the export (driver_list.aspx.cs);
 -- the administrator (role_type 1) needs no right to open a page, so role 1 does not hold that one.
 delete from [ManagerRoleValue] where role_id=1 and nav_name='driver_list' and action_type='View';
