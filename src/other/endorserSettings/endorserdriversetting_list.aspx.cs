@@ -114,12 +114,12 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         protected void btnAdd_Click(object sender, EventArgs e)
         {
 
-            // An empty amount passes these checks but then makes Convert.ToDecimal throw below.
-            if (!IsNumberic(txtKey.Text) && txtKey.Text != "")
+            // Both amounts are needed to add (an empty one made Convert.ToDecimal throw below).
+            if (!IsNumberic(txtKey.Text))
             {
                 JscriptMsg("输入字符不规范!", "endorserdriversetting_list.aspx");
             }
-            else if (!IsNumberic(txtOrderAmount.Text) && txtOrderAmount.Text != "")
+            else if (!IsNumberic(txtOrderAmount.Text))
             {
                 JscriptMsg("输入字符不规范!", "endorserdriversetting_list.aspx");
             }
