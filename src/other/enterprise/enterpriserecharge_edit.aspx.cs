@@ -36,8 +36,8 @@ namespace RENVENIX.Web.admin.other.enterprise
                 model.enterpriseId = StringExt.ToGuid(id);
                 model.createTime = DateTime.Now;
                 model.status = 1;
-                // An empty gift box makes Convert.ToDecimal throw, which stops the top-up before
-                // anything is saved.
+                // An empty gift box is no gift (Convert.ToDecimal threw on it).
+                if (txtGive.Text.Trim() == "") txtGive.Text = "0";
                 model.giveAmount = Convert.ToDecimal(txtGive.Text);
                 model.operatorUser = GetAdminInfo()?.user_name;
                 new EnterpriseRechargeRecordService().Add(model);
