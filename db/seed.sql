@@ -124,6 +124,21 @@ insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
 
+-- Endorser and enterprise pages (issue 18); endorserOrder_list is exempt (order_list.aspx) but listed in the menu, the
+-- edit pages and enterpriseusersetting_list (?id= of a company) are exempt. The professions are endorser_list's drop-down.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
+  (0, 'endorser_list', '代言人列表', 'other/endorserSettings/endorser_list.aspx', 700),
+  (0, 'endorserOrder_list', '代言用户关联订单', 'other/endorserSettings/endorserOrder_list.aspx', 701),
+  (0, 'endorserdriver_list', '司机邀请列表', 'other/endorserSettings/endorserdriver_list.aspx', 702),
+  (0, 'endorserdriverWidthraw_list', '司机推荐奖励列表', 'other/endorserSettings/endorserdriverWidthraw_list.aspx', 703),
+  (0, 'endorserdriversetting_list', '司机邀请奖励设置', 'other/endorserSettings/endorserdriversetting_list.aspx', 704),
+  (0, 'enterprisesetting_list', '企业账户列表', 'other/enterprise/enterprisesetting_list.aspx', 705),
+  (0, 'enterprisemanager_list', '企业余额管理', 'other/enterprise/enterprisemanager_list.aspx', 706),
+  (0, 'EnterpriseCooperation_list', '企业合作申请', 'other/enterprise/EnterpriseCooperation_list.aspx', 707);
+insert into [EndorserDictionary] (Id, value) values
+  ('e1000000-0000-0000-0000-000000000001', '学生'), ('e1000000-0000-0000-0000-000000000002', '司机'),
+  ('e1000000-0000-0000-0000-000000000003', '销售'), ('e1000000-0000-0000-0000-000000000004', '其他');
+
 -- Role 1 (the administrator's) may view, add, edit and delete on every page.
 insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
