@@ -9,10 +9,10 @@ namespace RENVENIX.Content.Dto
     {
         public string Title { get; set; }
         public string Content { get; set; }
-        public System.Enum MessageType { get; set; }
+        public RENVENIX.Common.DTEnum.MessageType MessageType { get; set; }
         public Guid UserId { get; set; }
-        public System.Enum MsgGetType { get; set; }
-        public System.Enum SendType { get; set; }
+        public RENVENIX.Common.DTEnum.MsgGetType MsgGetType { get; set; }
+        public RENVENIX.Common.DTEnum.MsgSendType SendType { get; set; }
         /// <summary>
         /// 关联订单号（不关联时填 "1"）
         /// </summary>

@@ -8,11 +8,11 @@ namespace RENVENIX.Content.Dto
     public class DriverBaseInfoInput
     {
         public string RealName { get; set; }
-        public System.Enum Sex { get; set; }
+        public RENVENIX.Common.DTEnum.SexType Sex { get; set; }
         public string IdCard { get; set; }
         public string City { get; set; }
         public string AreaName { get; set; }
-        public System.Enum CarType { get; set; }
+        public RENVENIX.Common.DTEnum.CarType CarType { get; set; }
         public string CarNo { get; set; }
         public string DriveNo { get; set; }
         public string ImgIdCard1 { get; set; }

@@ -11,7 +11,7 @@ namespace RENVENIX.Content.Model
         public int WorkerType { get; set; }
         public string City { get; set; }
         public int TerminalType { get; set; }
-        public System.Enum BookType { get; set; }
+        public RENVENIX.Common.DTEnum.BookType BookType { get; set; }
         public DateTime BookTime { get; set; }
         public List<OrderAddress> Addresses { get; set; }
         public List<OrderPackageInput> Packages { get; set; }

@@ -8,7 +8,7 @@ namespace RENVENIX.Content.Model
     public class AddOrderInput : GetOrderChargeInput
     {
         public int TerminalType { get; set; }
-        public System.Enum BookType { get; set; }
+        public RENVENIX.Common.DTEnum.BookType BookType { get; set; }
         public DateTime BookTime { get; set; }
         public string Remarks { get; set; }
     }

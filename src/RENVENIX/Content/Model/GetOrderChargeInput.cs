@@ -8,7 +8,7 @@ namespace RENVENIX.Content.Model
     public class GetOrderChargeInput
     {
         public string City { get; set; }
-        public System.Enum CarType { get; set; }
+        public RENVENIX.Common.DTEnum.CarType CarType { get; set; }
         public int NeedManual { get; set; }
         public List<OrderAddress> Addresses { get; set; }
         public List<OrderPackageInput> Packages { get; set; }

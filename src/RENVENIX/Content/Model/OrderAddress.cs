@@ -5,7 +5,7 @@ namespace RENVENIX.Content.Model
     /// </summary>
     public class OrderAddress
     {
-        public System.Enum Type { get; set; }
+        public RENVENIX.Common.DTEnum.OrderAddressType Type { get; set; }
         public string Name { get; set; }
         public string Title { get; set; }
         public decimal Lat { get; set; }

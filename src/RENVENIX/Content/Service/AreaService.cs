@@ -84,7 +84,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public void GetAreaNamesByIds(List<CurrentClass> list, ref string ids, ref string names)
         {
-            foreach (var areaId in list.SelectMany(c => (Member(c, "areaId") ?? "").Split(',')).Where(a => a != "").Distinct())
+            foreach (var areaId in list.SelectMany(c => (c.areaId ?? "").Split(',')).Where(a => a != "").Distinct())
             {
                 var area = GetAreaByCityId(areaId);
                 if (area != null)
@@ -106,15 +106,6 @@ namespace RENVENIX.Content.Service
             }
             sql.Append("and name like @0", "%" + value + "%");
             return true;
-        }
-
-        /// <summary>
-        /// 按名取 CurrentClass 的成员（它的成员由公共部分定义）
-        /// </summary>
-        internal static string Member(object item, string name)
-        {
-            var type = item?.GetType();
-            return (type?.GetProperty(name)?.GetValue(item) ?? type?.GetField(name)?.GetValue(item))?.ToString();
         }
     }
 }

@@ -90,7 +90,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public void GetCarTypeNameById(List<CurrentClass> list, ref string ids, ref string names)
         {
-            foreach (var id in list.SelectMany(c => (AreaService.Member(c, "carTypeId") ?? "").Split(',')).Where(a => a != "").Distinct())
+            foreach (var id in list.SelectMany(c => (c.carTypeId ?? "").Split(',')).Where(a => a != "").Distinct())
             {
                 var type = GetModel(id.ToGuid());
                 if (type != null)

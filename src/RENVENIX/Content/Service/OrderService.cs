@@ -178,7 +178,7 @@ namespace RENVENIX.Content.Service
                 grType = input.WorkerType,
                 areaName = input.City,
                 TerminalType = input.TerminalType,
-                bookType = input.BookType == null ? (int)OrderType.Immediate : Convert.ToInt32(input.BookType),
+                bookType = input.BookType == 0 ? (int)OrderType.Immediate : (int)input.BookType,
                 bookTime = input.BookTime,
                 createTime = DateTime.Now,
                 shipperId = userId,
@@ -459,7 +459,7 @@ namespace RENVENIX.Content.Service
         /// <summary>
         /// 给用户发一条系统消息（getType 为 DTEnum.MsgGetType，appType 1 用户端 2 司机端 3 工人端）
         /// </summary>
-        public int SendSysMsg(object userId, string title, string content, System.Enum getType, int appType = 1)
+        public int SendSysMsg(object userId, string title, string content, RENVENIX.Common.DTEnum.MsgGetType getType, int appType = 1)
         {
             return Execute("insert into [Message] (id, userId, title, content, getType, userType, createTime) values (@0, @1, @2, @3, @4, @5, getdate())",
                 Guid.NewGuid().ToString(), Convert.ToString(userId), title, content, Convert.ToInt32(getType), appType);

@@ -68,7 +68,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public void GetWorkerTypeNameById(List<CurrentClass> list, ref string ids, ref string names)
         {
-            foreach (var id in list.Select(c => AreaService.Member(c, "WorkerTypeId")).Where(a => !string.IsNullOrEmpty(a)).Distinct())
+            foreach (var id in list.Select(c => c.WorkerTypeId).Where(a => !string.IsNullOrEmpty(a)).Distinct())
             {
                 var type = GetModel(id.ToGuid());
                 if (type != null)
