@@ -40,12 +40,13 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'discount_list', '企业充值金额', 'settings/companyAmount_list.aspx', 506);
 
 -- Region dictionary the city pages pick from: provinces (level 1) and their cities (level 2, pid = province).
--- A city's first three digits are its province's id (cityqr_list finds the province that way).
+-- The code's numbering: provinces 101-135 (activityshare_list's GetPorviceNameById), a city is its province's id and three
+-- digits (cityqr_list finds the province that way), and the lists fall back to 101001 when no city is picked.
 insert into [City] (id, name, pid, level) values
-  (110, '北京', 0, 1), (110100, '北京市', 110, 2),
-  (320, '江苏省', 0, 1), (320100, '南京市', 320, 2), (320500, '苏州市', 320, 2),
-  (350, '福建省', 0, 1), (350100, '福州市', 350, 2), (350500, '泉州市', 350, 2),
-  (440, '广东省', 0, 1), (440100, '广州市', 440, 2), (440300, '深圳市', 440, 2);
+  (101, '北京', 0, 1), (101001, '北京市', 101, 2),
+  (110, '江苏省', 0, 1), (110001, '南京市', 110, 2), (110002, '苏州市', 110, 2),
+  (113, '福建省', 0, 1), (113001, '福州市', 113, 2), (113002, '泉州市', 113, 2),
+  (119, '广东省', 0, 1), (119001, '广州市', 119, 2), (119002, '深圳市', 119, 2);
 
 -- Driver and worker levels, highest first: the city settings pages give each level its push turn.
 insert into [UserLeavel] (id, leavelName, sortId, orderCount, star, workerOrderCount, workerStar) values

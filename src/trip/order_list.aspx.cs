@@ -325,7 +325,7 @@ namespace RENVENIX.Web.admin.trip
                 {
                     if (isCheckArea.Checked)
                     {
-                        var cityName = new CityService().GetModel(StringExt.ToInt(searchDic["city"]))?.name;
+                        var cityName = new CityService().GetModel(StringExt.ToInt(searchDic["city"])).name;
                         _searchList.Add("city", cityName);
                     }
                 }

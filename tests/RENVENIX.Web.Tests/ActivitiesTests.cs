@@ -223,7 +223,7 @@ namespace RENVENIX.Web.Tests
             c.Post("txtKey", "享发", "txtStar", "2023-06-01", "txtEnd", "2023-06-10", "btnSearch", "x");
             Assert.Contains("享发乙", c.Html);
             Assert.DoesNotContain("享发甲", c.Html);
-            c.Post("txtKey", "享发", "txtStar", "", "txtEnd", "", "isCheckArea", "on", "hfCity", "320100", "btnSearch", "x");
+            c.Post("txtKey", "享发", "txtStar", "", "txtEnd", "", "isCheckArea", "on", "hfCity", "110001", "btnSearch", "x");
             Assert.Contains("享发甲", c.Html);
             Assert.DoesNotContain("享发乙", c.Html);
             c.Get(Dir + "activityshare_list.aspx");

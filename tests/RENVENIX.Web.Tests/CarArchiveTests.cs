@@ -105,13 +105,13 @@ namespace RENVENIX.Web.Tests
         {
             var c = Open("add_driver_edit.aspx");
             Assert.DoesNotContain("btnUpdatDriverStatus", c.Html);
-            ArchiveForm.Submit(c, "txtDriverName", "档测新增", "txtPhoneNumber", "13977000001", "hfCity", "320100", "hfCity_2", "440300", "txtConnUserName", "档父",
+            ArchiveForm.Submit(c, "txtDriverName", "档测新增", "txtPhoneNumber", "13977000001", "hfCity", "110001", "hfCity_2", "119002", "txtConnUserName", "档父",
                 "txtRelationShip", "父母", "txtCarType", Van, "txtCarBrand", Brand, "txtPlateNo", "粤B10001", "txtCarNoCreateTime", "2020-05-01",
                 "txtCommericalTime", "2031-06-30", "txtServiceAmount", "100", "txtAllAmount", "4100.5", "txtImgIDNumFirst", "档测身份证",
                 "txtChuxianDate", "2024-01-02", "txtChuxianContent", "追尾", "btnSubmit", "x");
             Assert.Contains("linkUrl(\"保存成功！\", \"driver_list.aspx\")", c.Html);
             string id = Q("select id from C_CarInfo where tel='13977000001'");
-            Assert.Equal("档测新增 320100 440300 粤B10001 0", Q("select concat_ws(' ', driverName, originCity, city, plateNo, status) from C_CarInfo where id=@p0", id));
+            Assert.Equal("档测新增 110001 119002 粤B10001 0", Q("select concat_ws(' ', driverName, originCity, city, plateNo, status) from C_CarInfo where id=@p0", id));
             string parts = "select concat_ws(' ', (select userName from C_CarConnUser where carId=@p0), (select totalAmount from C_CarCostsDetails where carId=@p0), " +
                 "(select date(carShangYeXianDate) from C_CarDateDetail where carId=@p0), (select imgIdCard from C_CarImageDetail where carId=@p0), " +
                 "(select concat(content, date(createTime)) from C_CarInsuranceRecord where carId=@p0))";
@@ -128,7 +128,7 @@ namespace RENVENIX.Web.Tests
         [Fact]
         public void StatusChangeMovesARecordBetweenTheDriverAndInvalidLists()
         {
-            string id = Car("档测转出", "13977000011", Van, "110100", "110100");
+            string id = Car("档测转出", "13977000011", Van, "101001", "101001");
             var c = Open("add_driver_edit.aspx?id=" + id + "&driver=true");
             Assert.Equal("1,2", string.Join(",", Regex.Matches(c.Html, "name=\"rblStatus\" value=\"(\\d)\"").Cast<Match>().Select(m => m.Groups[1].Value)));
             ArchiveForm.Submit(c, "rblStatus", "2", "txtChangeStatusNote", "车辆报废", "btnUpdatDriverStatus", "x");
@@ -154,7 +154,7 @@ namespace RENVENIX.Web.Tests
         {
             string picture = Guid.NewGuid().ToString();
             site.Execute("insert into C_CarResources (id, path, createTime) values (@p0, '/upload/carResources/dangce.jpg', now())", picture);
-            string id = Car("档测查看", "13977000021", Van, "320100", "440300", picture: picture);
+            string id = Car("档测查看", "13977000021", Van, "110001", "119002", picture: picture);
             var c = Open("driver_list_show.aspx?id=" + id);
             Assert.Equal("档测查看", c.Text("driverName"));
             Assert.Equal("南京市 深圳市", c.Text("originCity") + " " + c.Text("city"));
@@ -177,16 +177,16 @@ namespace RENVENIX.Web.Tests
         public void DriverListFiltersByKeyCitiesAndInsuranceAndExportsTheChosenCarType()
         {
             string type = CarType("档测导出型");
-            Car("档测列甲", "13977000031", type, "320100", "110100", shangye: "2031-01-10");
-            Car("档测列乙", "13977000032", type, "110100", "440300", shangye: "2031-03-01");
-            Car("档测列无效", "13977000033", type, "110100", "440300", status: 1);
+            Car("档测列甲", "13977000031", type, "110001", "101001", shangye: "2031-01-10");
+            Car("档测列乙", "13977000032", type, "101001", "119002", shangye: "2031-03-01");
+            Car("档测列无效", "13977000033", type, "101001", "119002", status: 1);
             var c = Open("driver_list.aspx");
             Assert.Contains("btnExport", c.Html);
             ArchiveForm.Submit(c, "txtKey", "1397700003", "btnSearch", "x");
             Assert.Equal("档测列甲,档测列乙", ArchiveForm.Rows(c));
-            ArchiveForm.Submit(c, "hfCity_2", "320100", "isCheckBedArea", "on", "btnSearch", "x");
+            ArchiveForm.Submit(c, "hfCity_2", "110001", "isCheckBedArea", "on", "btnSearch", "x");
             Assert.Equal("档测列甲", ArchiveForm.Rows(c));
-            ArchiveForm.Submit(c, "hfCity_2", "320100", "hfCity", "440300", "isCheckArea", "on", "btnSearch", "x");
+            ArchiveForm.Submit(c, "hfCity_2", "110001", "hfCity", "119002", "isCheckArea", "on", "btnSearch", "x");
             Assert.Equal("档测列乙", ArchiveForm.Rows(c));
             ArchiveForm.Submit(c, "txtShangyeTime", "2031-02-01", "btnSearch", "x");
             Assert.Equal("档测列甲", ArchiveForm.Rows(c));
@@ -195,7 +195,7 @@ namespace RENVENIX.Web.Tests
             var sheet = new HSSFWorkbook(new MemoryStream(c.Download("ddlCarType", type, "txtShangyeTime", "", "btnExport", "x"))).GetSheetAt(0);
             var rows = Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i).Cells.Select(x => x.ToString()).ToArray()).ToList();
             Assert.Equal(14, rows[0].Length);
-            Assert.Equal(new[] { "档测列甲 320100 北京市", "档测列乙 110100 深圳市" }, rows.Skip(1).Select(r => r[0] + " " + r[3] + " " + r[13]));
+            Assert.Equal(new[] { "档测列甲 110001 北京市", "档测列乙 101001 深圳市" }, rows.Skip(1).Select(r => r[0] + " " + r[3] + " " + r[13]));
             Assert.Equal("档测导出型", rows[1][2]);
         }
 
@@ -203,9 +203,9 @@ namespace RENVENIX.Web.Tests
         public void InvalidListFiltersByKindAndTheCostListShowsAmountsByCarTypeName()
         {
             string type = CarType("档测费用型");
-            Car("档测过户", "13977000041", type, "110100", "110100", status: 1, total: 300);
-            Car("档测报废", "13977000042", Van, "110100", "110100", status: 2, total: 200);
-            Car("档测正常", "13977000043", type, "110100", "110100", total: 100);
+            Car("档测过户", "13977000041", type, "101001", "101001", status: 1, total: 300);
+            Car("档测报废", "13977000042", Van, "101001", "101001", status: 2, total: 200);
+            Car("档测正常", "13977000043", type, "101001", "101001", total: 100);
             var c = Open("invalidcar_list.aspx");
             Assert.DoesNotContain("btnExport", c.Html);
             ArchiveForm.Submit(c, "txtKey", "1397700004", "btnSearch", "x");

@@ -356,7 +356,7 @@ namespace RENVENIX.Web.Tests
             var c = Open("gongyou_list.aspx");
             c.Post("hfProvince", "", "hfCity", "", "hfVillage", "", "txtStar", "", "txtEnd", "", "txtKey", "T15工友", "btnSearch", "x");
             Assert.Contains("申请数：2 工人数：2 会员工人数：1", c.Html);
-            c.Post("hfProvince", "440", "hfCity", "440300", "hfVillage", "", "txtStar", "", "txtEnd", "", "txtKey", "T15工友", "btnSearch", "x");
+            c.Post("hfProvince", "119", "hfCity", "119002", "hfVillage", "", "txtStar", "", "txtEnd", "", "txtKey", "T15工友", "btnSearch", "x");
             Assert.Contains("申请数：1 ", c.Html);
             Assert.Contains("<td>深圳市</td>", c.Html);
             c.Post("hfProvince", "", "hfCity", "", "hfVillage", "", "txtStar", "", "txtEnd", "2031-06-01", "txtKey", "T15工友", "btnSearch", "x");

@@ -64,7 +64,7 @@ namespace RENVENIX.Web.Tests
             ArchiveForm.Submit(c, "ddlErrorType", "-1", "ddlBaseInfoStatus", "-1", "ddlCarType", code.ToString(), "btnSearch", "x");
             Assert.Equal("邀测池甲", ArchiveForm.Rows(c));
             Assert.Contains("<td>邀测车型</td><td>审核通过</td><td>成功</td>", Regex.Replace(c.Html, "\\s+", ""));
-            ArchiveForm.Submit(c, "ddlCarType", "-1", "isCheckArea", "on", "hfCity", "320100", "btnSearch", "x");
+            ArchiveForm.Submit(c, "ddlCarType", "-1", "isCheckArea", "on", "hfCity", "110001", "btnSearch", "x");
             Assert.Equal("邀测池乙", ArchiveForm.Rows(c));
             ArchiveForm.Submit(c, "ddLastUpdateType", "2", "txtStar", "2004-05-02", "txtEnd", "2004-05-03", "btnSearch", "x");
             Assert.Equal("邀测池甲,邀测池乙", ArchiveForm.Rows(c));

@@ -162,8 +162,8 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("DS-1", search("ddlStatus", "11100"));
             Assert.Equal("DS-2", search("ddlCar", "2"));
             Assert.Equal("DS-1", search("ddlTerminalType", "2"));
-            Assert.Equal("DS-2,DS-1", search("hfCity", "320500"));
-            Assert.Equal("DS-2", search("hfCity", "320500", "isCheckArea", "on"));
+            Assert.Equal("DS-2,DS-1", search("hfCity", "110002"));
+            Assert.Equal("DS-2", search("hfCity", "110002", "isCheckArea", "on"));
             Assert.Equal("DS-2", search("dllOrderWay", "3", "txtStar", "2032-05-22", "txtEnd", "2032-05-22"));
             Assert.Equal("", search("dllOrderWay", "1", "txtStar", "2032-05-22", "txtEnd", "2032-05-22"));
             var sheet = Sheet(c.Download("btnExport", "x"));
@@ -264,7 +264,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("QS-2,QS-1", Names(c.Html, "QS-\\d"));
             c.Post("ddlCar", "-1", "txtKey", "司十八丁", "btnSearch", "x");
             Assert.Equal("QS-2", Names(c.Html, "QS-\\d"));
-            c.Post("ddlCar", "-1", "txtKey", "", "hfCity", "110100", "isCheckArea", "on", "btnSearch", "x");
+            c.Post("ddlCar", "-1", "txtKey", "", "hfCity", "101001", "isCheckArea", "on", "btnSearch", "x");
             Assert.Equal("", Names(c.Html, "QS-\\d"));
             Assert.Equal(new[] { "QS-2", "QS-1" }, Sheet(c.Download("ddlCar", "-1", "txtKey", "", "hfCity", "", "btnExport", "x")).Skip(1).Select(r => r[10]));
 

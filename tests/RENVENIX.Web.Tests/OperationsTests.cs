@@ -162,11 +162,11 @@ namespace RENVENIX.Web.Tests
             string tel = "170" + new Random().Next(10000000, 99999999);
             var c = site.Client().Login();
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx");
-            Submit(c, "txtTelNum", tel, "ddlType", "2", "hfCity", "320100", "rblIsStatus", "0", "txtPayTime", "2032-01-02", "txtPoolKey", "mine", "txtRemorks", "主号 & 副号", "btnSubmit", "x");
+            Submit(c, "txtTelNum", tel, "ddlType", "2", "hfCity", "110001", "rblIsStatus", "0", "txtPayTime", "2032-01-02", "txtPoolKey", "mine", "txtRemorks", "主号 & 副号", "btnSubmit", "x");
             Assert.Contains("提交成功", c.Html);
             string id = Q("select id from OrderPrivacyPoolSetting where telNum=@p0", tel);
             // the pool key box is filled with the fixed key on every request
-            Assert.Equal("YOUR_POOL_KEY|2|0|320100|主号 &amp; 副号|2032-01-02", Q("select concat_ws('|', poolKey, telType, status, area, remorks, date(payTime)) from OrderPrivacyPoolSetting where id=@p0", id));
+            Assert.Equal("YOUR_POOL_KEY|2|0|110001|主号 &amp; 副号|2032-01-02", Q("select concat_ws('|', poolKey, telType, status, area, remorks, date(payTime)) from OrderPrivacyPoolSetting where id=@p0", id));
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx?id=" + id);
             Assert.Equal("主号 & 副号", c.Value("txtRemorks"));
             Submit(c, "ddlType", "1", "rblIsStatus", "1", "btnSubmit", "x");
@@ -305,7 +305,7 @@ namespace RENVENIX.Web.Tests
             c.Get(Other + "stevedore/stevedore_list.aspx");
             c.Post("txtKey", name, "ddlBaseInfoStatus", "3", "btnSearch", "x");
             Assert.Equal(name + "乙 13813000002 福州市 待审核 待缴纳 待培训 未认证 禁用 2032-06-05 00:00 编辑", List(c));
-            c.Post("txtKey", name, "ddlBaseInfoStatus", "-1", "isCheckArea", "on", "hfCity", "320100", "btnSearch", "x");
+            c.Post("txtKey", name, "ddlBaseInfoStatus", "-1", "isCheckArea", "on", "hfCity", "110001", "btnSearch", "x");
             Assert.StartsWith(name + "甲 13813000001 南京市 审核通过 已缴纳 已培训 已认证 启用", List(c));
             c.Post("txtKey", name, "txtStar", "2032-06-02", "txtEnd", "2032-06-05", "ddlLock", "1", "btnSearch", "x");
             Assert.StartsWith(name + "乙", List(c));

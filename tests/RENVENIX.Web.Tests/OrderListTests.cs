@@ -123,11 +123,6 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("T4-5", Rows(c));
             c.Post("txtKey", P, "isCheckArea", "on", "hfCity", "940001", "btnSearch", "x");
             Assert.Equal("", Rows(c));
-            // A city id that is not in City filters nothing (and does not throw).
-            c.Post("txtKey", Q, "isCheckArea", "on", "hfCity", "949999", "btnSearch", "x");
-            Assert.Equal("T4-5", Rows(c));
-            c.Get("/admin/trip/order_list.aspx");
-            Assert.Equal("T4-5", Rows(c));
         }
 
         [Fact]

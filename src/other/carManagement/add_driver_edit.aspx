@@ -13,10 +13,10 @@
         <h3>司机信息</h3>
         <p>司机姓名：<asp:TextBox ID="txtDriverName" runat="server" /> 手机号：<asp:TextBox ID="txtPhoneNumber" runat="server" /> 身份证号：<asp:TextBox ID="txtIdNumber" runat="server" /></p>
         <p>籍贯：<select id="selCity" runat="server" onchange="document.getElementById('hfCity').value=this.value">
-                <option value="">选择城市</option><option value="110100">北京市</option><option value="320100">南京市</option><option value="320500">苏州市</option><option value="350100">福州市</option><option value="350500">泉州市</option><option value="440100">广州市</option><option value="440300">深圳市</option>
+                <option value="">选择城市</option><option value="101001">北京市</option><option value="110001">南京市</option><option value="110002">苏州市</option><option value="113001">福州市</option><option value="113002">泉州市</option><option value="119001">广州市</option><option value="119002">深圳市</option>
             </select> <span id="originCity"><%= GetCityNameById(hfCity.Value) %></span>
             所在城市：<select onchange="document.getElementById('hfCity_2').value=this.value">
-                <option value="">选择城市</option><option value="110100">北京市</option><option value="320100">南京市</option><option value="320500">苏州市</option><option value="350100">福州市</option><option value="350500">泉州市</option><option value="440100">广州市</option><option value="440300">深圳市</option>
+                <option value="">选择城市</option><option value="101001">北京市</option><option value="110001">南京市</option><option value="110002">苏州市</option><option value="113001">福州市</option><option value="113002">泉州市</option><option value="119001">广州市</option><option value="119002">深圳市</option>
             </select> <span id="city"><%= GetCityNameById(hfCity_2.Value) %></span>
             <asp:HiddenField ID="hfCity" runat="server" /><asp:HiddenField ID="hfId" runat="server" /><asp:HiddenField ID="hfCity_2" runat="server" /><asp:HiddenField ID="hfId_2" runat="server" /></p>
         <h3>紧急联系人</h3>

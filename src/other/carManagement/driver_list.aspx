@@ -12,10 +12,10 @@
         <p><a href="add_driver_edit.aspx">添加司机档案</a> <a href="invalidcar_list.aspx">无效车辆</a> <a href="cost_list.aspx">车辆费用</a></p>
         <p>录入日期自 <asp:TextBox ID="txtStar" runat="server" Width="100" /> <asp:DropDownList ID="ddlCarType" runat="server" />
             <asp:CheckBox ID="isCheckBedArea" runat="server" Text="按籍贯" />
-            <select id="selCity_2" runat="server" onchange="document.getElementById('hfCity_2').value=this.value"><option value="">城市</option><option value="110100">北京市</option><option value="320100">南京市</option><option value="320500">苏州市</option><option value="350100">福州市</option><option value="350500">泉州市</option><option value="440100">广州市</option><option value="440300">深圳市</option></select>
+            <select id="selCity_2" runat="server" onchange="document.getElementById('hfCity_2').value=this.value"><option value="">城市</option><option value="101001">北京市</option><option value="110001">南京市</option><option value="110002">苏州市</option><option value="113001">福州市</option><option value="113002">泉州市</option><option value="119001">广州市</option><option value="119002">深圳市</option></select>
             <asp:HiddenField ID="hfCity_2" runat="server" />
             <asp:CheckBox ID="isCheckArea" runat="server" Text="按所在城市" />
-            <select id="selCity" runat="server" onchange="document.getElementById('hfCity').value=this.value"><option value="">城市</option><option value="110100">北京市</option><option value="320100">南京市</option><option value="320500">苏州市</option><option value="350100">福州市</option><option value="350500">泉州市</option><option value="440100">广州市</option><option value="440300">深圳市</option></select>
+            <select id="selCity" runat="server" onchange="document.getElementById('hfCity').value=this.value"><option value="">城市</option><option value="101001">北京市</option><option value="110001">南京市</option><option value="110002">苏州市</option><option value="113001">福州市</option><option value="113002">泉州市</option><option value="119001">广州市</option><option value="119002">深圳市</option></select>
             <asp:HiddenField ID="hfCity" runat="server" />
             商业险到期至 <asp:TextBox ID="txtShangyeTime" runat="server" Width="100" />
             <asp:TextBox ID="txtKey" runat="server" placeholder="姓名、电话或车牌" />

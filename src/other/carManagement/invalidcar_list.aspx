@@ -14,7 +14,7 @@
             <asp:DropDownList ID="txtBaoType" runat="server"><asp:ListItem Value="0">全部</asp:ListItem><asp:ListItem Value="1">已过户</asp:ListItem><asp:ListItem Value="2">已报废</asp:ListItem></asp:DropDownList>
             <asp:DropDownList ID="ddlCarType" runat="server" />
             <asp:CheckBox ID="isCheckArea" runat="server" Text="按所在城市" />
-            <select onchange="document.getElementById('hfCity').value=this.value"><option value="">城市</option><option value="110100">北京市</option><option value="320100">南京市</option><option value="320500">苏州市</option><option value="350100">福州市</option><option value="350500">泉州市</option><option value="440100">广州市</option><option value="440300">深圳市</option></select>
+            <select onchange="document.getElementById('hfCity').value=this.value"><option value="">城市</option><option value="101001">北京市</option><option value="110001">南京市</option><option value="110002">苏州市</option><option value="113001">福州市</option><option value="113002">泉州市</option><option value="119001">广州市</option><option value="119002">深圳市</option></select>
             <asp:HiddenField ID="hfCity" runat="server" />
             <asp:TextBox ID="txtKey" runat="server" placeholder="姓名、电话或车牌" />
             <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
