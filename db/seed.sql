@@ -152,11 +152,18 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) va
   (0, 'activitysweepsstakesrecord_list', '中奖记录', 'other/activities/activitysweepsstakesrecord_list.aspx', 606, 0),
   (0, 'activityshare_list', '活动分享', 'other/activities/activityshare_list.aspx', 607, 0),
   (0, 'applicationupdatesetting_list', '应用更新', 'other/appUpdate/applicationupdatesetting_list.aspx', 608, 0);
--- Car types the activity pages' discount rows pick from (issue 16).
+-- Car types the activity pages' discount rows pick from (issue 16), and 顺丰车, the type the 顺丰车 views find by name.
 insert into [CarTypeDictionary] (id, code, name, status, sortId) values
   ('c7000000-0000-0000-0000-000000000001', 1, '小面包车', 1, 1),
   ('c7000000-0000-0000-0000-000000000002', 2, '中面包车', 1, 2),
-  ('c7000000-0000-0000-0000-000000000003', 3, '厢式货车', 1, 3);
+  ('c7000000-0000-0000-0000-000000000003', 3, '厢式货车', 1, 3),
+  ('c7000000-0000-0000-0000-000000000004', 4, '顺丰车', 1, 4);
+-- The nationwide push rows (area "1", pusharea_edit's NationalCityCode), one per car type: a new push city copies them.
+insert into [CarPushAreaSetting] (id, areaId, carTypeId, checkBondStatus, status, insertTime) values
+  ('c8000000-0000-0000-0000-000000000001', '1', 'c7000000-0000-0000-0000-000000000001', 0, 1, now()),
+  ('c8000000-0000-0000-0000-000000000002', '1', 'c7000000-0000-0000-0000-000000000002', 0, 1, now()),
+  ('c8000000-0000-0000-0000-000000000003', '1', 'c7000000-0000-0000-0000-000000000003', 0, 1, now()),
+  ('c8000000-0000-0000-0000-000000000004', '1', 'c7000000-0000-0000-0000-000000000004', 0, 1, now());
 -- Content and service-desk pages of src/other (issue 15); helplog_list checks the gongfu_list right.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'ad_list', '广告列表', 'other/ad_list.aspx', 1500),

@@ -30,7 +30,7 @@ namespace RENVENIX.Web.Tests
                 }
                 site.Execute("insert into Area (id, cityId, name, status) values (uuid(), 880101, '八城甲', 1), (uuid(), 880102, '八城乙', 1), (uuid(), 880103, '八城丙', 1)");
                 site.Execute("insert into City (id, name, pid, level) values (880100, '八省', 0, 1), (880101, '八城甲', 880100, 2), (880102, '八城乙', 880100, 2)");
-                site.Execute("insert into CarTypeDictionary (id, code, name, status) values (@p0, 881, '八型甲', 1), (@p1, 882, '八型乙', 1), (@p2, 883, '八型丙', 1), (uuid(), 889, '顺丰车', 1)", CarA, CarB, CarC);
+                site.Execute("insert into CarTypeDictionary (id, code, name, status) values (@p0, 881, '八型甲', 1), (@p1, 882, '八型乙', 1), (@p2, 883, '八型丙', 1)", CarA, CarB, CarC);
                 seeded = true;
             }
         }
@@ -181,7 +181,7 @@ namespace RENVENIX.Web.Tests
         {
             site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (8, 2, 'sfclerk8', sha2(concat('sf-pass', 's8'), 256), 's8', '顺丰职员八', 0, now())");
             site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (8, 'driver_list', 'View')");
-            Driver("顺丰八甲", carType: 889);
+            Driver("顺丰八甲", carType: Convert.ToInt32(site.Scalar("select code from CarTypeDictionary where name='顺丰车'")));
             Driver("顺丰八乙");
             var c = site.Client().Login("sfclerk8", "sf-pass", "顺丰职员八");
             c.Get("/admin/user/driver_list.aspx");

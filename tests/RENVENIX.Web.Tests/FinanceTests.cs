@@ -25,7 +25,6 @@ namespace RENVENIX.Web.Tests
                 return;
             }
             seeded = true;
-            site.Execute("insert into CarTypeDictionary (id, code, name, status) select '00000000-0000-0000-0000-0000000000f1', 97, '顺丰车', 1 from dual where not exists (select 1 from CarTypeDictionary where name='顺丰车')");
             site.Execute("insert into City (id, name, pid, level) values (9301, '财城', 93, 2)");
             site.Execute("insert into UserBusiness (id, name, tel, city, carType) values (@p0, '财测甲', '13911000001', '财城', (select code from CarTypeDictionary where name='顺丰车' limit 1)), (@p1, '财测乙', '13911000002', '财二城', 0)", D1, D2);
             site.Execute("insert into UserWorker (id, name, tel) values (@p0, '财测工', '13911000003')", W1);

@@ -187,12 +187,6 @@ namespace RENVENIX.Web.Tests
         [Fact]
         public void PushAreasCopyTheNationalRowsForACityOrTheUnopenedCitiesOfAProvince()
         {
-            for (int code = 1; code <= 3; code++)
-            {
-                site.Execute("insert into CarTypeDictionary (id, code, name, status) select uuid(), @p0, @p1, 1 from dual where not exists (select 1 from CarTypeDictionary where code=@p0)", code, "运测车" + code);
-            }
-            site.Execute("insert into CarPushAreaSetting (id, areaId, carTypeId, checkBondStatus, status, insertTime) select uuid(), '1', t.id, 0, 1, now() from CarTypeDictionary t " +
-                "where t.code in (1, 2, 3) and not exists (select 1 from CarPushAreaSetting s where s.areaId='1' and s.carTypeId=t.id)");
             site.Execute("insert into City (id, name, pid, level) values (921, '运测省', 0, 1), (921100, '运测甲市', 921, 2), (921200, '运测乙市', 921, 2), (921300, '运测丙市', 921, 2)");
             site.Execute("insert into Area (id, cityId, name, status) values (uuid(), 921300, '运测丙市', 1)");
             var c = site.Client().Login();

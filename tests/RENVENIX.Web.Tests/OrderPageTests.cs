@@ -21,7 +21,6 @@ namespace RENVENIX.Web.Tests
                 return;
             }
             seeded = true;
-            site.Execute("insert into CarTypeDictionary (id, code, name, status) select uuid(), 1209, '顺丰车', 1 from dual where not exists (select 1 from CarTypeDictionary where name='顺丰车')");
             site.Execute("insert into OrderDictionary (id, type, value) values (uuid(), 1, '十二测取消')");
             site.Execute("insert into Area (id, cityId, name, status) values (uuid(), 912001, '十二测市', 1), (uuid(), 912002, '十二测县', 1)");
             Order("T12-1", "[Order]", 1, 11000, 200m, 1, "2024-06-01", "OrderFeatureDic", "http://img.example/a-1.jpg");
@@ -94,8 +93,8 @@ namespace RENVENIX.Web.Tests
         public void EditRightIsTheSfCarView()
         {
             Manager("i12sf", 1202, "十二测顺丰", "", "Placeorder_list:Edit", "orderFalse_list:Edit", "orderFalse_list:View");
-            // The type the page finds by name (other tests add their own 顺丰车 rows).
-            site.Execute("update [Order] set grType=(select code from CarTypeDictionary where name='顺丰车' order by id limit 1) where orderNo='T12-3'");
+            // The seeded 顺丰车 type, which the page finds by name.
+            site.Execute("update [Order] set grType=(select code from CarTypeDictionary where name='顺丰车') where orderNo='T12-3'");
             var c = Page("Placeorder_list.aspx", "i12sf", "pass", "十二测顺丰");
             c.Post("txtKey", P, "btnSearch", "x");
             Assert.Equal("T12-3", Rows(c));
