@@ -66,8 +66,9 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'workerpic_list', '工人基本信息审核', 'user/workerpic_list.aspx', 302),
   (0, 'workervip_list', '会员工人列表', 'user/workervip_list.aspx', 303),
   (0, 'workervipExpire_list', '会员到期工人列表', 'user/workervipExpire_list.aspx', 304),
-  (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305),
-  (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306);
+  (0, 'UserWorkerJob', '工人技能认证', 'user/UserWorkerJob.aspx', 305);
+-- workerMsg.aspx needs ?id=<city>, so its row stays out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306, 1);
 
 -- Order pages of src/other (issue 12). Placeorder_list, cargrouporder_list and noopenorder_list contain order_list.aspx (no
 -- navigation check): their rows list them in the menu. orderpic_list and orderLarge_list check the right of order_list, as
@@ -176,7 +177,8 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'openscreenad_list', '开屏广告', 'other/openscreenad_list.aspx', 1515),
   (0, 'picture_list', '图片库', 'other/picture_list.aspx', 1516),
   (0, 'userdiscount_list', '用户优惠券', 'other/userdiscount_list.aspx', 1517),
-  (0, 'youmeng_list', '友盟推送', 'other/youmeng_list.aspx', 1518);
+  (0, 'youmeng_list', '友盟推送', 'other/youmeng_list.aspx', 1518),
+  (0, 'wxmsg', '微信消息', 'other/wxmsg.aspx', 1519);
 
 -- Member center (issue 19): VIP members, fee logs and packages; the edit pages are exempt (edit.aspx).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
@@ -200,8 +202,9 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'UserDialog', '用户对话', 'qusay/UserDialog.aspx', 705),
   (0, 'OrderViolationLog', '订单违规记录', 'qusay/OrderViolationLog.aspx', 706),
   (0, 'DyOrder', '抖音订单', 'qusay/DyOrder.aspx', 707),
-  (0, 'OrderTransaction', '订单交易记录', 'qusay/OrderTransaction.aspx', 708),
   (0, 'workerclothes', '工服', 'qusay/workerclothes.aspx', 709);
+-- OrderTransaction.aspx needs ?orderno= (DyOrder links it per order), so its row stays out of the menu.
+insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'OrderTransaction', '订单交易记录', 'qusay/OrderTransaction.aspx', 708, 1);
 
 -- Car archive, customer center and driver invitation pages (issue 17); the add and edit pages are exempt (edit.aspx).
 -- The car archive's driver list is named after its page code: user/driver_list already holds the name driver_list.

@@ -19,9 +19,14 @@
                 <ul>
                 <% foreach (RENVENIX.Content.Model.Navigation nav in new RENVENIX.Content.Service.NavigationService().GetMenu())
                    { if (ChkInsideUserRole(nav.name, "View")) { %>
-                    <li><a href="<%= nav.link_url %>" target="main"><%= HttpUtility.HtmlEncode(nav.title) %></a></li>
+                    <li><a href="<%= nav.link_url %>" target="main"><%= HttpUtility.HtmlEncode(nav.title) %></a><%= nav.link_url == "trip/order_list.aspx" ? " <span id=\"reviewOrderCount\"></span>" : "" %></li>
                 <% } } %>
                 </ul>
+                <script>
+                    // 待审单数（已完成未审单的订单）显示在订单列表的菜单项旁
+                    fetch("ajax/wgOrder.ashx?action=getrevieworder", { credentials: "same-origin" }).then(function (r) { return r.json(); })
+                        .then(function (j) { var s = document.getElementById("reviewOrderCount"); if (s) { s.textContent = "(" + j.data + ")"; } });
+                </script>
             </td>
             <td style="vertical-align:top"><iframe name="main" src="center.aspx" style="width:100%;height:100%;border:0"></iframe></td>
         </tr></table>

@@ -5,12 +5,13 @@
     <meta charset="utf-8" />
     <title>编辑工种</title>
     <script src="/admin/js/admin.js"></script>
+    <script src="/admin/js/uploadimg.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
         <h2>编辑工种</h2>
         <p>工种名称：<asp:TextBox ID="txtTitle" runat="server" /></p>
-        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <%= imgCar %></p>
+        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId')" /> <%= imgCar %></p>
         <p>卡片名称：<asp:TextBox ID="txtCardName" runat="server" /></p>
         <p>图片2：<asp:TextBox ID="txtCardName2" runat="server" Width="300" /> 图片3：<asp:TextBox ID="txtCardName3" runat="server" Width="300" /></p>
         <p>备注：<asp:TextBox ID="txtCardName4" runat="server" /></p>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>编辑广告</title>
     <script src="/admin/js/admin.js"></script>
+    <script src="/admin/js/uploadimg.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -22,7 +23,7 @@
         <p>城市：<span id="areas"></span><asp:HiddenField ID="hfArea" runat="server" /></p>
         <script src="/admin/settings/area_pick.js"></script>
         <script>areaPick(<%= Newtonsoft.Json.JsonConvert.SerializeObject(areaList) %>);</script>
-        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <asp:Literal ID="litPicture" runat="server" /></p>
+        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId')" /> <asp:Literal ID="litPicture" runat="server" /></p>
         <p><asp:Button ID="btnSubmit" runat="server" Text="提交保存" OnClick="btnSubmit_Click" /> <a href="ad_list.aspx">返回列表</a></p>
     </form>
 </body>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>编辑车型</title>
     <script src="/admin/js/admin.js"></script>
+    <script src="/admin/js/uploadimg.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -18,8 +19,8 @@
         <p>长(米)：<asp:TextBox ID="txtLength" runat="server" /> 说明：<asp:TextBox ID="txtLengthDesc" runat="server" /></p>
         <p>宽(米)：<asp:TextBox ID="txtWidth" runat="server" /> 体积说明：<asp:TextBox ID="txtSizeDesc" runat="server" /></p>
         <p>高(米)：<asp:TextBox ID="txtHeight" runat="server" /> 说明：<asp:TextBox ID="txtHeightDesc" runat="server" /></p>
-        <p>有货图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <%= imgCar %></p>
-        <p>无货图片（图片编号或地址）：<asp:TextBox ID="txtPictureId2" runat="server" Width="300" /> <%= imgCar2 %></p>
+        <p>有货图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId')" /> <%= imgCar %></p>
+        <p>无货图片（图片编号或地址）：<asp:TextBox ID="txtPictureId2" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId2')" /> <%= imgCar2 %></p>
         <p>卡片名称：<asp:TextBox ID="txtCardName" runat="server" /> 搬家长度：<asp:TextBox ID="txtMoveHomeLenth" runat="server" /></p>
         <p>服务说明：<br /><textarea id="txtServerInstration" runat="server" rows="4" cols="60"></textarea></p>
         <p>收费标准：<br /><textarea id="txtstandardContent" runat="server" rows="4" cols="60"></textarea></p>

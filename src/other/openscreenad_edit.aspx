@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>编辑开屏广告</title>
     <script src="/admin/js/admin.js"></script>
+    <script src="/admin/js/uploadimg.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -20,7 +21,7 @@
         <p>城市：<span id="areas"></span><asp:HiddenField ID="hfArea" runat="server" /></p>
         <script src="/admin/settings/area_pick.js"></script>
         <script>areaPick(<%= Newtonsoft.Json.JsonConvert.SerializeObject(areaList) %>);</script>
-        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <%= pictureAdSetting %></p>
+        <p>图片（图片编号或地址）：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId')" /> <%= pictureAdSetting %></p>
         <p>有效期：<asp:TextBox ID="txtStar" runat="server" Width="150" /> - <asp:TextBox ID="txtEnd" runat="server" Width="150" /></p>
         <p>展示秒数：<asp:TextBox ID="txtSecond" runat="server" Width="40" Text="3" /></p>
         <p>adCal：<asp:TextBox ID="txtAdCal" runat="server" Width="300" /></p>

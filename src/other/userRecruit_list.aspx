@@ -30,7 +30,7 @@
             <tr><th>单号</th><th>标题</th><th>城市</th><th>发布人</th><th>手机号</th><th>工种</th><th>用工类型</th><th>薪资</th><th>浏览/报名</th><th>状态</th><th>发布时间</th><th>截止时间</th></tr>
             <% foreach (var item in userRecruitList) { %>
             <tr>
-                <td><%= item.orderNo %></td>
+                <td><a href="../user/usertblOrder_edit.aspx?orderNo=<%= item.orderNo %>"><%= item.orderNo %></a></td>
                 <td><%= HttpUtility.HtmlEncode(item.title) %></td>
                 <td><%= HttpUtility.HtmlEncode(item.city) %></td>
                 <td><%= HttpUtility.HtmlEncode(item.shipperName) %></td>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>编辑服务项</title>
     <script src="/admin/js/admin.js"></script>
+    <script src="/admin/js/uploadimg.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -25,9 +26,9 @@
         <p>分组名称：<asp:TextBox ID="txtGroupName" runat="server" /> 分组名称2：<asp:TextBox ID="txtGroupName2" runat="server" /></p>
         <p>分组说明：<asp:TextBox ID="txtGroupNameDesc" runat="server" /></p>
         <p>分组说明1：<asp:TextBox ID="txtGroupDesc1" runat="server" /> 分组说明2：<asp:TextBox ID="txtGroupDesc2" runat="server" /></p>
-        <p>分组图片1：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <%= imgCar %></p>
-        <p>分组图片2：<asp:TextBox ID="txtPictureId2" runat="server" Width="300" /> <%= imgCar2 %></p>
-        <p>服务项图片：<asp:TextBox ID="txtPictureId3" runat="server" Width="300" /> <%= imgCar3 %></p>
+        <p>分组图片1：<asp:TextBox ID="txtPictureId" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId')" /> <%= imgCar %></p>
+        <p>分组图片2：<asp:TextBox ID="txtPictureId2" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId2')" /> <%= imgCar2 %></p>
+        <p>服务项图片：<asp:TextBox ID="txtPictureId3" runat="server" Width="300" /> <input type="file" onchange="upimg(this, 'txtPictureId3')" /> <%= imgCar3 %></p>
         <script>
             ['controlType', 'orderShow', 'caltype'].forEach(function (id) {
                 var v = document.getElementById('hf' + (id == 'caltype' ? 'caltype' : id.charAt(0).toUpperCase() + id.slice(1))).value;

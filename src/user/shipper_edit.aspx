@@ -22,10 +22,11 @@
             <a href="shipper_list.aspx">返回列表</a></p>
         <h3>订单</h3>
         <table id="orders" border="1" cellspacing="0" cellpadding="4">
-            <tr><th>订单号</th><th>城市</th><th>金额</th><th>状态</th><th>下单时间</th></tr>
+            <tr><th>订单号</th><th>城市</th><th>金额</th><th>状态</th><th>下单时间</th><th>操作</th></tr>
             <% foreach (var o in OrderList) { %>
             <tr><td><a href="orderMsg.aspx?id=<%= o.orderNo %>"><%= o.orderNo %></a></td><td><%= o.areaName %></td><td><%= o.totalAmount %></td>
-                <td><%= GetOrderStatusName(o.status, o.cancelStatus) %></td><td><%= o.createTime %></td></tr>
+                <td><%= GetOrderStatusName(o.status, o.cancelStatus) %></td><td><%= o.createTime %></td>
+                <td><a href="shipperSendMsg.aspx?id=<%= o.orderNo %>">重新推送</a></td></tr>
             <% } %>
         </table>
         <div id="PageContent" runat="server"></div>

@@ -9,6 +9,7 @@
 <body>
     <form id="form1" runat="server">
         <h2>招聘方列表</h2>
+        <p><a href="usertblAddOrder_edit.aspx">发布招聘</a></p>
         <p>
             <asp:DropDownList ID="ddlBaseInfoStatus" runat="server"><asp:ListItem Value="-1">基础信息</asp:ListItem><asp:ListItem Value="0">未审核</asp:ListItem><asp:ListItem Value="1">已通过</asp:ListItem><asp:ListItem Value="2">未通过</asp:ListItem></asp:DropDownList>
             <asp:DropDownList ID="ddlBondStatus" runat="server"><asp:ListItem Value="-1">保证金</asp:ListItem><asp:ListItem Value="0">未缴</asp:ListItem><asp:ListItem Value="1">已缴</asp:ListItem></asp:DropDownList>
