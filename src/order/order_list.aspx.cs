@@ -63,7 +63,28 @@ namespace RENVENIX.Web.admin.order
             btnExport.Visible = false;
             if (!IsPostBack)
             {
+                //筛选控件在它们自己的 Load 里才绑定下拉项
+                LoadComplete += lbtnSearch_Click;
             }
+        }
+        /// <summary>
+        /// 初始化搜索字段
+        /// </summary>
+        void LoadSearch()
+        {
+            searchDic["page"] = DTRequest.GetString("page");
+            searchDic["key"] = txtKey.Text;
+            searchDic["status"] = ((DropDownList)Order_Status.FindControl("ddlStatus")).SelectedValue;
+            searchDic["survivalState"] = ((DropDownList)Order_SurvivalState.FindControl("ddlSurvivalState")).SelectedValue;
+            searchDic["car"] = ((DropDownList)Order_CarType.FindControl("ddlCar")).SelectedValue;
+            searchDic["TerminalType"] = ((DropDownList)Order_TerminalType.FindControl("ddlTerminalType")).SelectedValue;
+            searchDic["OrderByWay"] = ((DropDownList)Order_SortType.FindControl("dllOrderWay")).SelectedValue;
+            searchDic["city"] = DTRequest.GetFormString("city");
+            searchDic["star"] = ((TextBox)Pub_DateRang.FindControl("txtStar")).Text;
+            searchDic["end"] = ((TextBox)Pub_DateRang.FindControl("txtEnd")).Text;
+            searchDic["cancelorder"] = ((DropDownList)Order_CancelStatus.FindControl("ddlCancelStatus")).SelectedValue;
+            searchDic["cancelremarks"] = ((DropDownList)Order_CancelRemark.FindControl("sel_CancelRemork")).SelectedValue;
+            BindData();
         }
         /// <summary>
         /// 加载数据
@@ -187,7 +208,7 @@ namespace RENVENIX.Web.admin.order
         }
 
         protected void lbtnSearch_Click(object sender, EventArgs e)
-        { }
+        { LoadSearch(); }
         private int GetPageSize(int _default_size)
         {
             int _pagesize;

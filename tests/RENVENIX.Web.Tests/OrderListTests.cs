@@ -144,7 +144,7 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void OldOrderListShowsItsControlsAndListsNothing()
+        public void OldOrderListShowsItsControls()
         {
             var c = site.Client().Login();
             c.Get("/admin/order/order_list.aspx");
@@ -152,8 +152,6 @@ namespace RENVENIX.Web.Tests
             Assert.Contains(">四测取消</option>", c.Html);
             Assert.Contains("id=\"Order_Status_ddlStatus\"", c.Html);
             Assert.DoesNotContain("btnExport", c.Html);
-            c.Post("txtKey", P, "btnSearch", "x");
-            Assert.DoesNotContain("<td>", c.Html);
         }
 
         [Fact]
