@@ -487,6 +487,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             // Export first saves the current controls as the session filters with page 1. Only
             // part of the list's filters is applied here: no dates, province, level or validation
             // filters.

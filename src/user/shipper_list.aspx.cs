@@ -261,6 +261,7 @@ namespace RENVENIX.Web.admin.user
         #region 2016.06.21
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             //状态
             searchDic["lock"] = ddlLock.SelectedValue;
             searchDic["key"] = txtKey.Text;

@@ -544,6 +544,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
              searchDic["validateStatus"] = this.ddValidateStatus.SelectedValue;
             searchDic["isValidate"] = this.ddIsValidate.SelectedValue;
             searchDic["isBlock"] = this.ddIsBlock.SelectedValue;

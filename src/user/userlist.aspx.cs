@@ -623,6 +623,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             searchDic["validateStatus"] = ddValidateStatus.SelectedValue;
             searchDic["isValidate"] = ddIsValidate.SelectedValue;
             searchDic["isBlock"] = ddIsBlock.SelectedValue;

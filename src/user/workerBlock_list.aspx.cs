@@ -572,6 +572,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            this.searchDic = Session[this.pageCode] as Dictionary<string, string> ?? this.searchDic;
             this.searchDic["validateStatus"] = ddValidateStatus.SelectedValue;
             this.searchDic["isValidate"] = ddIsValidate.SelectedValue;
             this.searchDic["isBlock"] = ddIsBlock.SelectedValue;

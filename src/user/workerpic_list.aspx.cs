@@ -508,6 +508,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             // The export copies the live controls into the session filter, so the list page then
             // opens with the same filter. It always exports from page 1.
             searchDic["validateStatus"] = ddValidateStatus.SelectedValue;

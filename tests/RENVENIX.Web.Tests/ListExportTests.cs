@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace RENVENIX.Web.Tests
+{
+    /// <summary>The 订单管理 list (order/order_list.aspx) and the user lists' 导出 (issue 27, issue 28 item 10).</summary>
+    [Collection("site")]
+    public class ListExportTests
+    {
+        private readonly SiteFixture site;
+
+        public ListExportTests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void OrderManagementSearchFindsAMadeOrder()
+        {
+            site.Execute("insert into [Order] (id, orderNo, shipperTel, status, createTime, bookTime) values (uuid(), 'GL27-1', '13900002701', 10000, now(), now())");
+            var c = site.Client().Login();
+            c.Get("/admin/order/order_list.aspx");
+            c.Post("txtKey", "13900002701", "btnSearch", "x");
+            Assert.Contains("<td>GL27-1</td>", c.Html);
+        }
+
+        [Theory]
+        [InlineData("driver_list")]
+        [InlineData("worker_list")]
+        [InlineData("workerBlock_list")]
+        [InlineData("workerpic_list")]
+        [InlineData("shipper_list")]
+        [InlineData("userlist")]
+        [InlineData("userTblJober_list")]
+        public void AListStillOpensAfterItsExport(string list)
+        {
+            var c = site.Client().Login();
+            c.Get("/admin/user/" + list + ".aspx");
+            Assert.NotEmpty(c.Download("btnExport", "x"));
+            c.Get("/admin/user/" + list + ".aspx");
+            Assert.Contains("id=\"btnSearch\"", c.Html);
+        }
+
+        [Fact]
+        public void RecruiterExportGivesTheListedRows()
+        {
+            site.Execute("insert into Usertbl (id, name, tel, userType, isLock, companyName, createTime) values (uuid(), '导测招聘', '13000002702', 1, 0, '导测公司', now())");
+            var c = site.Client().Login();
+            c.Get("/admin/user/userlist.aspx");
+            var sheet = new HSSFWorkbook(new MemoryStream(c.Download("txtKey", "导测", "btnExport", "x"))).GetSheetAt(0);
+            Assert.Equal(new[] { "导测招聘|导测公司" }, Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i).GetCell(0) + "|" + sheet.GetRow(i).GetCell(3)));
+        }
+    }
+}
