@@ -633,37 +633,27 @@ namespace RENVENIX.Web.admin.user
             {
                 param.Add("cbvip", searchDic["cbvip"]);
             }
-            Page<UserWorker> workers = RENVENIX.Content.Service.AppService.UserWorkerService.GetWorkerList(pageIndex, 5000, param, " order by createTime desc");
+            Page<Usertbl> workers = new UsertblService().GetJoberList(pageIndex, 5000, param, " order by createTime desc");
             DataTable dt = new DataTable();
             dt.Columns.Add("姓名");
             dt.Columns.Add("手机");
-            dt.Columns.Add("身份证");
-            dt.Columns.Add("注册时间");
-            dt.Columns.Add("是否冻结");
             dt.Columns.Add("城市");
-            dt.Columns.Add("车型");
-            dt.Columns.Add("基础信息审核");
-            dt.Columns.Add("保证金状态");
-            dt.Columns.Add("培训");
-            dt.Columns.Add("认证");
-            dt.Columns.Add("启用状态");
-            foreach (UserWorker model in workers.Items)
+            dt.Columns.Add("公司");
+            dt.Columns.Add("服务内容");
+            dt.Columns.Add("注册时间");
+            dt.Columns.Add("最近活跃");
+            dt.Columns.Add("状态");
+            foreach (Usertbl model in workers.Items)
             {
                 DataRow dr = dt.NewRow();
                 dr[0] = model.name;
                 dr[1] = model.tel;
-                dr[2] = model.idCard;
-                dr[3] = model.createTime;
-                // Frozen state becomes text here. The full export writes the raw boolean in this
-                // column.
-                dr[4] = model.isBlock == true ? "已冻结" : "正常";
-                dr[5] = model.city;
-                dr[6] = GetCarName(model.workerType);
-                dr[7] = GetUserPassName(model.baseInfoStatus);
-                dr[8] = GetUserPassName(model.bondStatus);
-                dr[9] = GetUserPassName(model.trainStatus);
-                dr[10] = GetUserPassName(model.status);
-                dr[11] = GetUserLockName(model.isBlock);
+                dr[2] = model.city;
+                dr[3] = model.companyName;
+                dr[4] = model.serviceContent;
+                dr[5] = model.createTime;
+                dr[6] = model.heartworktime;
+                dr[7] = GetUserLockName(model.isLock);
                 dt.Rows.Add(dr);
             }
             ExportExcel(dt, "工人列表");

@@ -712,43 +712,32 @@ namespace RENVENIX.Web.admin.user
                 dics.Add("cbvip", searchDic["cbvip"]);
             }
             string orderby = " order by createTime desc";
-            var list = RENVENIX.Content.Service.AppService.UserWorkerService.GetWorkerList(page, 5000, dics, orderby = " order by createTime desc");
+            var list = new UsertblService().GetWorkerList2(page, 5000, dics, orderby = " order by createTime desc");
 
 
             var excel = new DataTable();
             excel.Columns.Add("姓名");
             excel.Columns.Add("手机");
-            excel.Columns.Add("身份证");
-            excel.Columns.Add("注册时间");
-            excel.Columns.Add("是否冻结");
             excel.Columns.Add("城市");
-            excel.Columns.Add("车型");
+            excel.Columns.Add("公司");
+            excel.Columns.Add("服务内容");
+            excel.Columns.Add("注册时间");
+            excel.Columns.Add("最近活跃");
+            excel.Columns.Add("状态");
 
-            excel.Columns.Add("基础信息审核");
-            excel.Columns.Add("保证金状态");
-            excel.Columns.Add("培训");
-            excel.Columns.Add("认证");
-            excel.Columns.Add("启用状态");
-
-            // Columns are written by position. dr[0] to dr[11] must keep the order of the
+            // Columns are written by position. dr[0] to dr[7] must keep the order of the
             // Columns.Add calls above.
-            foreach (UserWorker item in list.Items)
+            foreach (Usertbl item in list.Items)
             {
                 var dr = excel.NewRow();
                 dr[0] = item.name;
                 dr[1] = item.tel;
-                dr[2] = item.idCard;
-                dr[3] = item.createTime;
-                // Column 4 shows the frozen flag as text. Column 11 shows the same isBlock flag
-                // through GetUserLockName.
-                dr[4] = item.isBlock ? "已冻结" : "正常";
-                dr[5] = item.city;
-                dr[6] = GetCarName(item.workerType);
-                dr[7] = GetUserPassName(item.baseInfoStatus);
-                dr[8] = GetUserPassName(item.bondStatus);
-                dr[9] = GetUserPassName(item.trainStatus);
-                dr[10] = GetUserPassName(item.status);
-                dr[11] = GetUserLockName(item.isBlock);
+                dr[2] = item.city;
+                dr[3] = item.companyName;
+                dr[4] = item.serviceContent;
+                dr[5] = item.createTime;
+                dr[6] = item.heartworktime;
+                dr[7] = GetUserLockName(item.isLock);
                 excel.Rows.Add(dr);
             }
 
