@@ -22,6 +22,7 @@ namespace RENVENIX.Web.Tests
             site.Execute("insert into [Order] (id, orderNo, shipperTel, status, createTime, bookTime) values (uuid(), 'GL27-1', '13900002701', 10000, now(), now())");
             var c = site.Client().Login();
             c.Get("/admin/order/order_list.aspx");
+            Assert.Contains("<td>", c.Html);
             c.Post("txtKey", "13900002701", "btnSearch", "x");
             Assert.Contains("<td>GL27-1</td>", c.Html);
         }
