@@ -140,7 +140,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public List<UserBusiness> GetUserListByCity(string citys, string carCodes, string baseInfoStatus)
         {
-            var sql = new Sql("select * from [UserBusiness] where city in (@0)", citys.Split(','));
+            var sql = new Sql("select * from [UserBusiness] where city in (@0)", citys.Split(',').ToList());
             if (!string.IsNullOrEmpty(carCodes))
             {
                 sql.Append("and carType in (@0)", carCodes.Split(',').Select(c => c.ToInt()).ToList());
@@ -177,7 +177,7 @@ namespace RENVENIX.Content.Service
                         sql.Append("and u.city like @0", "%" + kv.Value + "%");
                         break;
                     case "mycity":
-                        sql.Append("and u.city in (@0)", kv.Value.Split(','));
+                        sql.Append("and u.city in (@0)", kv.Value.Split(',').ToList());
                         break;
                     case "star":
                         sql.Append("and c.createTime>=@0", DateTime.Parse(kv.Value));

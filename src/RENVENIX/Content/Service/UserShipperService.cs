@@ -108,7 +108,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public List<UserShipper> GetUserListByCity(string citys)
         {
-            return Fetch("select * from [UserShipper] where city in (@0)", citys.Split(','));
+            return Fetch("select * from [UserShipper] where city in (@0)", citys.Split(',').ToList());
         }
 
         /// <summary>

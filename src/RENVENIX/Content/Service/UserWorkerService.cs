@@ -32,7 +32,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public List<UserWorker> GetUserListByCity(string citys, string workerCodes)
         {
-            var sql = new Sql("select * from [UserWorker] where city in (@0)", citys.Split(','));
+            var sql = new Sql("select * from [UserWorker] where city in (@0)", citys.Split(',').ToList());
             if (!string.IsNullOrEmpty(workerCodes))
             {
                 sql.Append("and workerType in (@0)", workerCodes.Split(',').Select(c => c.ToInt()).ToList());
@@ -153,7 +153,7 @@ namespace RENVENIX.Content.Service
                         sql.Append("and [UserWorker].city like @0", "%" + kv.Value + "%");
                         break;
                     case "mycity":
-                        sql.Append("and [UserWorker].city in (@0)", kv.Value.Split(','));
+                        sql.Append("and [UserWorker].city in (@0)", kv.Value.Split(',').ToList());
                         break;
                     case "star":
                         sql.Append("and " + timeColumn + ">=@0", DateTime.Parse(kv.Value));
