@@ -58,8 +58,6 @@ namespace Aliyun.OSS
             string url = endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds();
             // a site-relative endpoint ("/oss") stays relative (Mono would read "/..." as a file path)
             return new Uri(url, url.StartsWith("/") ? UriKind.Relative : UriKind.Absolute);
-            // A site-relative endpoint ("/oss") stays relative: Mono reads "/..." with RelativeOrAbsolute as a file:// address.
-            return new Uri(endpoint + "/" + bucketName + "/" + key + "?Expires=" + ((DateTimeOffset)expiration).ToUnixTimeSeconds(), endpoint.StartsWith("/") ? UriKind.Relative : UriKind.Absolute);
         }
     }
 }
