@@ -137,7 +137,7 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 会员统计的条件：工人、城市、时间段、工种、近期单量、免费会员
+        /// 会员统计的条件：工人、城市、时间段、工种、近期单量、免费会员、购买的免费/付费
         /// </summary>
         private Sql CountSql(string select, Dictionary<string, string> where, string timeColumn)
         {
@@ -167,6 +167,13 @@ namespace RENVENIX.Content.Service
                     case "recentDay":
                     case "cbvip":
                         Where(sql, kv.Key, kv.Value);
+                        break;
+                    case "freetype":
+                        // 购买记录 c 的免费（0）/付费；只数工人的统计没有购买记录
+                        if (timeColumn.StartsWith("c."))
+                        {
+                            sql.Append(kv.Value == "0" ? "and c.amount=0" : "and c.amount>0");
+                        }
                         break;
                 }
             }
