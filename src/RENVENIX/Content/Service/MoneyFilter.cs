@@ -11,13 +11,13 @@ namespace RENVENIX.Content.Service
     internal static class MoneyFilter
     {
         /// <summary>
-        /// 按条件字典拼 where（同 ServiceBase.Page）：custom 未处理而与 T 的属性同名的键按相等过滤
+        /// 按条件字典拼 where（同 ServiceBase.Page）：custom 未处理而与 T 的属性同名的键按相等过滤；nullFilters 的键给 null 时也过滤
         /// </summary>
-        public static Sql Apply<T>(Sql sql, Dictionary<string, string> where, Func<Sql, string, string, bool> custom, string alias = "")
+        public static Sql Apply<T>(Sql sql, Dictionary<string, string> where, Func<Sql, string, string, bool> custom, string alias = "", Func<string, bool> nullFilters = null)
         {
             foreach (var kv in where ?? new Dictionary<string, string>())
             {
-                if (string.IsNullOrEmpty(kv.Value))
+                if (string.IsNullOrEmpty(kv.Value) && !(kv.Value == null && nullFilters != null && nullFilters(kv.Key)))
                 {
                     continue;
                 }

@@ -124,7 +124,7 @@ namespace RENVENIX.Content.Service
             var sql = new Sql("select * from " + TableName + " where 1=1");
             foreach (var kv in where ?? new Dictionary<string, string>())
             {
-                if (string.IsNullOrEmpty(kv.Value))
+                if (string.IsNullOrEmpty(kv.Value) && !(kv.Value == null && NullFilters(kv.Key)))
                 {
                     continue;
                 }
@@ -141,6 +141,14 @@ namespace RENVENIX.Content.Service
         /// 服务自己的查询条件；处理了返回 true
         /// </summary>
         protected virtual bool Where(Sql sql, string key, string value)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 给 null 时仍按相等过滤（不匹配任何行）的键；其余键的空值不过滤
+        /// </summary>
+        protected virtual bool NullFilters(string key)
         {
             return false;
         }

@@ -45,9 +45,17 @@ namespace RENVENIX.Content.Service
             return MoneyFilter.Member(sql, key, value, true);
         }
 
+        /// <summary>
+        /// userId 给 null（关键字找不到用户）：不匹配任何行
+        /// </summary>
+        protected override bool NullFilters(string key)
+        {
+            return key == "userId";
+        }
+
         private decimal Sum(int status, Dictionary<string, string> where)
         {
-            var sql = MoneyFilter.Apply<UserVIPAccountLog>(new Sql("select sum(amount) from [UserVIPAccountLog] where status=@0", status), where, Where);
+            var sql = MoneyFilter.Apply<UserVIPAccountLog>(new Sql("select sum(amount) from [UserVIPAccountLog] where status=@0", status), where, Where, nullFilters: NullFilters);
             return Db.ExecuteScalar<decimal?>(sql) ?? 0;
         }
     }
