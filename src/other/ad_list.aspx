@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>广告列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -28,7 +29,7 @@
                         <td><%# Eval("link") %></td>
                         <td><%# Eval("status") %></td>
                         <td><%# Eval("createTime") %></td>
-                        <td><a href="ad_edit.aspx?id=<%# Eval("id") %>">编辑</a></td>
+                        <td><a href="ad_edit.aspx?id=<%# Eval("id") %>">编辑</a> <a href="javascript:act('action=pubad&id=<%# Eval("id") %>')">发布</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removead&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>系统消息</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -17,7 +18,7 @@
             <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
         </p>
         <table id="list" border="1">
-            <tr><th>选择</th><th>标题</th><th>内容</th><th>接收方</th><th>发送方式</th><th>城市</th><th>车型</th><th>链接</th><th>发送时间</th></tr>
+            <tr><th>选择</th><th>标题</th><th>内容</th><th>接收方</th><th>发送方式</th><th>城市</th><th>车型</th><th>链接</th><th>发送时间</th><th>操作</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
@@ -30,6 +31,7 @@
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("carcodes"))) %></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("link"))) %></td>
                         <td><%# Eval("createTime") %></td>
+                        <td><a href="javascript:if(confirm('确认删除吗？'))act('action=removemessage&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

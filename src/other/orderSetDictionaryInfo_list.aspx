@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>订单常规项</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -27,7 +28,7 @@
                         <td><%# HttpUtility.HtmlEncode(Eval("areas")) %></td>
                         <td><%# Eval("sortId") %></td>
                         <td><%# HttpUtility.HtmlEncode(Eval("flag")) %></td>
-                        <td><a href="orderSetDictionaryInfo_edit.aspx?id=<%# Eval("id") %>&type=<%# Eval("type") %>">修改</a></td>
+                        <td><a href="orderSetDictionaryInfo_edit.aspx?id=<%# Eval("id") %>&type=<%# Eval("type") %>">修改</a> <a href="javascript:act('action=puborderdic&id=<%# Eval("id") %>')">发布</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removedorderdic&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

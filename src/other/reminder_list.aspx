@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>温馨提示</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -23,7 +24,8 @@
                         <td><%# (bool)Eval("isThoughtout") ? "是" : "否" %></td>
                         <td><%# HttpUtility.HtmlEncode(GetAreaById(Eval("content"))) %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
-                        <td><a href="reminder_edit.aspx?action=edit&id=<%# Eval("id") %>">修改</a></td>
+                        <td><a href="reminder_edit.aspx?action=edit&id=<%# Eval("id") %>">修改</a>
+                            <a href="javascript:;" onclick="if(confirm('确认删除吗？'))act('action=removebyreminder&id=<%# HttpUtility.UrlEncode(Convert.ToString(Eval("content"))) %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>开通城市</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -34,6 +35,13 @@
                             <a href="area_settings.aspx?action=edit&areaid=<%# Eval("id") %>">车辆设置</a>
                             <a href="areaWorker_settings.aspx?action=edit&areaid=<%# Eval("id") %>">工人设置</a>
                             <a href="../other/area_Msg.aspx?id=<%# Eval("id") %>">复制开通</a>
+                            <a href="javascript:act('action=lockarea&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a>
+                            <a href="javascript:act('action=lockziying&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("isOpenDriverQuality")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("isOpenDriverQuality")) == 1 ? "关闭自营" : "开通自营" %></a>
+                            <a href="javascript:act('action=lockmovehouse&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("isOpenMoveHouse")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("isOpenMoveHouse")) == 1 ? "关闭搬家" : "开通搬家" %></a>
+                            <a href="javascript:act('action=lockfreight&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("isOpenFreight")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("isOpenFreight")) == 1 ? "关闭货运" : "开通货运" %></a>
+                            <a href="javascript:act('action=lockworker&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("isOpenWorker")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("isOpenWorker")) == 1 ? "关闭工人" : "开通工人" %></a>
+                            <a href="javascript:act('action=lockspecialcar&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("isOpenSpecialCar")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("isOpenSpecialCar")) == 1 ? "关闭特殊车" : "开通特殊车" %></a>
+                            <a href="javascript:if(confirm('确认删除吗？'))act('action=removearea&id=<%# Eval("id") %>')">删除</a>
                         </td>
                     </tr>
                 </ItemTemplate>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>特殊车辆</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -22,7 +23,7 @@
                         <td><%# Eval("name") %></td>
                         <td><%# Eval("tel") %></td>
                         <td><%# GetPictureHtml(Eval("logo")) %></td>
-                        <td><a href="car_edit.aspx?id=<%# Eval("id") %>">编辑</a></td>
+                        <td><a href="car_edit.aspx?id=<%# Eval("id") %>">编辑</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removecar&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>服务项</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -29,7 +30,7 @@
                         <td><%# Eval("UnitName") %></td>
                         <td><%# showControlName(Eval("ControlType").ToString()) %></td>
                         <td><%# Eval("sortid") %></td>
-                        <td><a href="package_edit.aspx?id=<%# Eval("id") %>">编辑</a> <a href="package_edit.aspx?action=look&id=<%# Eval("id") %>">查看</a></td>
+                        <td><a href="package_edit.aspx?id=<%# Eval("id") %>">编辑</a> <a href="package_edit.aspx?action=look&id=<%# Eval("id") %>">查看</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removepackage&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

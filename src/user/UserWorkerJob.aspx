@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>工人技能认证</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -27,7 +28,8 @@
             <% foreach (var j in workerList) { %>
             <tr><td><%: j.name %></td><td><%: j.tel %></td><td><%: GetWorkerNameById(j.workerTypeId) %></td><td><%= GetPictureHtml(j.picture) %></td>
                 <td><%= GetWorkerStatusName(j.status) %></td><td><%: j.statusMsg %></td><td><%= j.createTime %></td><td><%= j.updateTime %></td>
-                <td><a href="worker_edit.aspx?id=<%= j.userid %>">查看工人</a></td></tr>
+                <td><a href="worker_edit.aspx?id=<%= j.userid %>">查看工人</a>
+                    <a href="javascript:act('action=audit&id=<%= j.id %>&status=1')">认证通过</a> <a href="javascript:act('action=audit&id=<%= j.id %>&status=2')">认证失败</a></td></tr>
             <% } %>
         </table>
         <p>

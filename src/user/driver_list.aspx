@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>司机列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -68,7 +69,8 @@
                 <td><a href="driver_edit.aspx?id=<%= d.id %>&action=show">查看</a>
                     <a href="driver_edit.aspx?id=<%= d.id %>&city=<%= Server.UrlEncode(d.city) %>">编辑</a>
                     <a href="driverMsg.aspx?id=<%= Server.UrlEncode(d.city) %>">推送本城</a>
-                    <% if (d.isBlock) { %><a href="promot_them.aspx?id=<%= d.id %>">解冻</a><% } else { %><a href="promot_tip.aspx?id=<%= d.id %>">冻结</a><% } %></td>
+                    <% if (d.isBlock) { %><a href="promot_them.aspx?id=<%= d.id %>">解冻</a><% } else { %><a href="promot_tip.aspx?id=<%= d.id %>">冻结</a><% } %>
+                    <a href="javascript:act('action=lockdrivercontact&id=<%= d.id %>&flag=<%= d.isLock ? 0 : 1 %>')"><%= d.isLock ? "解锁" : "锁定" %></a></td>
             </tr>
             <% } %>
         </table>

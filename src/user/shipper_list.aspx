@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>货主列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -47,7 +48,8 @@
                         <td><a href="shipper_edit.aspx?id=<%# Eval("id") %>">详情</a>
                             <a href="shipper_look.aspx?id=<%# Eval("id") %>">设置</a>
                             <a href="shipperMsg.aspx?id=<%# Eval("id") %>">发消息</a>
-                            <a href="senddiscount.aspx?id=<%# Eval("id") %>">发券</a></td>
+                            <a href="senddiscount.aspx?id=<%# Eval("id") %>">发券</a>
+                            <a href="javascript:act('action=lockuser&id=<%# Eval("id") %>&flag=<%# (bool)Eval("isLock") ? 0 : 1 %>')"><%# (bool)Eval("isLock") ? "启用" : "禁用" %></a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

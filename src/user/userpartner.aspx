@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>合伙人列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -43,7 +44,9 @@
                         <td><%# GetChildOrderCount(Eval("id")) %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
                         <td><%# GetUserLockName(Eval("isLock")) %></td>
-                        <td><a href="partner_edit.aspx?id=<%# Eval("id") %>">详情</a></td>
+                        <td><a href="partner_edit.aspx?id=<%# Eval("id") %>">详情</a>
+                            <a href="javascript:act('action=lockuserpartner&id=<%# Eval("id") %>&flag=<%# (bool)Eval("isLock") ? 0 : 1 %>')"><%# (bool)Eval("isLock") ? "启用" : "禁用" %></a>
+                            <a href="javascript:act('action=benefituser&id=<%# Eval("id") %>&flag=<%# Convert.ToInt32(Eval("channelUser")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("channelUser")) == 1 ? "取消业务员" : "设为业务员" %></a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -6,6 +6,7 @@
     <meta charset="utf-8" />
     <title>会员工人列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
     <script src="worker_region.js"></script>
 </head>
 <body>
@@ -55,7 +56,8 @@
                 <td><%= GetFinishedCount(w.id.ToString()) %></td><td><%= GetWorkerScore(w.id) %></td><td><%= w.completeRate %></td><td><%= w.yearFiveStarRate %></td>
                 <td><a href="worker_edit.aspx?id=<%= w.id %>&city=<%= HttpUtility.UrlEncode(w.city) %>">编辑</a>
                     <a href="<%= w.isBlock ? "promotWorker_them" : "promotWorker_tip" %>.aspx?id=<%= w.id %>"><%= w.isBlock ? "解冻" : "冻结" %></a>
-                    <a href="workerMsg.aspx?id=<%= HttpUtility.UrlEncode(w.city) %>">推送本城市</a></td></tr>
+                    <a href="workerMsg.aspx?id=<%= HttpUtility.UrlEncode(w.city) %>">推送本城市</a>
+                    <a href="javascript:act('action=lockcontact&id=<%= w.id %>&flag=<%= w.isLock ? 0 : 1 %>')"><%= w.isLock ? "解锁" : "锁定" %></a></td></tr>
             <% } %>
         </table>
         <p>

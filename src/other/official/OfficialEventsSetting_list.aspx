@@ -30,7 +30,8 @@
                         <td><%# Convert.ToInt32(Eval("status")) == 1 ? "上架" : "下架" %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
                         <td><a href="OfficialEventsSetting_edit.aspx?id=<%# Eval("id") %>">编辑</a>
-                            <a href="javascript:act('action=officalpush&id=<%# Eval("id") %>')">下架</a></td>
+                            <a href="javascript:act('action=officalpush&id=<%# Eval("id") %>')">下架</a>
+                            <a href="javascript:if(confirm('确认删除吗？'))act('action=remnovedofficial&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>隐私号码列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -25,7 +26,7 @@
                         <td><%# Eval("payTime", "{0:yyyy-MM-dd}") %></td>
                         <td><%# Eval("remorks") %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
-                        <td><a href="privacyTelNums_edit.aspx?id=<%# Eval("id") %>">编辑</a></td>
+                        <td><a href="privacyTelNums_edit.aspx?id=<%# Eval("id") %>">编辑</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=privacytelnums&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

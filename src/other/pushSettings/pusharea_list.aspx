@@ -24,7 +24,8 @@
                         <td><%# GetAreaStatusName(Eval("status")) %></td>
                         <td><%# Eval("insertTime", "{0:yyyy-MM-dd HH:mm}") %></td>
                         <td><a href="pusharea_edit.aspx?id=<%# Eval("areaId") %>">编辑</a>
-                            <a href="javascript:act('action=lockcarpusharea&id=<%# Eval("areaId") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a></td>
+                            <a href="javascript:act('action=lockcarpusharea&id=<%# Eval("areaId") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a>
+                            <a href="javascript:if(confirm('确认删除吗？'))act('action=removecarareasetting&id=<%# Eval("areaId") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

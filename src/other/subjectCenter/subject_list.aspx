@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>考题列表</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -36,7 +37,7 @@
                         <td><%# GetSubjectLeavelName(Eval("leavelId")) %></td>
                         <td><%# (string)Eval("SubjectQuestion_remorks2") == "1" ? "司机端" : (string)Eval("SubjectQuestion_remorks2") == "2" ? "搬运工端" : "" %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
-                        <td><a href="subject_edit.aspx?action=show&id=<%# Eval("id") %>">查看</a> <a href="subject_edit.aspx?action=edit&id=<%# Eval("id") %>">编辑</a></td>
+                        <td><a href="subject_edit.aspx?action=show&id=<%# Eval("id") %>">查看</a> <a href="subject_edit.aspx?action=edit&id=<%# Eval("id") %>">编辑</a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removesubbyquestionid&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>车贴验证设置</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -22,7 +23,8 @@
                         <td><%# GetPictureHtml(Eval("resourcesPictureId"), 0) %></td>
                         <td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "禁用" %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
-                        <td><a href="carverify_edit.aspx?action=edit&id=<%# Eval("id") %>">修改</a></td>
+                        <td><a href="carverify_edit.aspx?action=edit&id=<%# Eval("id") %>">修改</a>
+                            <a href="javascript:act('action=lockcarverify&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a> <a href="javascript:if(confirm('确认删除吗？'))act('action=removecarverify&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,12 +5,13 @@
     <meta charset="utf-8" />
     <title>订单奖励设置</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
         <h2>订单奖励设置</h2>
         <table id="list" border="1">
-            <tr><th>城市</th><th>车型</th><th>完成单数</th><th>奖励金额</th><th>状态</th><th>备注</th><th>创建时间</th></tr>
+            <tr><th>城市</th><th>车型</th><th>完成单数</th><th>奖励金额</th><th>状态</th><th>备注</th><th>创建时间</th><th>操作</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
@@ -21,6 +22,7 @@
                         <td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "禁用" %></td>
                         <td><%# Eval("remorks") %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
+                        <td><a href="javascript:act('action=lockorderbond&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a> <a href="javascript:if(confirm('确认删除吗？'))act('action=orderbond&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>

@@ -5,6 +5,7 @@
     <meta charset="utf-8" />
     <title>车贴奖励设置</title>
     <script src="/admin/js/admin.js"></script>
+    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -15,7 +16,7 @@
             <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
             <asp:Button ID="btnAdd" runat="server" Text="添加" OnClick="btnAdd_Click" /></p>
         <table id="list" border="1">
-            <tr><th>城市</th><th>车型</th><th>奖励金额</th><th>状态</th><th>创建时间</th></tr>
+            <tr><th>城市</th><th>车型</th><th>奖励金额</th><th>状态</th><th>创建时间</th><th>操作</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
@@ -24,6 +25,7 @@
                         <td><%# Eval("awardAmount", "{0:0.00}") %></td>
                         <td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "禁用" %></td>
                         <td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
+                        <td><a href="javascript:act('action=lockcarverifybond&id=<%# Eval("id") %>&status=<%# Convert.ToInt32(Eval("status")) == 1 ? 0 : 1 %>')"><%# Convert.ToInt32(Eval("status")) == 1 ? "禁用" : "启用" %></a> <a href="javascript:if(confirm('确认删除吗？'))act('action=verifyremove&id=<%# Eval("id") %>')">删除</a></td>
                     </tr>
                 </ItemTemplate>
             </asp:Repeater>
