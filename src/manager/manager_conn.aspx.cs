@@ -27,7 +27,7 @@ namespace RENVENIX.Web.admin.manager
 
         protected void LinkButton1_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < iplxb.Items.Count; i++)
+            for (int i = iplxb.Items.Count - 1; i >= 0; i--)
             {
                 if (iplxb.Items[i].Selected == true)
                 {

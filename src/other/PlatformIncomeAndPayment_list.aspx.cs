@@ -173,10 +173,7 @@ namespace RENVENIX.Web.admin.other
             {
                 DateTime dt;
                 DateTime.TryParse(searchDic["end"], out dt);
-                // The export moves the end date forward one day, for example 2023-03-31 becomes
-                // year 2023, month 4, day 1, while the on-screen list passes the end date
-                // unchanged, so the two can cover different ranges.
-                DateTime endDate = dt.AddDays(1);
+                DateTime endDate = dt;
                 searchWhere.Add("yeardateend", endDate.Year.ToString());
                 searchWhere.Add("monthdateend", endDate.Month.ToString());
                 searchWhere.Add("daydateend", endDate.Day.ToString());

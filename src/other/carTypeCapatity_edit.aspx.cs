@@ -46,6 +46,8 @@ namespace RENVENIX.Web.admin.other
                     txtHeight.Text = model.height.ToString();
                     txtWidth.Text = model.size.ToString();
                     selOrderTypes.SelectedIndex = model.status;
+                    selArea.Value = model.code.ToString();
+                    selShowLength.SelectedIndex = model.CanServicesMinPeopleCount;
                     txtServerInstration.Value = model.lengthlist;
 
                 }

@@ -571,7 +571,7 @@ namespace RENVENIX.Web.admin.settings
                 SaveAreaPriceFileResources(cityID, areaModel);
 
                 //维护置顶分单派发规则
-                SavePushAreaSettings();
+                SavePushAreaSettings(cityID);
 
             }
             catch (Exception ex)
@@ -1197,7 +1197,7 @@ namespace RENVENIX.Web.admin.settings
         }
 
         /// <summary>
-        /// Prepares the city's pricing-rule article from the form and returns false, with a
+        /// Saves the city's pricing-rule article from the form, or returns false, with a
         /// message, on a duplicate title or when no client type is chosen. A key of 0 skips the
         /// lookup and reuses the current models, or a new article when that is null.
         /// </summary>
@@ -1259,6 +1259,7 @@ namespace RENVENIX.Web.admin.settings
                 return false;
             }
 
+            new ArticleService().Save(models);
             return true;
         }
 
@@ -1292,12 +1293,12 @@ namespace RENVENIX.Web.admin.settings
         /// <summary>
         /// 添加修改一条数据
         /// </summary>
-        public void SavePushAreaSettings()
+        public void SavePushAreaSettings(long cityID)
         {
             // One instance is reused for all four calls, and only pushLeavel and userLeavelId
             // change between them.
             WorkerPushAreaLeavelSetting model = new WorkerPushAreaLeavelSetting();
-            model.areaId = hfCity.Value;
+            model.areaId = cityID.ToString();
             model.status = Convert.ToInt32(pushFirstLeavel.SelectedValue);
             model.pushLeavel = PushTurn1.SelectedValue;
             model.userLeavelId = HidFiveLevel.Value.ToGuid();

@@ -347,6 +347,7 @@ namespace RENVENIX.Web.admin.settings
             }
             //清空cityName引用类型参数
             cityName = string.Empty;
+            new ArticleService().Save(this.models);
             return true;
         }
 

@@ -352,7 +352,7 @@ namespace RENVENIX.Web.admin.settings
                 SaveAreaSettings(cityID);
                 SaveAreaPriceFileResources(cityID, area);
                 //保推送等级设置
-                SavePushAreaSettings( );
+                SavePushAreaSettings(cityID);
                 var cityPackages = new PackageService( ).GetCityPackage(area.name, 0);
                 if( cityPackages == null || !cityPackages.Any( ) )
                 {
@@ -1173,13 +1173,14 @@ namespace RENVENIX.Web.admin.settings
                 JscriptMsg("请选择客户端！", "");
                 return false;
             }
+            new ArticleService( ).Save(models);
             return true;
         }
 
-        public void SavePushAreaSettings( )
+        public void SavePushAreaSettings(long cityID)
         {
             var el = new PushAreaLeavelSetting( );
-            el.areaId = hfCity.Value;
+            el.areaId = cityID.ToString( );
             el.status = Convert.ToInt32(pushFirstLeavel.SelectedValue);
             el.pushLeavel = PushTurn1.SelectedValue;
             el.userLeavelId = HidFiveLevel.Value.ToGuid( );

@@ -62,6 +62,7 @@ namespace RENVENIX.Web.admin.settings
             txtGroupDesc2.Text = model.groupDesc2;
             txtGroupNameDesc.Text = model.groupNameDesc;
             txtUnitName.Text = model.UnitName;
+            ddlTarget.SelectedValue = model.TargetPeople.ToString();
 
 			hfArea.Value = model.areas;
 

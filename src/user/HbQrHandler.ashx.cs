@@ -56,6 +56,7 @@ namespace RENVENIX.Web.admin.user
             WxPayAPI.MiniProgramPay pay = new WxPayAPI.MiniProgramPay(null);
             RENVENIX.Common.ImgThumbnail img = new RENVENIX.Common.ImgThumbnail();
             var res = img.DrawWater(stream, "示例平台");
+            response.Close();
 
             using (MemoryStream ms = new MemoryStream())
             {

@@ -22,7 +22,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
         public Dictionary<string, string> searchDic = new Dictionary<string, string>();
         protected void Page_Load(object sender, EventArgs e)
         {
-            BindData();
+            if (!IsPostBack)
+            {
+                BindData();
+            }
         }
         #region 初始化数据==================================
         public void BindData()

@@ -179,7 +179,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             foreach (WorkerVIPAccountLog item in model.Items)
             {
                 System.Data.DataRow row = dt.NewRow();
-                row[0] = GetUserName(item.userId, "");
+                row[0] = GetDeviceNameByUserid(item.userId);
                 row[1] = item.amount;
                 row[2] = item.orderTradeNo;
                 row[3] = GetStatus(item.status);
