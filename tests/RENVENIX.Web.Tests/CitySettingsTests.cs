@@ -178,6 +178,7 @@ namespace RENVENIX.Web.Tests
         [Fact]
         public void WorkerSettingsSaveThePackageAndPushTurns()
         {
+            Province(907, "癸市"); // a city of the dictionary: one that is not is saved as 全国, whose pricing-rule title the vehicle settings' test takes
             string area = Area(907001, "癸市"), w = Guid.NewGuid().ToString();
             site.Execute("insert into WorkerTypeDictionary (id, code, name, status) values (@p0, 21, '测试搬运工', 1)", w);
             var c = site.Client().Login();
