@@ -22,14 +22,27 @@ namespace RENVENIX.Content.Service
 
         /// <summary>
         /// 审核提现：s 申请状态（2 同意，3 拒绝），d 转账状态，desc 说明。
-        /// 申请时金额已从钱包扣除，待审核的申请被拒绝时退回钱包。
+        /// 申请时金额已从钱包扣除，待审核的申请被拒绝时退回钱包；同意并转账时像司机提现一样经支付网关转到收款账户，
+        /// 网关未确认时抛出，调用方再以 d=3 记为转账失败。已拒绝或已转账的申请不再处理。
         /// </summary>
         public void DoWithdraw(Guid id, int s, int d, string desc)
         {
             var withdraw = Db.SingleOrDefaultById<EndorserWithdraw>(id);
+            if (withdraw.applyStatus == 3 || withdraw.dealStatus == 2)
+            {
+                if (d == 3)
+                {
+                    return;
+                }
+                throw new Exception("该提现申请已处理");
+            }
             if (s == 3 && withdraw.applyStatus == 1)
             {
                 Execute("update Endorser set totalAmount=totalAmount+@1 where id=@0", withdraw.endorserId, withdraw.amount);
+            }
+            else if (s == 2 && d == 2)
+            {
+                WithdrawService.Transfer(withdraw.id.ToString("N"), withdraw.bankName, withdraw.bankNo, withdraw.bankUser, withdraw.amount);
             }
             withdraw.applyStatus = s;
             withdraw.dealStatus = d;
