@@ -319,9 +319,9 @@ namespace RENVENIX.Web.admin.ajax
             TableResult tableResult = new TableResult()
             {
                 data = null,
-                code = 0,
+                code = retoken.state ? 0 : 1,
                 dataCount = 0,
-                msg = "ok"
+                msg = retoken.state ? "ok" : retoken.msg
             };
             _context.Response.Write(StringExt.ToJson(tableResult));
         }

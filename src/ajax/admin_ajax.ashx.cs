@@ -1313,6 +1313,10 @@ namespace RENVENIX.Web.admin.ajax
                             new WorkerVIPAccountLogService().Save(workerAccinfo);
                         }
                     }
+                    else
+                    {
+                        throw new BybExecptionExt(aliPayResult);
+                    }
                     WxPayAPI.Log.Info("工人支付宝退会费", aliPayResult, "");
                 }
                 else if (payType == "3")
