@@ -306,19 +306,27 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 购买抢单次数：货运单（ordertypes 2）加到 FreeSnapCount2，其余加到 FreeSnapCount，并成为会员
+        /// 购买抢单次数：货运单（ordertypes 2）加到 FreeSnapCount2，其余加到 FreeSnapCount，并成为会员；同一交易号只记一次
         /// </summary>
         public int UpdateUserAwardSnapCount(int status, string tradeNo, int payType, string userId, string transactionNo, int count, decimal amount, string cartypeIds, int ordertypes, string remark)
         {
+            if (!new OrderTransactionLogService().RecordOutNo(transactionNo, tradeNo))
+            {
+                return 0;
+            }
             string column = ordertypes == 2 ? "FreeSnapCount2" : "FreeSnapCount";
             return Execute("update [UserBusiness] set " + column + "=" + column + "+@1, isVIPUser=1 where id=@0", userId, count);
         }
 
         /// <summary>
-        /// 购买会员：记一条会员购买记录（flag 为会员套餐 id），司机成为会员
+        /// 购买会员：记一条会员购买记录（flag 为会员套餐 id），司机成为会员；同一交易号只记一次
         /// </summary>
         public int UpdateUserAwardInfoMoreVip(int status, string tradeNo, int payType, string userId, string transactionNo, string flag, decimal amount, string cartypeIds, int ordertypes, string transactionType)
         {
+            if (!new OrderTransactionLogService().RecordOutNo(transactionNo, tradeNo))
+            {
+                return 0;
+            }
             Execute("insert into UserVIPSettingCorrelation (id, userId, userVIPGroupSettingId, amount, createTime) values (@0, @1, @2, @3, @4)",
                 Guid.NewGuid(), userId, flag, amount, DateTime.Now);
             return Execute("update [UserBusiness] set isVIPUser=1 where id=@0", userId);

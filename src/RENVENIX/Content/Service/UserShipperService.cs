@@ -120,20 +120,27 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 充值成功：按充值面额（含赠送）加到货主余额
+        /// 充值成功：记一条充值流水（交易号、实付与赠送），按充值面额（含赠送）加到货主余额；同一交易号只记一次
         /// </summary>
         public int PayShipperCharge(string tradeNo, int status, decimal chargeValue, string userId, int payType, decimal amount)
         {
+            if (Db.ExecuteScalar<int>("select count(*) from [UserShipperChargeLog] where outTransNo=@0", tradeNo) > 0)
+            {
+                return 0;
+            }
+            Execute("insert into [UserShipperChargeLog] (id, userId, outTransNo, type, amount, giveAmount, createTime) values (@0, @1, @2, @3, @4, @5, @6)",
+                Guid.NewGuid(), userId, tradeNo, payType, amount, chargeValue - amount, DateTime.Now);
             return Execute("update [UserShipper] set totalBalance=totalBalance+@1 where id=@0", userId, chargeValue);
         }
 
         /// <summary>
-        /// 福利券购买成功：把交易流水（orderNo）flag 所指的福利券发给货主；发出返回 1
+        /// 福利券购买成功：把交易流水（orderNo）flag 所指的福利券发给货主；发出返回 1。
+        /// 回调不带渠道交易号，以单号记在流水上，同一单只发一次
         /// </summary>
         public int PayWelfareDiscount(string orderNo, int status, decimal amount, string userId, int payType)
         {
             var log = new OrderTransactionLogService().GetTransactionByOrderNo(orderNo);
-            return log != null && new UserDiscountService().GainDiscount(userId, log.flag, GetModel(userId)?.city, false) ? 1 : 0;
+            return log != null && new OrderTransactionLogService().RecordOutNo(log.transactionNo, orderNo) && new UserDiscountService().GainDiscount(userId, log.flag, GetModel(userId)?.city, false) ? 1 : 0;
         }
     }
 }

@@ -263,18 +263,26 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// 购买抢单次数，并成为会员
+        /// 购买抢单次数，并成为会员；同一交易号只记一次
         /// </summary>
         public int UpdateUserAwardSnapCount(int status, string tradeNo, int payType, string userId, string transactionNo, int count, decimal amount)
         {
+            if (!new OrderTransactionLogService().RecordOutNo(transactionNo, tradeNo))
+            {
+                return 0;
+            }
             return Execute("update [UserWorker] set FreeSnapCount=FreeSnapCount+@1, isVIPUser=1 where id=@0", userId, count);
         }
 
         /// <summary>
-        /// 购买会员：按会员套餐（flag 为套餐 id）的服务天数记一条会员记录，工人成为会员
+        /// 购买会员：按会员套餐（flag 为套餐 id）的服务天数记一条会员记录，工人成为会员；同一交易号只记一次
         /// </summary>
         public int UpdateUserAwardInfo(int status, string tradeNo, int payType, string userId, string transactionNo, string flag, decimal amount)
         {
+            if (!new OrderTransactionLogService().RecordOutNo(transactionNo, tradeNo))
+            {
+                return 0;
+            }
             int days = Db.ExecuteScalar<int?>("select serviceDay from WorkerVIPGroupSetting where id=@0", flag) ?? 0;
             Execute("insert into WorkerVIPSettingCorrelation (id, userId, amount, serviceDays, startTime, endTime) values (@0, @1, @2, @3, @4, @5)",
                 Guid.NewGuid(), userId, amount, days, DateTime.Now, DateTime.Now.AddDays(days));
