@@ -12,3 +12,7 @@ function jsdialog(title, msg, url) {
     alert(title + "：" + msg);
     if (url === "back") { history.back(); } else if (url) { location.href = url; }
 }
+// 列表行的操作链接：调用 ajax/admin_ajax.ashx，提示结果后刷新
+function act(q) {
+    fetch("/admin/ajax/admin_ajax.ashx?" + q, { credentials: "same-origin" }).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); });
+}

@@ -5,8 +5,7 @@
     <meta charset="utf-8" />
     <title>城市二维码</title>
     <script src="/admin/js/admin.js"></script>
-    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }
-        function qr(q) { var u = prompt('二维码图片地址'); if (u) act(q + '&qr=' + encodeURIComponent(u)); }</script>
+    <script>function qr(q) { var u = prompt('二维码图片地址'); if (u) act(q + '&qr=' + encodeURIComponent(u)); }</script>
 </head>
 <body>
     <form id="form1" runat="server">

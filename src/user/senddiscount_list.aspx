@@ -5,7 +5,6 @@
     <meta charset="utf-8" />
     <title>发券审核列表</title>
     <script src="/admin/js/admin.js"></script>
-    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <body>
     <form id="form1" runat="server">

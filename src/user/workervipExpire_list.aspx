@@ -6,7 +6,6 @@
     <meta charset="utf-8" />
     <title>会员到期工人列表</title>
     <script src="/admin/js/admin.js"></script>
-    <script>function act(q) { fetch('/admin/ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
     <script src="worker_region.js"></script>
 </head>
 <body>

@@ -5,7 +5,6 @@
     <meta charset="utf-8" />
     <title>司机邀约池</title>
     <script src="/admin/js/admin.js"></script>
-    <script>function act(q) { fetch('../../ajax/admin_ajax.ashx?' + q).then(function (r) { return r.json(); }).then(function (j) { alert(j.msg); location.reload(); }); }</script>
 </head>
 <script runat="server">
     // 邀约人：后台管理员（值为管理员 id，代码按 id 取其姓名）
