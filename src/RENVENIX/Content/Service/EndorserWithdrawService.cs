@@ -28,13 +28,9 @@ namespace RENVENIX.Content.Service
         public void DoWithdraw(Guid id, int s, int d, string desc)
         {
             var withdraw = Db.SingleOrDefaultById<EndorserWithdraw>(id);
-            if (withdraw.applyStatus == 3 || withdraw.dealStatus == 2)
+            if (WithdrawService.Handled(withdraw.applyStatus, withdraw.dealStatus, d))
             {
-                if (d == 3)
-                {
-                    return;
-                }
-                throw new Exception("该提现申请已处理");
+                return;
             }
             if (s == 3 && withdraw.applyStatus == 1)
             {

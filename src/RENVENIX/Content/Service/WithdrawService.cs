@@ -60,6 +60,22 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
+        /// 已拒绝或已转账的申请不再处理：补记转账失败（d=3）时返回 true 跳过，其余抛出
+        /// </summary>
+        internal static bool Handled(int applyStatus, int dealStatus, int d)
+        {
+            if (applyStatus != 3 && dealStatus != 2)
+            {
+                return false;
+            }
+            if (d == 3)
+            {
+                return true;
+            }
+            throw new Exception("该提现申请已处理");
+        }
+
+        /// <summary>
         /// 审核一条提现申请（table 为提现表，userTable 为钱包所在的用户表，userType 记入流水）。
         /// 申请时金额已从钱包扣除：拒绝时退回钱包；同意并转账时经支付网关转到收款账户，成功后记一条提现流水（type 3），
         /// 网关未确认时抛出，调用方再以 d=3 记为转账失败。
@@ -72,13 +88,9 @@ namespace RENVENIX.Content.Service
             {
                 throw new Exception("提现申请不存在");
             }
-            if (w.applyStatus == 3 || w.dealStatus == 2)
+            if (Handled(w.applyStatus, w.dealStatus, d))
             {
-                if (d == 3)
-                {
-                    return;
-                }
-                throw new Exception("该提现申请已处理");
+                return;
             }
             if (s == 3)
             {
