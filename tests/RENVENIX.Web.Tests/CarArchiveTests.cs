@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Web;
-using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace RENVENIX.Web.Tests
@@ -192,8 +191,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("档测列甲", ArchiveForm.Rows(c));
 
             c.Get("/admin/other/carManagement/driver_list.aspx");
-            var sheet = new HSSFWorkbook(new MemoryStream(c.Download("ddlCarType", type, "txtShangyeTime", "", "btnExport", "x"))).GetSheetAt(0);
-            var rows = Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i).Cells.Select(x => x.ToString()).ToArray()).ToList();
+            var rows = Xls.Sheet(c.Download("ddlCarType", type, "txtShangyeTime", "", "btnExport", "x"));
             Assert.Equal(14, rows[0].Length);
             Assert.Equal(new[] { "档测列甲 110001 北京市", "档测列乙 101001 深圳市" }, rows.Skip(1).Select(r => r[0] + " " + r[3] + " " + r[13]));
             Assert.Equal("档测导出型", rows[1][2]);

@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using NPOI.HSSF.UserModel;
 using Xunit;
+using static RENVENIX.Web.Tests.Xls;
 
 namespace RENVENIX.Web.Tests
 {
@@ -67,12 +67,6 @@ namespace RENVENIX.Web.Tests
         private static string Names(string html, string prefix)
         {
             return string.Join(",", Regex.Matches(html, "<td>(" + prefix + "\\w*)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
-        }
-
-        private static string[][] Sheet(byte[] xls)
-        {
-            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
-            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i)?.Cells.Select(x => x.ToString()).ToArray() ?? new string[0]).ToArray();
         }
 
         private static string Message(AdminClient c)

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using NPOI.HSSF.UserModel;
 using Xunit;
+using static RENVENIX.Web.Tests.Xls;
 
 namespace RENVENIX.Web.Tests
 {
@@ -71,12 +71,6 @@ namespace RENVENIX.Web.Tests
         private static string Names(AdminClient c)
         {
             return string.Join(",", Regex.Matches(c.Html, "<td>(财测\\w)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
-        }
-
-        private static List<string[]> Sheet(byte[] xls)
-        {
-            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
-            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i)?.Cells.Select(x => x.ToString()).ToArray() ?? new string[0]).ToList();
         }
 
         private string Totals(AdminClient c, params string[] ids)

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace RENVENIX.Web.Tests
@@ -50,8 +48,7 @@ namespace RENVENIX.Web.Tests
             site.Execute("insert into Usertbl (id, name, tel, userType, isLock, companyName, createTime) values (uuid(), '导测招聘', '13000002702', 1, 0, '导测公司', now())");
             var c = site.Client().Login();
             c.Get("/admin/user/userlist.aspx");
-            var sheet = new HSSFWorkbook(new MemoryStream(c.Download("txtKey", "导测", "btnExport", "x"))).GetSheetAt(0);
-            Assert.Equal(new[] { "导测招聘|导测公司" }, Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i).GetCell(0) + "|" + sheet.GetRow(i).GetCell(3)));
+            Assert.Equal(new[] { "导测招聘|导测公司" }, Xls.Sheet(c.Download("txtKey", "导测", "btnExport", "x")).Skip(1).Select(r => r[0] + "|" + r[3]));
         }
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using NPOI.HSSF.UserModel;
 using Xunit;
+using static RENVENIX.Web.Tests.Xls;
 
 namespace RENVENIX.Web.Tests
 {
@@ -78,12 +78,6 @@ namespace RENVENIX.Web.Tests
         private static string Totals(AdminClient c, params string[] ids)
         {
             return string.Join(" ", ids.Select(c.Text));
-        }
-
-        private static List<string[]> Sheet(byte[] xls)
-        {
-            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
-            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i)?.Cells.Select(x => x.ToString()).ToArray() ?? new string[0]).ToList();
         }
 
         private string Q(string sql, params object[] args)

@@ -4,8 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
-using NPOI.HSSF.UserModel;
 using Xunit;
+using static RENVENIX.Web.Tests.Xls;
 
 namespace RENVENIX.Web.Tests
 {
@@ -70,12 +70,6 @@ namespace RENVENIX.Web.Tests
             string row = Regex.Match(c.Html, "name=\"(rptList\\$ctl\\d+)\\$hidId\" value=\"" + id + "\"").Groups[1].Value;
             Assert.NotEqual("", row);
             c.Post("__EVENTTARGET", "btnDelete", "__EVENTARGUMENT", "", row + "$chkId", "on");
-        }
-
-        private static List<string[]> Sheet(byte[] xls)
-        {
-            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
-            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i)?.Cells.Select(x => x.ToString()).ToArray() ?? new string[0]).ToList();
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace RENVENIX.Web.Tests
         }
 
         /// <summary>The stand-ins' signature: non-empty parameters but the sign sorted by name, k=v joined by &, then &key=.</summary>
-        private static string Sign(IDictionary<string, string> p, string key)
+        internal static string Sign(IDictionary<string, string> p, string key)
         {
             return Md5(string.Join("&", p.Where(x => x.Value != "" && x.Key != "sign").OrderBy(x => x.Key, StringComparer.Ordinal).Select(x => x.Key + "=" + x.Value)) + "&key=" + key);
         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -27,15 +25,6 @@ namespace RENVENIX.Web.Tests
         private string Q(string sql, params object[] args)
         {
             return Convert.ToString(site.Scalar(sql, args));
-        }
-
-        private AdminClient SafeVerified()
-        {
-            var c = site.Client().Login();
-            c.Get("/admin/safeverify.aspx");
-            c.Post("btnSendCode", "x");
-            c.Post("btnCheck", "x", "txtCode", site.LastCode("系统管理员"));
-            return c;
         }
 
         /// <summary>An endorser with a pending 80.00 withdrawal to Alipay; returns the withdrawal's id.</summary>
@@ -66,7 +55,7 @@ namespace RENVENIX.Web.Tests
         public void EndorserWithdrawalApprovalTransfersOnce()
         {
             string id = EndorserWithdraw("13923000001");
-            var c = SafeVerified();
+            var c = site.Client().Login().SafeVerify();
             Assert.Contains("操作成功", Approve(c, "13923000001"));
             Assert.Equal("2/2", Status(id));
             string log = Path.Combine(site.SiteDir, "App_Data", "pay.log");
@@ -101,7 +90,7 @@ namespace RENVENIX.Web.Tests
             try
             {
                 Settings(config, keyed.Replace("value=\"" + SiteFixture.PayKey + "\"", "value=\"\""), "fail");
-                var c = SafeVerified();
+                var c = site.Client().Login().SafeVerify();
                 Assert.Contains("转账失败", Approve(c, "13923000002"));
                 Assert.Equal("2/3", Status(withdraw));
 
@@ -129,11 +118,7 @@ namespace RENVENIX.Web.Tests
         private string Notify(string page, string outTradeNo, string tradeStatus = "TRADE_SUCCESS")
         {
             var p = new Dictionary<string, string> { { "out_trade_no", outTradeNo.ToLower() }, { "trade_no", "ALI" + outTradeNo }, { "trade_status", tradeStatus }, { "total_amount", "50.00" }, { "notify_id", "n1" } };
-            using (var md5 = MD5.Create())
-            {
-                string text = string.Join("&", p.OrderBy(x => x.Key, StringComparer.Ordinal).Select(x => x.Key + "=" + x.Value)) + "&key=" + SiteFixture.PayKey;
-                p["sign"] = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLower();
-            }
+            p["sign"] = PaymentTests.Sign(p, SiteFixture.PayKey);
             using (var http = new HttpClient())
             {
                 return http.PostAsync("http://127.0.0.1:" + SiteFixture.SitePort + "/payment/" + page, new FormUrlEncodedContent(p)).Result.Content.ReadAsStringAsync().Result;

@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Web;
 using MySql.Data.MySqlClient;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace RENVENIX.Web.Tests
@@ -231,6 +232,17 @@ namespace RENVENIX.Web.Tests
         }
 
         /// <summary>
+        /// Passes safeverify.aspx with the code the DingTalk stand-in sent, as the withdraw actions need.
+        /// </summary>
+        public AdminClient SafeVerify(string realName = "系统管理员")
+        {
+            Get("/admin/safeverify.aspx");
+            Post("btnSendCode", "x");
+            Post("btnCheck", "x", "txtCode", site.LastCode(realName));
+            return this;
+        }
+
+        /// <summary>
         /// Text of the element with the given id (first match), tags removed.
         /// </summary>
         public string Text(string id)
@@ -246,6 +258,16 @@ namespace RENVENIX.Web.Tests
         {
             var m = Regex.Match(Html, "<input[^>]*name=\"" + name + "\"[^>]*>");
             return HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+    }
+
+    public static class Xls
+    {
+        /// <summary>The first sheet of an exported .xls: its rows, each the text of its cells.</summary>
+        public static List<string[]> Sheet(byte[] xls)
+        {
+            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
+            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => sheet.GetRow(i)?.Cells.Select(x => x.ToString()).ToArray() ?? new string[0]).ToList();
         }
     }
 }

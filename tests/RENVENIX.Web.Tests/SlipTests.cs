@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Web;
-using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace RENVENIX.Web.Tests
@@ -36,8 +35,7 @@ namespace RENVENIX.Web.Tests
 
         private static string Text(byte[] xls)
         {
-            var sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
-            return string.Join("\n", Enumerable.Range(0, sheet.LastRowNum + 1).Select(i => string.Join("|", sheet.GetRow(i)?.Cells.Select(x => x.ToString()) ?? new string[0])));
+            return string.Join("\n", Xls.Sheet(xls).Select(r => string.Join("|", r)));
         }
 
         [Fact]
