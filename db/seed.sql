@@ -29,6 +29,9 @@ insert into [ZWorkerTypeDictionary] (id, code, name) values
   ('5d1c3f0e-0a10-4c1e-9a01-000000000001', 1, '搬运工'),
   ('5d1c3f0e-0a10-4c1e-9a01-000000000002', 2, '保洁工'),
   ('5d1c3f0e-0a10-4c1e-9a01-000000000003', 3, '安装工');
+-- The recruiter account that usertblAddOrder_edit posts every recruitment order as (tel 13000000000).
+insert into [Usertbl] (id, name, tel, userType, isLock, createTime) values
+  ('80000000-0000-0000-0000-000000000001', '平台招聘', '13000000000', 1, 0, now());
 -- City settings pages (issue 5)
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'area_list', '开通城市', 'settings/area_list.aspx', 500),

@@ -168,6 +168,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "T15C1", "T15C2" }, Shown(c, all));
             c.Post("ddlColoum", "workerId", "txtKey", "13515000003", "btnSearch", "x");
             Assert.Equal(new[] { "T15C3" }, Shown(c, all));
+            c.Post("ddlColoum", "shipperId", "txtKey", "13515000099", "btnSearch", "x");
+            Assert.Empty(Shown(c, all));
+            c.Post("ddlColoum", "workerId", "txtKey", "13515000099", "btnSearch", "x");
+            Assert.Empty(Shown(c, all));
             c.Post("ddlColoum", "contents", "txtKey", "T15迟到", "btnSearch", "x");
             Assert.Equal(new[] { "T15C1" }, Shown(c, all));
             c.Post("ddlColoum", "shipperId", "txtKey", "13515000001", "ckContent", "on", "btnSearch", "x");

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>The 订单管理 list (order/order_list.aspx) and the user lists' 导出 (issue 27, issue 28 item 10).</summary>
+    /// <summary>The 订单管理 list (order/order_list.aspx) and the lists' 导出 (issue 27, issue 28 item 10, issue 32).</summary>
     [Collection("site")]
     public class ListExportTests
     {
@@ -26,19 +26,22 @@ namespace RENVENIX.Web.Tests
         }
 
         [Theory]
-        [InlineData("driver_list")]
-        [InlineData("worker_list")]
-        [InlineData("workerBlock_list")]
-        [InlineData("workerpic_list")]
-        [InlineData("shipper_list")]
-        [InlineData("userlist")]
-        [InlineData("userTblJober_list")]
+        [InlineData("user/driver_list")]
+        [InlineData("user/worker_list")]
+        [InlineData("user/workerBlock_list")]
+        [InlineData("user/workerpic_list")]
+        [InlineData("user/shipper_list")]
+        [InlineData("user/userlist")]
+        [InlineData("user/userTblJober_list")]
+        [InlineData("other/memberCenter/memberwithdraw_list")]
+        [InlineData("other/memberCenter/memberworkerwithdraw_list")]
+        [InlineData("other/rewardActivities/carveritybond_list")]
         public void AListStillOpensAfterItsExport(string list)
         {
             var c = site.Client().Login();
-            c.Get("/admin/user/" + list + ".aspx");
+            c.Get("/admin/" + list + ".aspx");
             Assert.NotEmpty(c.Download("btnExport", "x"));
-            c.Get("/admin/user/" + list + ".aspx");
+            c.Get("/admin/" + list + ".aspx");
             Assert.Contains("id=\"btnSearch\"", c.Html);
         }
 

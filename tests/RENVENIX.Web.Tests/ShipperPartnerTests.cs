@@ -318,18 +318,17 @@ namespace RENVENIX.Web.Tests
         public void RecruitmentListsEditAndOrders()
         {
             site.Execute("insert into Usertbl (id, name, tel, userType, isLock, createTime, workerTypeId) values " +
-                "('80000000-0000-0000-0000-000000000151', '十测招聘', '13000000000', 1, 0, now(), null), " +
                 "(uuid(), '十测求职甲', '13010000152', 2, 0, now(), '5d1c3f0e-0a10-4c1e-9a01-000000000002'), (uuid(), '十测求职乙', '13010000153', 2, 0, now(), null)");
             var c = Admin("/admin/user/userlist.aspx");
-            c.Post("txtKey", "十测", "btnSearch", "x");
-            Assert.Contains("十测招聘", c.Html);
+            c.Post("txtKey", "130", "btnSearch", "x");
+            Assert.Contains("平台招聘", c.Html);
             Assert.DoesNotContain("十测求职", c.Html);
             c.Get("/admin/user/userTblJober_list.aspx");
             c.Post("txtKey", "十测", "ddlWorkertype", "2", "btnSearch", "x");
             Assert.Contains("十测求职甲", c.Html);
             Assert.DoesNotContain("十测求职乙", c.Html);
 
-            c.Get("/admin/user/usertbl_edit.aspx?id=80000000-0000-0000-0000-000000000151");
+            c.Get("/admin/user/usertbl_edit.aspx?id=80000000-0000-0000-0000-000000000001");
             c.Post("rbZhuxiao", "1", "txtPwd", "C-151", "txtSpecialBusiness", "十测公司", "txtSpecialWorker", "搬家", "btnSubmit", "x");
             Assert.Equal("1|C-151|十测公司|搬家", Scalar("select concat(isLock, '|', companyNo, '|', companyName, '|', serviceContent) from Usertbl where tel='13000000000'"));
 

@@ -172,6 +172,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
         #region 导出Excel
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             // The export uses a separate filter: the key is sent as "name", the dates are passed
             // unparsed with no extra day on the end, and vehicle type and city are not applied.
             searchDic["tel"] = txtKey.Text;

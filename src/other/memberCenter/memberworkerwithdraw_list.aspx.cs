@@ -145,6 +145,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             searchDic["tel"] = txtKey.Text;
             searchDic["key"] = txtKey.Text;
             searchDic["star"] = txtStar.Text;

@@ -156,6 +156,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
+            searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             Dictionary<string, string> whereData = new Dictionary<string, string> { };
             searchDic["page"] = "1";
             searchDic["tel"] = txtKey.Text;

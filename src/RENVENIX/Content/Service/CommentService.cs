@@ -57,5 +57,13 @@ namespace RENVENIX.Content.Service
             }
             return false;
         }
+
+        /// <summary>
+        /// shipperId / driverId 给 null（手机号找不到用户）：不匹配任何行
+        /// </summary>
+        protected override bool NullFilters(string key)
+        {
+            return key == "shipperId" || key == "driverId";
+        }
     }
 }
