@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using System.Web;
 using Xunit;
 
 namespace RENVENIX.Web.Tests
@@ -46,22 +45,6 @@ namespace RENVENIX.Web.Tests
             return id;
         }
 
-        /// <summary>Submits the form as a browser does: every text and hidden input with its value, then the given fields.</summary>
-        private static void Submit(AdminClient c, params string[] nameValues)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(c.Html, "<input type=\"(?:text|hidden)\"[^>]*>"))
-            {
-                string name = Regex.Match(m.Value, "name=\"([^\"]+)\"").Groups[1].Value;
-                fields[name] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            }
-            for (int i = 0; i < nameValues.Length; i += 2)
-            {
-                fields[nameValues[i]] = nameValues[i + 1];
-            }
-            c.Post(fields);
-        }
-
         /// <summary>The post name of the checkbox (list item) whose value is given.</summary>
         private static string Box(AdminClient c, string value)
         {
@@ -80,7 +63,7 @@ namespace RENVENIX.Web.Tests
             int next = MaxCode("CarTypeDictionary") + 1;
             var c = site.Client().Login();
             c.Get("/admin/other/carType_edit.aspx");
-            Submit(c, "txtTitle", "十四厢车", "txtCapacity", "1.5", "txtLength", "2.7", "ddlShowLen", "1", "ddlNeedCarNo", "0", "ddlCarGoup", "",
+            ArchiveForm.Submit(c, "txtTitle", "十四厢车", "txtCapacity", "1.5", "txtLength", "2.7", "ddlShowLen", "1", "ddlNeedCarNo", "0", "ddlCarGoup", "",
                 "remarksCont$0", Feature1, "remarksCont$2", Feature3, "btnSubmit", "x");
             Assert.Contains("保存成功！", c.Html);
             string id = Q("select id from CarTypeDictionary where name='十四厢车' and code=@p0", next);
@@ -89,7 +72,7 @@ namespace RENVENIX.Web.Tests
 
             c.Get("/admin/other/carType_edit.aspx?action=edit&id=" + id);
             Assert.Equal("1.50", c.Value("txtCapacity"));
-            Submit(c, "txtTitle", "十四厢车改", "ddlShowLen", "0", "ddlNeedCarNo", "1", "ddlCarGoup", "1", "remarksCont$1", Feature2, "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtTitle", "十四厢车改", "ddlShowLen", "0", "ddlNeedCarNo", "1", "ddlCarGoup", "1", "remarksCont$1", Feature2, "btnSubmit", "x");
             Assert.Equal(next + " 十四厢车改 0 1 1", Q("select concat_ws(' ', code, name, IsShowLength, IsNeedCarNo, specialCarGroup) from CarTypeDictionary where id=@p0 and updateTime is not null", id));
             Assert.Equal(Feature2, Q(features, id));
             c.Get("/admin/other/cartype_list.aspx");
@@ -105,7 +88,7 @@ namespace RENVENIX.Web.Tests
             c.Get("/admin/other/carTypeCapatity_edit.aspx");
             Assert.Contains(">十四容量车</option>", c.Html);
             Assert.DoesNotContain("十四停用车", c.Html);
-            Submit(c, "selArea", car.code, "txtTitle", "十四2吨", "txtCapacity", "2", "txtLength", "4.2", "txtWidth", "1.8", "txtHeight", "1.8",
+            ArchiveForm.Submit(c, "selArea", car.code, "txtTitle", "十四2吨", "txtCapacity", "2", "txtLength", "4.2", "txtWidth", "1.8", "txtHeight", "1.8",
                 "selOrderTypes", "1", "selShowLength", "1", "txtServerInstration", "4.2米", "btnSubmit", "x");
             Assert.Contains("保存成功！", c.Html);
             Assert.Equal(car.code + " 2 4.2 1 4.2米", Q("select concat_ws(' ', code, capacity, length, status, lengthlist) from CarTypeCapitity where name='十四2吨'"));
@@ -120,19 +103,19 @@ namespace RENVENIX.Web.Tests
             int next = MaxCode("CarTypeDictionary") + 1;
             var c = site.Client().Login();
             c.Get("/admin/other/carTypearea_edit.aspx");
-            Submit(c, "hfId", area, "hfArea", "十四甲市", "txtTitle", "十四区域车", "txtSort", "3", "txtcapacity", "3", "txtLength", "4.2", "txtWidth", "2", "txtHeight", "2", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "hfId", area, "hfArea", "十四甲市", "txtTitle", "十四区域车", "txtSort", "3", "txtcapacity", "3", "txtLength", "4.2", "txtWidth", "2", "txtHeight", "2", "btnSubmit", "x");
             Assert.Contains("操作成功！", c.Html);
             string type = Q("select id from CarTypeDictionary where name='十四区域车' and code=@p0", next);
             string setting = Q("select id from CarAreaSetting where carTypeId=@p0 and areaId='14140001' and sortId=3", type);
 
             c.Get("/admin/other/carTypearea_edit.aspx");
-            Submit(c, "hfId", other, "txtTitle", "十四区域车", "txtSort", "1", "txtcapacity", "1", "txtLength", "1", "txtWidth", "1", "txtHeight", "1", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "hfId", other, "txtTitle", "十四区域车", "txtSort", "1", "txtcapacity", "1", "txtLength", "1", "txtWidth", "1", "txtHeight", "1", "btnSubmit", "x");
             Assert.Contains("名称不能重复！", c.Html);
             Assert.Equal("1", Q("select count(*) from CarTypeDictionary where name='十四区域车'"));
 
             c.Get("/admin/other/carTypearea_edit.aspx?action=edit&id=" + setting);
             Assert.Equal("十四区域车", c.Value("txtTitle"));
-            Submit(c, "txtSort", "5", "txtLength", "4.5", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtSort", "5", "txtLength", "4.5", "btnSubmit", "x");
             Assert.Equal("1 5 4.50", Q("select concat_ws(' ', count(*), max(s.sortId), max(t.length)) from CarAreaSetting s join CarTypeDictionary t on t.id=s.carTypeId where t.name='十四区域车'"));
         }
 
@@ -167,14 +150,14 @@ namespace RENVENIX.Web.Tests
             int next = MaxCode("WorkerTypeDictionary") + 1;
             var c = site.Client().Login();
             c.Get("/admin/other/WorkerType_edit.aspx");
-            Submit(c, "txtTitle", "十四搬运工", "txtCardName", "搬运", "rbServerJobPic", "1", "txtMinPerson", "1", "txtMaxPerson", "4", "txtStandPerson", "2",
+            ArchiveForm.Submit(c, "txtTitle", "十四搬运工", "txtCardName", "搬运", "rbServerJobPic", "1", "txtMinPerson", "1", "txtMaxPerson", "4", "txtStandPerson", "2",
                 "txtServerInstration", "按小时", "btnSubmit", "x");
             Assert.Contains("保存成功！", c.Html);
             string id = Q("select id from WorkerTypeDictionary where name='十四搬运工' and code=@p0 and isCanServicesItem=1 and content='按小时'", next);
 
             c.Get("/admin/other/WorkerType_edit.aspx?action=edit&id=" + id);
             Assert.Equal("4", c.Value("txtMaxPerson"));
-            Submit(c, "txtTitle", "十四装卸工", "txtMaxPerson", "6", "rbServerJobPic", "0", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtTitle", "十四装卸工", "txtMaxPerson", "6", "rbServerJobPic", "0", "btnSubmit", "x");
             Assert.Equal(next + " 十四装卸工 6 0", Q("select concat_ws(' ', code, name, CanServicesMaxPeopleCount, isCanServicesItem) from WorkerTypeDictionary where id=@p0 and updateTime is not null", id));
             c.Get("/admin/other/workertype_list.aspx");
             Assert.Contains("十四装卸工", c.Html);
@@ -193,14 +176,14 @@ namespace RENVENIX.Web.Tests
                 c.Get("/admin/other/carTypePrice_edit.aspx");
                 var fields = new List<string> { "txtTitle", sku, "hfArea", city, "selCar", car, "txtStartPrice", "30", "txtSort", "备注" };
                 fields.AddRange(fees);
-                Submit(c, fields.ToArray());
+                ArchiveForm.Submit(c, fields.ToArray());
                 Assert.Contains("操作成功！", c.Html);
             }
             string id = Q("select Id from CarTypePricetbl where Sku='十四小车价' and City='十四甲市' and CarCode=@p0 and startMileagePrice=30 and driverGiveHand2=20", small.code);
 
             c.Get("/admin/other/carTypePrice_edit.aspx?action=edit&id=" + id);
             Assert.Contains("value=\"" + small.code + "\" selected", c.Html);
-            Submit(c, "selCar", small.code, "txtStartPrice", "35", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "selCar", small.code, "txtStartPrice", "35", "btnSubmit", "x");
             Assert.Equal("1 35.00", Q("select concat_ws(' ', count(*), max(startMileagePrice)) from CarTypePricetbl where Sku='十四小车价'"));
 
             c.Get("/admin/other/carTypePrice_list.aspx");
@@ -220,13 +203,13 @@ namespace RENVENIX.Web.Tests
             var car = CarType("十四搬家车");
             var c = site.Client().Login();
             c.Get("/admin/other/carTypeMoveHomePrice_edit.aspx");
-            Submit(c, "txtTitle", "十四搬家价", "txtCityArr", "十四甲市,十四乙市", "selCar", car.code, "txtCarryFee", "50", "txtOver50", "10", "txtOverTimeFee", "20",
+            ArchiveForm.Submit(c, "txtTitle", "十四搬家价", "txtCityArr", "十四甲市,十四乙市", "selCar", car.code, "txtCarryFee", "50", "txtOver50", "10", "txtOverTimeFee", "20",
                 "txtHelpFee", "30", "txtDriverMoveFee", "40", "txtFloorPrice", "5", "txtDrirun", "25", "txtStopFee", "8", "btnSubmit", "x");
             Assert.Contains("操作成功！", c.Html);
             string id = Q("select id from CityCarPrice where remark='十四搬家价' and areas='十四甲市,十四乙市' and carCode=@p0 and carryFee=50", car.code);
 
             c.Get("/admin/other/carTypeMoveHomePrice_edit.aspx?action=edit&id=" + id);
-            Submit(c, "selCar", car.code, "txtStopFee", "12", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "selCar", car.code, "txtStopFee", "12", "btnSubmit", "x");
             Assert.Equal("1 12.00", Q("select concat_ws(' ', count(*), max(stopPrice)) from CityCarPrice where remark='十四搬家价'"));
             c.Get("/admin/other/carTypeMoveHomePrice_list.aspx");
             Delete(c, id);
@@ -244,9 +227,9 @@ namespace RENVENIX.Web.Tests
                 Guid.NewGuid().ToString(), Guid.NewGuid().ToString());
             var c = site.Client().Login();
             c.Get("/admin/other/area_Msg.aspx?id=" + source);
-            Submit(c, "txtAllCityid", "十四新一市,十四新二市,十四已开市", "btnSave", "开通");
+            ArchiveForm.Submit(c, "txtAllCityid", "十四新一市,十四新二市,十四已开市", "btnSave", "开通");
             c.Get("/admin/other/area_Msg.aspx?id=" + source);
-            Submit(c, "hfCity", "十四新三市", "btnSave", "开通");
+            ArchiveForm.Submit(c, "hfCity", "十四新三市", "btnSave", "开通");
             string copied = "select concat_ws(' ', (select count(*) from Area where cityId=@p0 and isOpenFreight=1), (select count(*) from AreaSettings where areaId=@p0), " +
                 "(select sum(startMileagePrice) from AreaSettings where areaId=@p0))";
             foreach (long city in new[] { 14140012L, 14140013L, 14140015L })

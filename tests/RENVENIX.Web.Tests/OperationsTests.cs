@@ -48,22 +48,6 @@ namespace RENVENIX.Web.Tests
             return string.Join("\n", rows);
         }
 
-        /// <summary>Submits the form as a browser does: its text and hidden inputs, then the given fields.</summary>
-        private static void Submit(AdminClient c, params string[] nameValues)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(c.Html, "<input type=\"(?:text|hidden)\"[^>]*>"))
-            {
-                string name = Regex.Match(m.Value, "name=\"([^\"]+)\"").Groups[1].Value;
-                fields[name] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            }
-            for (int i = 0; i < nameValues.Length; i += 2)
-            {
-                fields[nameValues[i]] = nameValues[i + 1];
-            }
-            c.Post(fields);
-        }
-
         /// <summary>Ticks the repeater row whose hidden id is given and posts the delete link.</summary>
         private static void Delete(AdminClient c, string id)
         {
@@ -78,19 +62,19 @@ namespace RENVENIX.Web.Tests
             string title = "运测活动" + U();
             var c = site.Client().Login();
             c.Get(Other + "official/OfficialEventsSetting_edit.aspx");
-            Submit(c, "txtTitle", title, "txtLink", "http://a.example/1", "txtInfo", "/pages/a", "hfArea", "南京市,福州市", "txtPictureId", "",
+            ArchiveForm.Submit(c, "txtTitle", title, "txtLink", "http://a.example/1", "txtInfo", "/pages/a", "hfArea", "南京市,福州市", "txtPictureId", "",
                 "ddladLocation", "4", "ddType", "2", "ddOrderType", "5", "txtSorted", "7", "btnSubmit", "x");
             Assert.Contains("操作成功", c.Html);
             string id = Q("select id from OfficialEventsSetting where title=@p0", title);
             Assert.Equal("http://a.example/1|/pages/a|南京市,福州市|4|2|5|7|1", Q("select concat_ws('|', link, link2, areas, location, type, ordertypes, sorted, status) from OfficialEventsSetting where id=@p0", id));
 
             c.Get(Other + "official/OfficialEventsSetting_edit.aspx");
-            Submit(c, "txtTitle", title, "txtSorted", "1", "ddladLocation", "1", "ddType", "1", "ddOrderType", "0", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtTitle", title, "txtSorted", "1", "ddladLocation", "1", "ddType", "1", "ddOrderType", "0", "btnSubmit", "x");
             Assert.Contains("说明不能重复", c.Html);
             Assert.Equal("1", Q("select count(*) from OfficialEventsSetting where title=@p0", title));
             // saved again under its own title: no refusal
             c.Get(Other + "official/OfficialEventsSetting_edit.aspx?id=" + id);
-            Submit(c, "txtLink", "http://a.example/2", "ddladLocation", "4", "ddType", "2", "ddOrderType", "5", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtLink", "http://a.example/2", "ddladLocation", "4", "ddType", "2", "ddOrderType", "5", "btnSubmit", "x");
             Assert.Equal("http://a.example/2", Q("select link from OfficialEventsSetting where id=@p0", id));
 
             c.Get(Other + "official/OfficialEventsSetting_list.aspx");
@@ -156,14 +140,14 @@ namespace RENVENIX.Web.Tests
             string tel = "170" + new Random().Next(10000000, 99999999);
             var c = site.Client().Login();
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx");
-            Submit(c, "txtTelNum", tel, "ddlType", "2", "hfCity", "110001", "rblIsStatus", "0", "txtPayTime", "2032-01-02", "txtPoolKey", "mine", "txtRemorks", "主号 & 副号", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "txtTelNum", tel, "ddlType", "2", "hfCity", "110001", "rblIsStatus", "0", "txtPayTime", "2032-01-02", "txtPoolKey", "mine", "txtRemorks", "主号 & 副号", "btnSubmit", "x");
             Assert.Contains("提交成功", c.Html);
             string id = Q("select id from OrderPrivacyPoolSetting where telNum=@p0", tel);
             // the pool key box is filled with the fixed key on every request
             Assert.Equal("YOUR_POOL_KEY|2|0|110001|主号 &amp; 副号|2032-01-02", Q("select concat_ws('|', poolKey, telType, status, area, remorks, date(payTime)) from OrderPrivacyPoolSetting where id=@p0", id));
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx?id=" + id);
             Assert.Equal("主号 & 副号", c.Value("txtRemorks"));
-            Submit(c, "ddlType", "1", "rblIsStatus", "1", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "ddlType", "1", "rblIsStatus", "1", "btnSubmit", "x");
             Assert.Equal("1|1|1|主号 &amp; 副号", Q("select concat_ws('|', count(*), max(telType), max(status), max(remorks)) from OrderPrivacyPoolSetting where telNum=@p0", tel));
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_list.aspx");
             Assert.Contains(tel + " 虚拟号码 YOUR_POOL_KEY 南京市 启用 2032-01-02 主号 & 副号", List(c));
@@ -301,7 +285,7 @@ namespace RENVENIX.Web.Tests
 
             c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + a);
             Assert.Equal("甲的支付宝", c.Value("BondAccount"));
-            Submit(c, "txtDriverName", name + "丁", "rbLock", "1", "rbStatus", "1", "rbBaseInfoStatus", "2", "txtBaseInfoStatus", "照片模糊", "rbBondStatus", "1",
+            ArchiveForm.Submit(c, "txtDriverName", name + "丁", "rbLock", "1", "rbStatus", "1", "rbBaseInfoStatus", "2", "txtBaseInfoStatus", "照片模糊", "rbBondStatus", "1",
                 "rbTrainStatus", "3", "rbAddWhiteList", "1", "rbAddBlackList", "2", "txtimgIdCard", "http://img.example/id.jpg", "btnSubmit", "x");
             Assert.Contains("修改信息成功", c.Html);
             Assert.Equal("1 1 2 照片模糊 3 http://img.example/id.jpg|1", Q("select concat(concat_ws(' ', isLock, status, baseInfoStatus, baseInfoStatusMsg, trainStatus, ImgIdCard), '|', " +
@@ -316,10 +300,10 @@ namespace RENVENIX.Web.Tests
             // a stevedore with a driver account: a new bond status needs the box ticked, else the page returns to this stevedore
             site.Execute("insert into UserBusiness (id, name, bondStatus) values (@p0, @p1, 1)", b, name + "乙");
             c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + b);
-            Submit(c, "rbLock", "1", "rbStatus", "0", "rbBaseInfoStatus", "3", "rbBondStatus", "1", "rbTrainStatus", "0", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "rbLock", "1", "rbStatus", "0", "rbBaseInfoStatus", "3", "rbBondStatus", "1", "rbTrainStatus", "0", "btnSubmit", "x");
             Assert.Contains("linkUrl(\"正在更新司机信息,请重新编辑保证金状态！\", \"stevedore_edit.aspx?id=" + b + "\")", c.Html);
             c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + b);
-            Submit(c, "rbLock", "1", "rbStatus", "0", "rbBaseInfoStatus", "3", "rbBondStatus", "1", "cbxUpdateBondStatus", "on", "txtBondStatus", "线下已缴", "rbTrainStatus", "0", "btnSubmit", "x");
+            ArchiveForm.Submit(c, "rbLock", "1", "rbStatus", "0", "rbBaseInfoStatus", "3", "rbBondStatus", "1", "cbxUpdateBondStatus", "on", "txtBondStatus", "线下已缴", "rbTrainStatus", "0", "btnSubmit", "x");
             Assert.Equal("1 线下已缴", Q("select concat_ws(' ', bondStatus, bondStatusMsg) from Stevedore where id=@p0", b));
         }
 
