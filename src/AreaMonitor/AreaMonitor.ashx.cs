@@ -276,6 +276,7 @@ namespace RENVENIX.Web.admin.AreaMonitor
                 _context.Response.Write(r.ToJson());
                 return;
             }
+            _context.Response.Write(r.ToJson());
         }
 
         public void ChangeStatus()
@@ -356,8 +357,8 @@ namespace RENVENIX.Web.admin.AreaMonitor
                     new { AreaUserId = userId});
 
                 //总分单金额
-                data.DistributeOrderAmount = DbHelper.CurrentDb.ExecuteScalar<int>(
-                    @"select sum(totalAmount) from [order] where orderno in (select orderNo from [AreaMonitor_Orders] o where AreaUserId=@AreaUserId and [Status]=2)",
+                data.DistributeOrderAmount = DbHelper.CurrentDb.ExecuteScalar<decimal>(
+                    @"select coalesce(sum(totalAmount),0) from [order] where orderno in (select orderNo from [AreaMonitor_Orders] o where AreaUserId=@AreaUserId and [Status]=2)",
                     new { AreaUserId = userId});
 
                 //完成单数
