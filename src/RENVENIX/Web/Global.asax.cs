@@ -114,7 +114,7 @@ namespace RENVENIX.Web
 
         protected void Application_Start(object sender, EventArgs e)
         {
-
+            Application_Start();
         }
 
         protected void Session_Start(object sender, EventArgs e)
