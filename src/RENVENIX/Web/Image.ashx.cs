@@ -57,12 +57,9 @@ namespace RENVENIX.Web
 
             if (w > 0 && h > 0)
             {
-                byte[] buffer = new byte[1000];
                 Stream s = context.Response.OutputStream;
                 ImgThumbnail.Thumbnail(expressUrl, s, w, h, 90, ImgThumbnail.ImgThumbnailType.HW, bts == null ? null : bts);
-                s.Write(buffer, 0, buffer.Length);
                 context.Response.ContentType = "image/jpeg";
-                context.Response.BinaryWrite(buffer);
             }
             else
             {
