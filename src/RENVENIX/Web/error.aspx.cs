@@ -11,7 +11,7 @@ namespace RENVENIX.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             string msg = Request.QueryString["msg"];
-            Response.Write(msg);
+            Response.Write(HttpUtility.HtmlEncode(msg));
             Response.End();
         }
     }
