@@ -66,7 +66,7 @@ namespace RENVENIX.Web.payment
 
                         //更新会话订单状态 平台收益
 
-                        if (transaction.flag == "bargain")
+                        if (transaction != null && transaction.flag == "bargain")
                         {
                             bool isSuccess = new OrderService().PayOrderBargain(out_trade_no, 5, dealId);
                             if (isSuccess)
@@ -77,7 +77,7 @@ namespace RENVENIX.Web.payment
                                 Response.Write(finalTemp);
                             }
                         }
-                        else if (transaction.flag == "bdpre")
+                        else if (transaction != null && transaction.flag == "bdpre")
                         {
                             bool isSuccess = new OrderService().PayPreOrderOnAnyTime(out_trade_no, 5, dealId);
                             if (isSuccess)
