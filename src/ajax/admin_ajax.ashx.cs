@@ -31,7 +31,7 @@ namespace RENVENIX.Web.admin.ajax
             _context = context;
             string action = DTRequest.GetString("action").ToLower();
 
-            if ((action.Contains("withdraw") || action.Contains("carveritystaments_list")) && !ManagerUtils.IsSafeOper())
+            if ((action.Contains("withdraw") || action.Contains("widthraw") || action.Contains("carveritystaments_list")) && !ManagerUtils.IsSafeOper())
             {
                 context.Response.Write("{\"status\": 0, \"msg\": \"当前操作需要安全验证！\"}");
                 return;
@@ -1325,6 +1325,10 @@ namespace RENVENIX.Web.admin.ajax
                     var workerAccinfo = new WorkerVIPAccountLogService().GetInfoByOrderTradeNo(orderNo);
                     if (workerAccinfo != null)
                     {
+                        if (workerAccinfo.status == 2)
+                        {
+                            throw new BybExecptionExt("该订单已退款");
+                        }
                         workerAccinfo.status = 2;
                         new WorkerVIPAccountLogService().Save(workerAccinfo);
                         //线下转账至余额
