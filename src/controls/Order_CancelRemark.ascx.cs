@@ -12,6 +12,7 @@ namespace RENVENIX.Web.admin.controls
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (IsPostBack) return;
             var resultList = new OrderDictionaryService().GetCancelList();
             // The prompt goes first so it is the default choice; its text doubles as its posted
             // value.
