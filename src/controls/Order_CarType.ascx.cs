@@ -13,6 +13,7 @@ namespace RENVENIX.Web.admin.controls
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (IsPostBack) return;
             var carTypeList = new CarTypeDictionaryService().GetList().ToList();
             // The prompt row sits at index 0 as the default choice and posts back code -1.
             carTypeList.Insert(0, new CarTypeDictionary() { code = -1, name = "::用车类型::" });
