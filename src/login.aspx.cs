@@ -63,6 +63,7 @@ namespace RENVENIX.Web.admin
             }
 
             string roleKey = username + "_" + DTRequest.GetIP();
+            lock (loginRole)
             if (loginRole.ContainsKey(roleKey))
             {
                 // A lock ends once ten minutes pass after the last failure, and then the record is
@@ -82,6 +83,7 @@ namespace RENVENIX.Web.admin
             // Only password failures are counted; wrong codes never increase errorCount.
             if (managerModel == null)
             {
+                lock (loginRole)
                 if (loginRole.ContainsKey(roleKey))
                 {
                     loginRole[roleKey].errorCount++;
