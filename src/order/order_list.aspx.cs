@@ -49,7 +49,7 @@ namespace RENVENIX.Web.admin.order
             //设置权限
             if (!GetAdminInfo().user_name.Contains("admin"))
             {
-                isAdminControl = true;
+                isAdminControl = false;
             }
             else
             {
