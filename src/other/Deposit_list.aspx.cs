@@ -81,7 +81,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int _page = DTRequest.GetString("page").ToInt(1);
+            int _page = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int _size = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
 
@@ -148,8 +148,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["end"] = txtEnd.Text;
             searchDic["ddlBondStatus"] = ddlBondStatus.SelectedValue;
             Session[pageCode] = searchDic;
-            int _page = DTRequest.GetString("page").ToInt(1);
-            int _size = GetPageSize(10000);
+            int _page = 1;
+            int _size = 10000;
             Dictionary<string, string> dic = new Dictionary<string, string>();
 
             if (!string.IsNullOrEmpty(searchDic["key"]))
