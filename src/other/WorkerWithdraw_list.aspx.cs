@@ -93,7 +93,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int currentPage = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int currentPage = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
             int pageSize = GetPageSize(10);
 
             //拼成and连接的sql语句
@@ -192,8 +192,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["end"] = txtEnd.Text;
             Session[pageCode] = searchDic;
 
-            int currentPage = StringExt.ToInt(DTRequest.GetString("page"), 1);
-            int pageSize = GetPageSize(1000);
+            int currentPage = 1;
+            int pageSize = 10000;
 
             //拼成and连接的sql语句
             Dictionary<string, string> parm = new Dictionary<string, string>();
@@ -208,7 +208,11 @@ namespace RENVENIX.Web.admin.other
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                parm.Add("end", searchDic["end"]);
+                DateTime endTime;
+                if (DateTime.TryParse(searchDic["end"], out endTime))
+                {
+                    parm.Add("end", endTime.AddDays(1).ToString());
+                }
             }
             Page<V_Withdraw> p = new WorkerWithdrawService().Search(currentPage, pageSize, parm, " order by createtime desc");
 
