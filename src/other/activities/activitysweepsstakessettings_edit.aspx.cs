@@ -173,8 +173,13 @@ namespace RENVENIX.Web.admin.other.activities
         {
 
             // The total is computed before any prize is saved because every ratio below divides by
-            // it; a total of 0 throws DivideByZeroException.
+            // it; a total of 0 is rejected before anything is saved.
             sumCount = GetSumCount();
+            if (sumCount == 0)
+            {
+                JscriptMsg("请输入合法的参数！", "activitysweepsstakessettings_list.aspx");
+                return;
+            }
 
             var model = new ActivitySweepstakesSettingsService().GetModelById(id.ToGuid());
 
@@ -211,9 +216,8 @@ namespace RENVENIX.Web.admin.other.activities
             //获取满减信息
             for (int i = 0; i < amount.Length; i++)
             {
-                // The pattern also matches an empty string, "+", or values like "1.5", and
-                // int.Parse then throws on counts such as "1.5".
-                if (amount[i] != "" && minAmount[i] != "" && manCount[i] != "" && Regex.IsMatch(amount[i], "^[+-]?\\d*[.]?\\d*$") && Regex.IsMatch(minAmount[i], "^[+-]?\\d*[.]?\\d*$") && Regex.IsMatch(manCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                // Amounts must be numbers and counts whole numbers, so the parses below succeed.
+                if (amount[i] != "" && minAmount[i] != "" && manCount[i] != "" && Regex.IsMatch(amount[i], "^[+-]?(\\d+[.]?\\d*|[.]\\d+)$") && Regex.IsMatch(minAmount[i], "^[+-]?(\\d+[.]?\\d*|[.]\\d+)$") && Regex.IsMatch(manCount[i], "^[+-]?\\d+$"))
                 {
                     var manModel = new ActivitySweepstakesManJianSetting();
                     manModel.ActivitySweepstakesSettingId = activityId;
@@ -238,16 +242,16 @@ namespace RENVENIX.Web.admin.other.activities
 
             for (int j = 0; j < rebeat.Length; j++)
             {
-                if (rebeat[j] != "" && disCount[j] != "" && Regex.IsMatch(rebeat[j], "^[+-]?\\d*[.]?\\d*$") && Regex.IsMatch(disCount[j], "^[+-]?\\d*[.]?\\d*$"))
+                if (rebeat[j] != "" && disCount[j] != "" && carType[j] != "" && Regex.IsMatch(rebeat[j], "^[+-]?(\\d+[.]?\\d*|[.]\\d+)$") && Regex.IsMatch(disCount[j], "^[+-]?\\d+$") && Regex.IsMatch(maxMoney[j], "^[+-]?(\\d+[.]?\\d*|[.]\\d+)$"))
                 {
                     var discuntModel = new ActivitySweepstakesDiscuntSetting();
                     //折扣券
                     discuntModel.discount = Math.Round(decimal.Parse(rebeat[j]), 1);
-                    // These arrays are indexed without checks; a missing or unparsable car type,
-                    // date or max amount throws here.
+                    // An empty start or end date is stored as no date; an unparsable car type or
+                    // date still throws here.
                     discuntModel.cartype = Guid.Parse(carType[j]);
-                    discuntModel.startTime = DateTime.Parse(txtStar[j]);
-                    discuntModel.endTime = DateTime.Parse(txtEnd[j]);
+                    discuntModel.startTime = txtStar[j] == "" ? (DateTime?)null : DateTime.Parse(txtStar[j]);
+                    discuntModel.endTime = txtEnd[j] == "" ? (DateTime?)null : DateTime.Parse(txtEnd[j]);
                     discuntModel.updateTime = DateTime.Now;
                     discuntModel.count = int.Parse(disCount[j]);
                     discuntModel.maxDiscountAmount = decimal.Parse(maxMoney[j]);
@@ -274,7 +278,7 @@ namespace RENVENIX.Web.admin.other.activities
             for (int i = 0; i < money.Length; i++)
             {
 
-                if (money[i] != "" && monCount[i] != "" && Regex.IsMatch(money[i], "^[+-]?\\d*[.]?\\d*$") && Regex.IsMatch(monCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (money[i] != "" && monCount[i] != "" && Regex.IsMatch(money[i], "^[+-]?(\\d+[.]?\\d*|[.]\\d+)$") && Regex.IsMatch(monCount[i], "^[+-]?\\d+$"))
                 {
                     var model = new ActivitySweepstakesAmountSetting();
                     model.ActivitySweepstakesSettingId = activityId;
@@ -305,7 +309,7 @@ namespace RENVENIX.Web.admin.other.activities
 
             for (int i = 0; i < goodsName.Length; i++)
             {
-                if (goodsName[i] != "" && minCount[i] != "" && Regex.IsMatch(minCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (goodsName[i] != "" && minCount[i] != "" && Regex.IsMatch(minCount[i], "^[+-]?\\d+$"))
                 {
                     var model = new ActivitySweepstakesMaterialSetting();
                     model.ActivitySweepstakesSettingId = activityId;
@@ -354,30 +358,29 @@ namespace RENVENIX.Web.admin.other.activities
             int countminCount = 0;
             for (int i = 0; i < manCount.Length; i++)
             {
-                if (manCount[i] != "" && Regex.IsMatch(manCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (manCount[i] != "" && Regex.IsMatch(manCount[i], "^[+-]?\\d+$"))
                 {
-                    // int.Parse throws on values that pass the pattern but are not integers, such
-                    // as "2.5" or "-".
+                    // Only whole-number counts are added; other values are skipped here.
                     countManCount += int.Parse(manCount[i]);
                 }
             }
             for (int i = 0; i < disCount.Length; i++)
             {
-                if (disCount[i] != "" && Regex.IsMatch(disCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (disCount[i] != "" && Regex.IsMatch(disCount[i], "^[+-]?\\d+$"))
                 {
                     countDesCount += int.Parse(disCount[i]);
                 }
             }
             for (int i = 0; i < monCount.Length; i++)
             {
-                if (monCount[i] != "" && Regex.IsMatch(monCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (monCount[i] != "" && Regex.IsMatch(monCount[i], "^[+-]?\\d+$"))
                 {
                     countMonCount += int.Parse(monCount[i]);
                 }
             }
             for (int i = 0; i < minCount.Length; i++)
             {
-                if (minCount[i] != "" && Regex.IsMatch(minCount[i], "^[+-]?\\d*[.]?\\d*$"))
+                if (minCount[i] != "" && Regex.IsMatch(minCount[i], "^[+-]?\\d+$"))
                 {
                     countminCount += int.Parse(minCount[i]);
                 }
