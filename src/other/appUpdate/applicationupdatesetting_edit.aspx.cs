@@ -99,9 +99,9 @@ namespace RENVENIX.Web.admin.other.appUpdate
             // Status is set to 0 on every save, including edits.
             m.status = 0;
             m.apUpdateCode = txtAppCode.Text;
-            // Convert.ToDateTime throws a FormatException on text that is empty or unparsable, so
-            // a pre-update time is required to save.
-            m.apPreUpdateTime = Convert.ToDateTime(txtPreUpdateTime.Text);
+            // An empty field saves no pre-update time. Convert.ToDateTime throws a FormatException
+            // on text that is unparsable.
+            m.apPreUpdateTime = string.IsNullOrWhiteSpace(txtPreUpdateTime.Text) ? (DateTime?)null : Convert.ToDateTime(txtPreUpdateTime.Text);
             new RENVENIX.Content.Service.ApplicationUpdateSettingService().Save(m);
             JscriptMsg("保存成功!", "applicationupdatesetting_list.aspx");
 
