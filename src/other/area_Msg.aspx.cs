@@ -37,7 +37,7 @@ namespace RENVENIX.Web.admin.other
                 }
                 else
                 {
-                    if (AllCityid.Contains(","))
+                    if (!string.IsNullOrEmpty(AllCityid))
                     {
                         string[] allCityname = AllCityid.Split(',');
                         for (int i = 0; i < allCityname.Length; i++)
@@ -53,7 +53,10 @@ namespace RENVENIX.Web.admin.other
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                ClientScript.RegisterStartupScript(this.GetType(), "saveError", "alert('保存失败');", true);
+            }
         }
     }
 }
