@@ -76,7 +76,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int page = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int page = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
             int pageSize = GetPageSize(10);
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -217,8 +217,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["dllPayType"] = dllPayType.SelectedValue;
             searchDic["dllActionType"] = dllActionType.SelectedValue;
             Session[pageCode] = searchDic;
-            int page = StringExt.ToInt(DTRequest.GetString("page"), 1);
-            int pageSize = GetPageSize(10000);
+            int page = 1;
+            int pageSize = 10000;
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
@@ -227,7 +227,11 @@ namespace RENVENIX.Web.admin.other
             if (!string.IsNullOrEmpty(searchDic["star"]))
                 dic.Add("star", searchDic["star"]);
             if (!string.IsNullOrEmpty(searchDic["end"]))
-                dic.Add("end", searchDic["end"]);
+            {
+                var dt = new DateTime();
+                DateTime.TryParse(searchDic["end"], out dt);
+                dic.Add("end", dt.AddDays(1).ToString());
+            }
             if (searchDic.ContainsKey("dllPayType") && StringExt.ToInt(searchDic["dllPayType"]) > -1)
             {
                 int c;
@@ -314,7 +318,11 @@ namespace RENVENIX.Web.admin.other
             if (!string.IsNullOrEmpty(searchDic["star"]))
                 dic.Add("star", searchDic["star"]);
             if (!string.IsNullOrEmpty(searchDic["end"]))
-                dic.Add("end", searchDic["end"]);
+            {
+                var dt = new DateTime();
+                DateTime.TryParse(searchDic["end"], out dt);
+                dic.Add("end", dt.AddDays(1).ToString());
+            }
             if (searchDic.ContainsKey("dllPayType") && StringExt.ToInt(searchDic["dllPayType"]) > -1)
             {
                 int c;
