@@ -145,6 +145,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             if (this.carInfo != null && !Guid.Empty.Equals(this.carInfo?.id))
             {
                 carInfo.id = this.carInfo.id;
+                carInfo.status = this.carInfo.status;
                 carInfo.createTime = this.carInfo.createTime;
                 carInfo.updateTime = DateTime.Now;
             }
@@ -316,6 +317,8 @@ namespace RENVENIX.Web.admin.other.carManagement
             if (carInfo != null && this.carInsuranceRecord != null && !Guid.Empty.Equals(this.carInsuranceRecord?.id))
             {
                 carInsuranceRecord.id = this.carInsuranceRecord.id;
+                carInsuranceRecord.contentPicture = this.carInsuranceRecord.contentPicture;
+                carInsuranceRecord.contentPicture1 = this.carInsuranceRecord.contentPicture1;
             }
             if (!string.IsNullOrEmpty(txtChuxianContent.Text))
             {
@@ -369,8 +372,7 @@ namespace RENVENIX.Web.admin.other.carManagement
         }
 
         /// <summary>
-        /// The child loaders below dereference their argument without null checks, except for the
-        /// insurance one. Each child record must exist whenever carInfo does.
+        /// The child loaders below skip a missing child record.
         /// </summary>
         private void InitCosntrol()
         {
@@ -454,6 +456,10 @@ namespace RENVENIX.Web.admin.other.carManagement
 
         private void LoadCarConnUser(C_CarConnUser carConnUserModel)
         {
+            if (carConnUserModel == null)
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(carConnUserModel.userName))
             {
                 txtConnUserName.Text = carConnUserModel.userName;
@@ -469,6 +475,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         }
         private void LoadCarCostsDetails(C_CarCostsDetails carCostsDetailsModel)
         {
+            if (carCostsDetailsModel == null)
+            {
+                return;
+            }
             // ToString on these amounts only returns empty when the value is a null Nullable, so
             // this check skips unset values.
             if(!string.IsNullOrEmpty(carCostsDetailsModel.servicesAmount.ToString()))
@@ -515,6 +525,10 @@ namespace RENVENIX.Web.admin.other.carManagement
 
         private void LoadCarDateDetail(C_CarDateDetail carDateDetailModel)
         {
+            if (carDateDetailModel == null)
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(carDateDetailModel.carPlateRegisterDate.ToString()))
             {
                 txtCarNoCreateTime.Text = carDateDetailModel.carPlateRegisterDate.ToString();
@@ -534,6 +548,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         }
         private void LoadCarImageDetail(C_CarImageDetail carImageDetail)
         {
+            if (carImageDetail == null)
+            {
+                return;
+            }
             //初始化图片数据 
             if (!string.IsNullOrEmpty(carImageDetail.imgIdCard))
             {
