@@ -105,9 +105,8 @@ namespace RENVENIX.Web.admin.other.carManagement
                 driverName = carInfo.driverName;
                 LoadCarInfo(carInfo);
 
-                // Each related model is looked up by the car id. The loaders that follow use their
-                // models without null checks, so a missing contact, cost, date or image row
-                // throws.
+                // Each related model is looked up by the car id. The loaders that follow skip a
+                // missing contact, cost, date or image row.
                 C_CarConnUser carConnUserModel = new CarConnUserService().GetModelByCarId(carInfo?.id.ToString());
                 LoadCarConnUser(carConnUserModel);
 
@@ -213,6 +212,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         /// <param name="carConnUserModel"></param>
         private void LoadCarConnUser(C_CarConnUser carConnUserModel)
         {
+            if (carConnUserModel == null)
+            {
+                return;
+            }
             //联系人
             if (!string.IsNullOrEmpty(carConnUserModel.userName))
             {
@@ -238,6 +241,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         /// <param name="carCostsDetailsModel"></param>
         private void LoadCarCostsDetails(C_CarCostsDetails carCostsDetailsModel)
         {
+            if (carCostsDetailsModel == null)
+            {
+                return;
+            }
             //代办服务费     
             if (!string.IsNullOrEmpty(carCostsDetailsModel.servicesAmount.ToString()))
             {
@@ -297,6 +304,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         /// <param name="carDateDetailModel"></param>
         private void LoadCarDateDetail(C_CarDateDetail carDateDetailModel)
         {
+            if (carDateDetailModel == null)
+            {
+                return;
+            }
             //车牌注册日期   
             if (!string.IsNullOrEmpty(carDateDetailModel.carPlateRegisterDate.ToString()))
             {
@@ -327,6 +338,10 @@ namespace RENVENIX.Web.admin.other.carManagement
         /// <param name="carImageDetail"></param>
         private void LoadCarImageDetail(C_CarImageDetail carImageDetail)
         {
+            if (carImageDetail == null)
+            {
+                return;
+            }
             //身份证的图片 
             if (!string.IsNullOrEmpty(carImageDetail.imgIdCard))
             {
