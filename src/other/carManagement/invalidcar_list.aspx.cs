@@ -61,6 +61,7 @@ namespace RENVENIX.Web.admin.other.carManagement
                 // stored baoType must be one of the list's values.
                 txtBaoType.SelectedValue = searchDic["baoType"];
                 txtKey.Text = searchDic["key"];
+                isCheckArea.Checked = searchDic.ContainsKey("isCheckArea") && searchDic["isCheckArea"] == bool.TrueString;
                 // If the saved type is not found, IndexOf(null) gives -1 and the selection is
                 // cleared.
                 ddlCarType.SelectedIndex = ddlCarType.Items.IndexOf(ddlCarType.Items.FindByValue(searchDic["ddlCarType"]));
@@ -78,6 +79,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             searchDic["fromCity"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
             searchDic["baoType"] = txtBaoType.SelectedValue;
             searchDic["ddlCarType"] = ddlCarType.SelectedValue;
+            searchDic["isCheckArea"] = isCheckArea.Checked.ToString();
             Session[pageCode] = searchDic;
             BindData();
         }
