@@ -49,6 +49,7 @@ namespace RENVENIX.Web.admin.other
         /// <param name="e"></param>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (var i = 0; i < rptList.Items.Count; i++)
             {
                 var hidId = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
