@@ -61,10 +61,10 @@ namespace RENVENIX.Web.admin.other
 
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            // An existing type or setting with this name in the chosen area is updated. Otherwise
-            // a new record is created below.
-            CarTypeDictionary carType = new CarTypeDictionaryService().GetModelByAreaIdAndName(hfId.Value.ToGuid(), txtTitle.Text);
-            CarAreaSetting carTypeArea = new CarAreaSettingService().GetModelByAreaIdAndName(hfId.Value.ToGuid(), txtTitle.Text);
+            // An existing type or setting with this name in the chosen area is updated, else the
+            // one being edited. Otherwise a new record is created below.
+            CarAreaSetting carTypeArea = new CarAreaSettingService().GetModelByAreaIdAndName(hfId.Value.ToGuid(), txtTitle.Text) ?? new CarAreaSettingService().GetModel(RENVENIX.Common.DTRequest.GetString("id").ToGuid());
+            CarTypeDictionary carType = new CarTypeDictionaryService().GetModelByAreaIdAndName(hfId.Value.ToGuid(), txtTitle.Text) ?? (carTypeArea == null ? null : new CarTypeDictionaryService().GetModel(carTypeArea.carTypeId));
             var lstArea = new CarTypeDictionaryService().GetList();
             // This is the highest existing code. A new type takes that plus one, so a highest code
             // of 12 gives 13.
@@ -96,6 +96,12 @@ namespace RENVENIX.Web.admin.other
                 JscriptMsg("名称不能重复！", "");
                 return;
             }
+            var area = new AreaService().GetModel(hfId.Value.ToGuid());
+            if (area == null)
+            {
+                JscriptMsg("请选择区域！", "");
+                return;
+            }
             carType.name = txtTitle.Text;
             carType.length = Convert.ToDecimal(txtLength.Text);
             carType.width = Convert.ToDecimal(txtWidth.Text);
@@ -108,7 +114,7 @@ namespace RENVENIX.Web.admin.other
             new CarTypeDictionaryService().Save(carType);
             // The setting keeps the area's city id as a string, which is the same key Show() uses
             // to look the area up.
-            carTypeArea.areaId = new AreaService().GetModel(hfId.Value.ToGuid()).cityId.ToString();
+            carTypeArea.areaId = area.cityId.ToString();
             carTypeArea.carTypeId = carType.id;
             carTypeArea.status = 0;
             // Convert.ToInt32 and Convert.ToDecimal above throw on empty or non-numeric text.
