@@ -20,8 +20,8 @@ namespace RENVENIX.Web.admin.other.customerCenter
         {
             if (!IsPostBack)
             {
-                this.InitSearch();
                 this.DropDownListBind();
+                this.InitSearch();
             }
         }
 
@@ -48,6 +48,10 @@ namespace RENVENIX.Web.admin.other.customerCenter
                 this.ddlDeal.SelectedValue = searchDic["status"];
                 this.ddlType.SelectedValue = searchDic["type"];
                 this.txtKey.Text = searchDic["key"];
+                if (searchDic.ContainsKey("column"))
+                {
+                    this.ddlcoloum.SelectedValue = searchDic["column"];
+                }
                 // "star" and "end" are checked because older saved dictionaries may lack them.
                 if (searchDic.ContainsKey("star"))
                 {
@@ -65,6 +69,7 @@ namespace RENVENIX.Web.admin.other.customerCenter
         {
             searchDic["status"] = ddlDeal.SelectedValue;
             searchDic["key"] = txtKey.Text;
+            searchDic["column"] = ddlcoloum.SelectedValue;
             searchDic["page"] = "1";
             searchDic["type"] = ddlType.SelectedValue;
             searchDic["star"] = txtStar.Text;
