@@ -156,7 +156,8 @@ namespace RENVENIX.Web.admin.other
 
                 // soDic receives the parts of the parsed start date, but only GetUserListByDt
                 // below is fed, and it takes dtStart as a short date string.
-                DateTime.TryParse(searchDic["orderstar"], out dtStart);
+                DateTime parsedStart;
+                if (DateTime.TryParse(searchDic["orderstar"], out parsedStart)) dtStart = parsedStart;
                 soDic.Add("yeardatestar", dtStart.Year.ToString());
                 soDic.Add("monthdatestar", dtStart.Month.ToString());
                 soDic.Add("daydatestar", dtStart.Day.ToString());
@@ -165,7 +166,8 @@ namespace RENVENIX.Web.admin.other
 
             if (searchDic.ContainsKey("orderend") && !string.IsNullOrEmpty(searchDic["orderend"]))
             {
-                DateTime.TryParse(searchDic["orderend"], out dtEnd);
+                DateTime parsedEnd;
+                if (DateTime.TryParse(searchDic["orderend"], out parsedEnd)) dtEnd = parsedEnd;
                 soDic.Add("yeardateend", dtEnd.Year.ToString());
                 soDic.Add("monthdateend", dtEnd.Month.ToString());
                 soDic.Add("daydateend", dtEnd.Day.ToString());
@@ -293,20 +295,20 @@ namespace RENVENIX.Web.admin.other
                     }
                 }
 
-                // countCarType is already the number of areas seen. A list whose length is not a
-                // multiple of it missed this area, so it gets a "0". For example, after 2 areas, a
+                // countCarType is already the number of areas seen. A list shorter than it missed
+                // this area, so it gets a "0". For example, after 2 areas, a
                 // jinBei count of 1 gets a pad to 2, keeping the index aligned with the area.
                 if (countCarType != 0)
                 {
-                    if (mianBao.Count % countCarType != 0)
+                    if (mianBao.Count < countCarType)
                     {
                         mianBao.Add(0.ToString());
                     }
-                    if (jinBei.Count % countCarType != 0)
+                    if (jinBei.Count < countCarType)
                     {
                         jinBei.Add(0.ToString());
                     }
-                    if (xiangHuo.Count % countCarType != 0)
+                    if (xiangHuo.Count < countCarType)
                         xiangHuo.Add(0.ToString());
                 }
                 else
