@@ -115,20 +115,22 @@ namespace RENVENIX.Web.admin.other
             Dictionary<string, string> searchDic2 = new Dictionary<string, string>();
 
             #region  设置统计查询日期
-            // The default range is the last 30 days up to now. A date that fails to parse leaves
-            // DateTime.MinValue in the out value, because TryParse sets it on failure.
+            // The default range is the last 30 days up to now. It is kept for a date that fails
+            // to parse.
             DateTime dateStar = DateTime.Now.AddDays(-30);
             DateTime dateEnd = DateTime.Now;
             if (searchDic.ContainsKey("orderstar") && !string.IsNullOrEmpty(searchDic["orderstar"]))
             {
-                DateTime.TryParse(searchDic["orderstar"], out dateStar);
+                DateTime parsedStar;
+                if (DateTime.TryParse(searchDic["orderstar"], out parsedStar)) dateStar = parsedStar;
                 searchDic2.Add("yeardatestar", dateStar.Year.ToString());
                 searchDic2.Add("monthdatestar", dateStar.Month.ToString());
                 searchDic2.Add("daydatestar", dateStar.Day.ToString());
             }
             if (searchDic.ContainsKey("orderend") && !string.IsNullOrEmpty(searchDic["orderend"]))
             {
-                DateTime.TryParse(searchDic["orderend"], out dateEnd);
+                DateTime parsedEnd;
+                if (DateTime.TryParse(searchDic["orderend"], out parsedEnd)) dateEnd = parsedEnd;
                 searchDic2.Add("yeardateend", dateEnd.Year.ToString());
                 searchDic2.Add("monthdateend", dateEnd.Month.ToString());
                 searchDic2.Add("daydateend", dateEnd.Day.ToString());
