@@ -36,7 +36,7 @@ namespace RENVENIX.Web.admin.other
                 if (Page > 0)
                     Utils.WriteCookie(pageCode, "RENVENIXPage", Page.ToString(), 14400);
             }
-            Response.Redirect("discount_look.aspx");
+            Response.Redirect(Utils.CombUrlTxt("discount_look.aspx", "id={0}", DTRequest.GetString("id")));
         }
 
         private int GetPageSize(int _default_size)
