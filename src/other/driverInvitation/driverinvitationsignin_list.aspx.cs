@@ -30,8 +30,8 @@ namespace RENVENIX.Web.admin.other.driverInvitation
         {
             if (!IsPostBack)
             {
-                this.InitSearch();
                 this.BindCarDropData();
+                this.InitSearch();
             }
             // Refreshed on every request, including postbacks, so the hidden field always carries
             // the signed-in admin's real name.
