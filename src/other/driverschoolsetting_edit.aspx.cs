@@ -75,6 +75,9 @@ namespace RENVENIX.Web.admin.other
             // A negative value means no category was chosen, so the save stops with a prompt.
             if (StringExt.ToInt(ddlType.SelectedValue) < 0) { JscriptMsg("请选择所属类别！"); return; }
             if (StringExt.ToInt(ddlLocation.SelectedValue) < 0) { JscriptMsg("请选择所属位置！"); return; }
+            // int.Parse throws when the sort box is empty or not a number, so the sort field must
+            // hold an integer.
+            int sortId = int.Parse(this.txtSort.Text);
             DriverSchoolSetting m = new DriverSchoolSettingService().GetModel(StringExt.ToGuid(ID));
             if (m == null)
             {
@@ -93,9 +96,7 @@ namespace RENVENIX.Web.admin.other
                 m.contents = this.txtContent.Value;
             m.type = int.Parse(ddlType.SelectedValue);
                 m.location = int.Parse(ddlLocation.SelectedValue);
-            // int.Parse throws when the sort box is empty or not a number, so the sort field must
-            // hold an integer.
-            m.sortId = int.Parse(this.txtSort.Text);
+            m.sortId = sortId;
             // The creation time is set again on every save, edits included.
             m.createTime = DateTime.Now;
             m.remorks = "";
