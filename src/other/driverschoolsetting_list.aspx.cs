@@ -56,6 +56,8 @@ namespace RENVENIX.Web.admin.other
                 // the list that is shown.
                 this.ddlGet.SelectedValue = searchDic["location"];
                 this.ddlTypes.SelectedValue = searchDic["type"];
+                if (searchDic.ContainsKey("keyword"))
+                    this.txtKey.Text = searchDic["keyword"];
                 BindData();
             }
         }
@@ -64,7 +66,7 @@ namespace RENVENIX.Web.admin.other
         #region 数据绑定 =============开始
         public void BindData()
         {
-            int PageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int PageIndex = StringExt.ToInt(searchDic["page"], 1);
             int PageSize = GetPageSize(10);
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -93,6 +95,7 @@ namespace RENVENIX.Web.admin.other
             searchDic["page"] = "1";
             searchDic["location"] = this.ddlGet.SelectedValue;
             searchDic["type"] = this.ddlTypes.SelectedValue;
+            searchDic["keyword"] = this.txtKey.Text;
             this.Session[pageCode] = searchDic;
             BindData();
         }
