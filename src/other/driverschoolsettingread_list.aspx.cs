@@ -77,9 +77,8 @@ namespace RENVENIX.Web.admin.other
         //加载数据
         public void BindData()
         {
-            // The page comes from the query string, not from searchDic, with 1 given to ToInt as
-            // the fallback.
-            int page = DTRequest.GetString("page").ToInt(1);
+            // The page comes from searchDic, with 1 given to ToInt as the fallback.
+            int page = searchDic["page"].ToInt(1);
             int size = GetPageSize(20); //每页数量
             Dictionary<string, string> p1 = new Dictionary<string, string>();
             if (searchDic.ContainsKey("keywords"))
@@ -130,6 +129,7 @@ namespace RENVENIX.Web.admin.other
         #region 行事件==========================
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string Id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
