@@ -59,6 +59,10 @@ namespace RENVENIX.Web.admin.other.endorserSettings
                 this.txtStar.Text = searchDic["star"];
                 this.txtEnd.Text = searchDic["end"];
                 this.selCity.Value = searchDic["city"];
+                if (searchDic.ContainsKey("area"))
+                {
+                    this.isCheckArea.Checked = searchDic["area"] == "1";
+                }
                 BindData();
 
             }
@@ -77,6 +81,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             // A city value of "0" is replaced by the fixed code 101001, so a city is always
             // stored.
             this.searchDic["city"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
+            this.searchDic["area"] = isCheckArea.Checked ? "1" : "0";
 
             Session[this.pageCode] = this.searchDic;
             this.BindData();
