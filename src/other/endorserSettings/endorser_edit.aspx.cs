@@ -205,8 +205,14 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             endorserModel.name = txtEndorserName.Text.Trim();
             if (endorserModel.flag == "1")
             {
-                // Convert.ToDecimal throws on empty or non-numeric text.
-                endorserModel.totalAmount = Convert.ToDecimal(txtEndorserTotalAmount.Text.Trim());
+                // Empty or non-numeric text stops the save and shows a message.
+                decimal totalAmount;
+                if (!decimal.TryParse(txtEndorserTotalAmount.Text.Trim(), out totalAmount))
+                {
+                    JscriptMsg("总金额格式不正确！", "endorser_edit.aspx?id=" + endorserModel.id);
+                    return;
+                }
+                endorserModel.totalAmount = totalAmount;
             }
             new UserBusinessService().Save(endorserModel);
             JscriptMsg("修改信息成功！", "endorser_list.aspx");
