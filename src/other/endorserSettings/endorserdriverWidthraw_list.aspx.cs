@@ -146,7 +146,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         {
 
             //当然页
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
+            int pageIndex = searchDic["page"].ToInt(1);
             int pageSize = GetPageSize(10);
             var search = new Dictionary<string, string>();
             // An unmatched keyword becomes the empty Guid rather than being dropped, so a name
@@ -259,7 +259,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         public string GetUserNameById(string id)
         {
             // Makes one user lookup per call. The export calls it twice per row.
-            return new UserBusinessService().GetById(id).name;
+            return new UserBusinessService().GetById(id)?.name;
         }
 
         /// <summary>
@@ -272,12 +272,10 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
             Session[pageCode] = searchDic;
-            //当然页
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
             int pageSize = GetPageSize(10);
             var search = new Dictionary<string, string>();
-            // Unlike BindData, an unmatched keyword adds no userId filter here, so the export then
-            // falls back to unfiltered rows.
+            // As in BindData, an unmatched keyword becomes the empty Guid, so the export then
+            // returns no rows.
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
                 var user = new UserBusinessService().GetByUser(txtKey.Text.Trim());
@@ -285,6 +283,9 @@ namespace RENVENIX.Web.admin.other.endorserSettings
                 if (userId != null)
                 {
                     search.Add("userId", userId.ToString());
+                }
+                else {
+                    search.Add("userId", Guid.Empty.ToString());
                 }
             }
             if (!string.IsNullOrEmpty(searchDic["star"]))
@@ -299,9 +300,13 @@ namespace RENVENIX.Web.admin.other.endorserSettings
                 DateTime.TryParse(searchDic["end"], out tem);
                 search.Add("end", tem.AddDays(1).ToString());
             }
-            // Uses the same pageIndex and pageSize as the screen, so only the current page of
-            // records is exported.
-            var result = new DriverInviteAccountLogService().GetListByStatus(pageIndex, pageSize, search, " order by createtime desc");
+            // Starts from page 1 and fetches all matching records when there is more than one
+            // page.
+            var result = new DriverInviteAccountLogService().GetListByStatus(1, pageSize, search, " order by createtime desc");
+            if (result.TotalItems > pageSize)
+            {
+                result = new DriverInviteAccountLogService().GetListByStatus(1, (int)result.TotalItems, search, " order by createtime desc");
+            }
             var dt = new DataTable();
 
             dt.Columns.Add("姓名");
