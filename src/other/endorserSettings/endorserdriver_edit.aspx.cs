@@ -48,9 +48,9 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             // 分页
             int pageSize = 10;
             int pageIndex = DTRequest.GetString("pageIndex").ToInt(1);
-            // The whole invitee list is bound, while the pager is computed from its Count over
-            // pages of 10. The pageIndex read above does not trim the list.
-            DriverInviteCorrelationList = DriverInviteCorrelation;
+            // Only the current page of invitees is bound, while the pager is computed from the
+            // full Count over pages of 10.
+            DriverInviteCorrelationList = DriverInviteCorrelation.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
             int p1 = DTRequest.GetString("p1").ToInt(1);
             // {0} is filled by the pager with each page number. p1 is fixed at "1".
             string owuUrl = Utils.CombUrlTxt("endorserdriver_edit.aspx", "id={1}&p1={2}&pageIndex={0}", "__id__", id, "1");
