@@ -110,8 +110,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             var search = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
-                // The list filters by "keywords", while the export below uses "name". The two may
-                // therefore match different rows.
+                // The list and the export below both filter by "keywords".
                 search.Add("keywords", searchDic["key"]);
             }
             if (searchDic.ContainsKey("star")&&!string.IsNullOrEmpty(searchDic["star"]))
@@ -143,8 +142,8 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         protected void btnExport_Click(object sender, EventArgs e)
         {
             searchDic["key"] = txtKey.Text;
-            // Export always takes page 1 at the cookie page size, so at most one page of rows is
-            // exported.
+            // Export starts from page 1 and fetches all matching rows when there are more than one
+            // page.
             searchDic["page"] = "1";
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
@@ -155,7 +154,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             var search = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
-                search.Add("name", searchDic["key"]);
+                search.Add("keywords", searchDic["key"]);
             }
             if (searchDic.ContainsKey("star") && !string.IsNullOrEmpty(searchDic["star"]))
             {
@@ -170,6 +169,10 @@ namespace RENVENIX.Web.admin.other.endorserSettings
                 search.Add("end", tem.AddDays(1).ToString());
             }
             var result = new V_DriverInviteInfoService().Page(pageIndex, pageSize, search, " order by updateTime desc");
+            if (result.TotalItems > pageSize)
+            {
+                result = new V_DriverInviteInfoService().Page(1, (int)result.TotalItems, search, " order by updateTime desc");
+            }
             var dt = new DataTable();
 
             dt.Columns.Add("姓名");
