@@ -86,7 +86,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int page1 = DTRequest.GetString("page").ToInt(1);
+            int page1 = (this.searchDic.ContainsKey("page") ? this.searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = this.GetPageSize(10); //每页数量
             var dic = new Dictionary<string, string>();
 
@@ -163,8 +163,8 @@ namespace RENVENIX.Web.admin.other
 
             this.Session[this.pageCode] = this.searchDic;
 
-            int page1 = DTRequest.GetString("page").ToInt(1);
-            int pageSize = this.GetPageSize(10); //每页数量
+            int page1 = 1;
+            int pageSize = 10000;
             var dic = new Dictionary<string, string>();
 
             if (!string.IsNullOrEmpty(this.searchDic["key"]))
@@ -177,7 +177,10 @@ namespace RENVENIX.Web.admin.other
             }
             if (!string.IsNullOrEmpty(this.searchDic["end"]))
             {
-                dic.Add("end", this.searchDic["end"]);
+                DateTime dataed;
+                DateTime.TryParse(this.searchDic["end"], out dataed);
+
+                dic.Add("end", dataed.AddDays(1).ToString());
             }
 
             Page<V_EndorserWithdraw> pager = new EndorserWithdrawService().Search(page1, pageSize, dic,
