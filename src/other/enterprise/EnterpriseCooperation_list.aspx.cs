@@ -38,7 +38,7 @@ namespace RENVENIX.Web.admin.other.enterprise
                 }
                 this.txtKey.Text = searchDic["key"];
 
-                // "check" is never written by LoadSearch, so only a value saved elsewhere under it
+                // "check" is written by LoadSearch from the area checkbox, so a ticked box
                 // makes this branch run.
                 if(searchDic.ContainsKey("check") && searchDic["check"] == "1")
                 {
@@ -60,7 +60,7 @@ namespace RENVENIX.Web.admin.other.enterprise
         /// </summary>
         public void BindData()
         {
-            int _page_index = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int _page_index = StringExt.ToInt(searchDic["page"], 1);
             int _page_size = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!String.IsNullOrEmpty(searchDic["key"]))
@@ -94,6 +94,7 @@ namespace RENVENIX.Web.admin.other.enterprise
             searchDic["key"] = this.txtKey.Text.Trim();
             searchDic["page"] = "1";
             searchDic["city"] = this.hfCity.Value.Trim();
+            searchDic["check"] = this.isCheckArea.Checked ? "1" : "0";
             Session[pageCode] = searchDic;
             BindData();
         }
