@@ -236,13 +236,13 @@ namespace RENVENIX.Web.admin.other.enterprise
             OrderList = listOrder.Items;            
             // "__id__" is the placeholder the pager swaps for each page number; p2 is pinned to 1
             // here.
-            string urlOrder = Utils.CombUrlTxt("enterprisesetting_edit.aspx", "id={1}&p1={0}&p2={2}&action={3}", "__id__", id, "1",action);
+            string urlOrder = Utils.CombUrlTxt("enterprisesetting_edit.aspx", "id={1}&p1={0}&p2={2}&action={3}", "__id__", HttpUtility.UrlEncode(id), "1", HttpUtility.UrlEncode(action));
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageNo, listOrder.TotalItems, urlOrder, 8);
 
             var listUser = new UserShipperService().GetEnterpriseUserList(pageNoUser, pageSize, id.ToGuid());
             rptList.DataSource = listUser.Items;
             rptList.DataBind();
-            string urlUser = Utils.CombUrlTxt("enterprisesetting_edit.aspx", "id={1}&p2={0}&p1={2}&action={3}", "__id__", id, "1", action);
+            string urlUser = Utils.CombUrlTxt("enterprisesetting_edit.aspx", "id={1}&p2={0}&p1={2}&action={3}", "__id__", HttpUtility.UrlEncode(id), "1", HttpUtility.UrlEncode(action));
             pageUser.InnerHtml = Utils.OutPageList(pageSize, pageNoUser, listUser.TotalItems, urlUser, 8);
 
             // Cleared so a later BindData in the same request resets to page 1.
@@ -266,6 +266,7 @@ namespace RENVENIX.Web.admin.other.enterprise
                 }
                 catch (System.InvalidOperationException)
                 {
+                    JscriptMsg("保存失败！", "");
                 }
             }
         }
