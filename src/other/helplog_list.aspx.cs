@@ -69,7 +69,7 @@ namespace RENVENIX.Web.admin.other
         //加载数据
         public void BindData()
         {
-            int page = DTRequest.GetString("page").ToInt(1);
+            int page = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int size = GetPageSize(20); //每页数量
             Dictionary<string, string> p1 = new Dictionary<string, string>();
             if (searchDic.ContainsKey("keywords"))
@@ -128,6 +128,7 @@ namespace RENVENIX.Web.admin.other
         #region 行事件==========================
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string Id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
@@ -198,14 +199,24 @@ namespace RENVENIX.Web.admin.other
         }
 
         /// <summary>
-        /// The export reads the two date boxes directly. The raw strings go into the query without
-        /// parsing or the extra day, and keyword and gettype filters are not applied.
+        /// The export reads the two date boxes, the keyword and the gettype directly, and includes
+        /// the end day as the list does.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
             Dictionary<string, string> p1 = new Dictionary<string, string>();
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
+            searchDic["keywords"] = txtKey.Text.Trim();
+            searchDic["gettype"] = ddlGetType.SelectedValue;
+            if (!string.IsNullOrEmpty(searchDic["keywords"]))
+            {
+                p1.Add("keywords", searchDic["keywords"]);
+            }
+            if (searchDic["gettype"].ToInt() > -1)
+            {
+                p1.Add("gettype", searchDic["gettype"]);
+            }
 
             if (!string.IsNullOrEmpty(searchDic["star"]))
             {
@@ -213,7 +224,9 @@ namespace RENVENIX.Web.admin.other
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                p1.Add("end", searchDic["end"]);
+                DateTime end;
+                if (DateTime.TryParse(searchDic["end"], out end))
+                    p1.Add("end", end.AddDays(1).ToString());
             }
             // The column order must match the dr indices below. Adding or moving a column means
             // updating every dr[n].
