@@ -36,6 +36,11 @@ namespace RENVENIX.Web.admin.other
             else
             {
                 searchDic = Session[pageCode] as Dictionary<string, string>;
+                string page = DTRequest.GetString("page");
+                if (!string.IsNullOrEmpty(page))
+                {
+                    searchDic["page"] = page;
+                }
                 txtKey.Text = searchDic["keywords"];
                 if (searchDic.ContainsKey("check") && searchDic["check"] == "1")
                 {
@@ -62,7 +67,7 @@ namespace RENVENIX.Web.admin.other
         public void BindData()
         {
 
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
+            int pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = GetPageSize(10);
             var where = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["keywords"]))
@@ -109,11 +114,15 @@ namespace RENVENIX.Web.admin.other
             searchDic["end"] = txtEnd.Text;
             if (!string.IsNullOrEmpty(searchDic["star"]))
             {
-                where.Add("star", searchDic["star"]);
+                DateTime s;
+                DateTime.TryParse(searchDic["star"], out s);
+                where.Add("star", s.ToString());
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                where.Add("end", searchDic["end"]);
+                DateTime s;
+                DateTime.TryParse(searchDic["end"], out s);
+                where.Add("end", s.AddDays(1).ToString());
             }
             DataTable dt = new DataTable();
             dt.Columns.Add("发票抬头");
@@ -128,7 +137,7 @@ namespace RENVENIX.Web.admin.other
             dt.Columns.Add("处理发票时间");
             dt.Columns.Add("状态");
             dt.Columns.Add("备注");
-            var invoiceList = new InvoiceService().GetList();
+            var invoiceList = new InvoiceService().Page(1, int.MaxValue, where, " order by createtime desc").Items;
             foreach (var item in invoiceList)
             {
 
