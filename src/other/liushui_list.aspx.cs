@@ -42,6 +42,7 @@ namespace RENVENIX.Web.admin.other
                     Session[pageCode] = null;
                     txtKey.Text = no;
                 }
+                DropDownListBind();
                 InitSearch();
                 if (searchDic.ContainsKey("check") && searchDic["check"] == "1")
                 {
@@ -55,7 +56,6 @@ namespace RENVENIX.Web.admin.other
                         selCity.Value = searchDic["city"];
                     }
                 }
-                DropDownListBind();
             }
         }
 
@@ -153,7 +153,7 @@ namespace RENVENIX.Web.admin.other
         public void BindData()
         {
 
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
+            int pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = GetPageSize(10);
             var where = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
@@ -381,20 +381,20 @@ namespace RENVENIX.Web.admin.other
                 switch (type)
                 {
                     case "4"://代言人
-                        url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'><" + (username == null ? null : username.ToString())+ "></a>";
+                        url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'>&lt;" + (username == null ? null : HttpUtility.HtmlEncode(username.ToString()))+ "&gt;</a>";
                         break;
                     case "5"://代言人提现
-                        url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'><" + (username == null ? null : username.ToString())+ "></a>";
+                        url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'>&lt;" + (username == null ? null : HttpUtility.HtmlEncode(username.ToString()))+ "&gt;</a>";
                         break;
                     default:
-                        url = "<a href ='../user/driver_edit.aspx?id=" + userid + "&city="+ city + "'>" + (username == null ? null : username.ToString()) + "</a>";
+                        url = "<a href ='../user/driver_edit.aspx?id=" + userid + "&city="+ city + "'>" + (username == null ? null : HttpUtility.HtmlEncode(username.ToString())) + "</a>";
                         break;
                 }
                 return url;
             }
             else
             {
-                return username == null?"":username.ToString();
+                return username == null?"":HttpUtility.HtmlEncode(username.ToString());
             }
         }
 
