@@ -65,6 +65,8 @@ namespace RENVENIX.Web.admin.other
                 }
 
                 
+                //绑定下啦车型
+                DropDownListBind();
                 InitSearch();
                 if (searchDic.ContainsKey("check") && searchDic["check"] == "1")
                 {
@@ -80,8 +82,6 @@ namespace RENVENIX.Web.admin.other
                     }
                     
                 }
-                //绑定下啦车型
-                DropDownListBind();
             }
         }
 
@@ -202,7 +202,7 @@ namespace RENVENIX.Web.admin.other
 
         public void BindData()
         {
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
+            int pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = GetPageSize(10);
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -478,19 +478,19 @@ namespace RENVENIX.Web.admin.other
             //先判断账号是否为非管理员账号
             if (!isAdminControl)
             {
-                return username?.ToString()??"";
+                return HttpUtility.HtmlEncode(username?.ToString()??"");
             }
 
             switch (type)
             {
                 case "4":
-                    url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'><"+username+"></a>";
+                    url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'>&lt;"+HttpUtility.HtmlEncode(username?.ToString())+"&gt;</a>";
                     break;
                 case "5":
-                    url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'><" + username + "></a>";
+                    url = "<a href ='../other/endorserSettings/endorser_edit.aspx?id=" + userid + "'>&lt;" + HttpUtility.HtmlEncode(username?.ToString()) + "&gt;</a>";
                     break;
                 default:
-                    url = "<a href ='../user/driver_edit.aspx?id=" + userid + "&city="+ city +"'>" + username + "</a>";
+                    url = "<a href ='../user/driver_edit.aspx?id=" + userid + "&city="+ city +"'>" + HttpUtility.HtmlEncode(username?.ToString()) + "</a>";
                     break;
             }
             return url;
