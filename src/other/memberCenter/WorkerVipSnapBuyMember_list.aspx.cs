@@ -266,6 +266,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
             // through InitSearch.
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, model.TotalItems, url, 8);
             DropDownListBind();
+            if (searchDic.ContainsKey("WorkerType"))
+            {
+                ddlOpenCar.SelectedIndex = ddlOpenCar.Items.IndexOf(ddlOpenCar.Items.FindByValue(searchDic["WorkerType"]));
+            }
         }
 
         public string GetDeviceNameByUserid(string id)
@@ -387,6 +391,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
             {
                 dic.Add("recentDay", searchDic["recentDay"].ToString() + "|" + searchDic["orderNum"].ToString());
             }
+            if (!string.IsNullOrEmpty(searchDic["freetype"]) && searchDic.ContainsKey("freetype") && !searchDic["freetype"].Equals("") && !searchDic["freetype"].Equals("-1"))
+            {
+                dic.Add("freetype", searchDic["freetype"].ToString());
+            }
             if (searchDic.ContainsKey("cbvip") && !string.IsNullOrEmpty(searchDic["cbvip"]))
             {
                 dic.Add("cbvip", searchDic["cbvip"]);
@@ -403,7 +411,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             foreach (var item in model.Items)
             {
                 System.Data.DataRow row = dt.NewRow();
-                row[0] = new UserWorkerService().GetById(item.userId.ToString()).name;
+                row[0] = new UserWorkerService().GetById(item.userId.ToString())?.name ?? string.Empty;
                 row[3] = item.serviceDays;
                 row[4] = item.amount;
 
