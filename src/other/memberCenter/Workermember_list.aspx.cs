@@ -259,6 +259,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
             PageContent.InnerHtml = Utils.OutPageList(_size, _page, lst.TotalItems, strUrl, 8);
             // The worker-type list is rebound on every data load.
             DropDownListBind();
+            if (searchDic.ContainsKey("WorkerType"))
+            {
+                this.ddlOpenCar.SelectedIndex = this.ddlOpenCar.Items.IndexOf(ddlOpenCar.Items.FindByValue(searchDic["WorkerType"]));
+            }
         }
 
         public string GetDeviceNameByUserid(string id)
@@ -294,7 +298,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
 
         /// <summary>
         /// Repeats the search setup and filter building of LoadSearch and BindData so the export
-        /// matches the current filters, but without the free/paid filter.
+        /// matches the current filters.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -391,6 +395,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
             if (!string.IsNullOrEmpty(searchDic["orderNum"]) && searchDic.ContainsKey("recentDay") && !searchDic["recentDay"].Equals("") && !searchDic["recentDay"].Equals(Guid.Empty.ToString()))
             {
                 where.Add("recentDay", searchDic["recentDay"].ToString() + "|" + searchDic["orderNum"].ToString());
+            }
+            if (!string.IsNullOrEmpty(searchDic["freetype"]) && searchDic.ContainsKey("freetype") && !searchDic["freetype"].Equals("") && !searchDic["freetype"].Equals("-1"))
+            {
+                where.Add("freetype", searchDic["freetype"].ToString());
             }
             if (searchDic.ContainsKey("cbvip") && !string.IsNullOrEmpty(searchDic["cbvip"]))
             {
