@@ -102,6 +102,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 }
                 txtStar.Text = searchDic["star"];
                 txtEnd.Text = searchDic["end"];
+                this.DropDownListBind();
                 if (searchDic.ContainsKey("cartype"))
                 {
                     // If the saved value is no longer in the list, FindByValue returns null,
@@ -213,8 +214,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
 
             string pageUrl = Utils.CombUrlTxt("member_list.aspx", "page={0}", "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, page, result1.TotalItems, pageUrl, 8);
-            // The car type list is bound after the query, so the selected value restored above is
-            // used before the rebind replaces the items.
+            // The car type list is bound after the query; the rebind keeps the selected value
+            // restored above.
             this.DropDownListBind();
         }
 
@@ -317,7 +318,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 searchKeyValue.Add("userId", userIdStr);
             }
             int page = StringExt.ToInt(searchDic["page"], 1);
-            int pageSize = GetPageSize(10);
+            int pageSize = 5000000;
             Manager currentUser = ManagerUtils.GetCurrentUser();
             if (isCheckArea.Checked) // 勾选指定区域
             {
@@ -364,13 +365,13 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 var cardt = new CarTypeDictionaryService().GetModelById(StringExt.ToGuid(searchDic["cartype"]))?.code;
                 searchKeyValue.Add("cartype", cardt.ToString());
             }
-            // Here only an empty vip type is skipped, so "-1" is passed on as a filter.
-            if (searchDic.ContainsKey("viptype") && !searchDic["viptype"].Equals(""))
+            // "-1" is the vip type value that adds no vip type filter, as in the list.
+            if (searchDic.ContainsKey("viptype") && !searchDic["viptype"].Equals("-1"))
             {
                 searchKeyValue.Add("viptype", searchDic["viptype"].ToString());
             }
-            // The export reads award records with the same page and page size as the list, so only
-            // one page of rows is written.
+            // The export reads award records from page 1 with a page size large enough to hold
+            // every match.
             var result = new DriverAwardRecordService().GetAgreeApplyList(page, pageSize, searchKeyValue, "order by createtime desc");
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("司机姓名");
@@ -467,6 +468,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
         public void DropDownListBind()
         {
             var result = new CarTypeDictionaryService().GetCarListByStatus();
+            string selected = ddlOpenCar.SelectedValue;
 
             // The Guid.Empty entry is the "no car type" choice that BindData skips.
             result.Insert(0, new CarTypeDictionary() { id = System.Guid.Empty, name = "请选择车型" });
@@ -474,6 +476,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             ddlOpenCar.DataTextField = "name";
             ddlOpenCar.DataValueField = "id";
             ddlOpenCar.DataBind();
+            ddlOpenCar.SelectedIndex = ddlOpenCar.Items.IndexOf(ddlOpenCar.Items.FindByValue(selected));
         }
     }
 }
