@@ -107,22 +107,13 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 this.JscriptMsg("请选择特权", "");
                 return;
             }
-            // For an existing tier, all of its correlation rows are deleted first and then rebuilt
-            // from the form. This replaces the whole set instead of merging with it.
+            // For an existing tier, all of its correlation rows are deleted once the form is parsed
+            // and then rebuilt from the form. This replaces the whole set instead of merging with it.
             UserVIPGroupSetting model = new UserVIPGroupSettingService().GetModelById(id);
+            bool isExisting = model != null;
             if (model == null)
             {
                 model = new UserVIPGroupSetting();
-            }
-        else
-            {
-                //根据id删除对应的关联表信息
-                new UserVIPGroupSettingCorrelationService().DeleteById(id);
-            }
-            UserVIPGroupSettingCorrelation upModel = new UserVIPGroupSettingCorrelationService().GetModelById(model.id);
-            if (upModel == null)
-            {
-                upModel = new UserVIPGroupSettingCorrelation();
             }
             model.name = txtName.Text;
             // decimal.Parse, int.Parse and Convert.ToInt32 throw on empty or non-numeric input,
@@ -139,6 +130,16 @@ namespace RENVENIX.Web.admin.other.memberCenter
             model.orderTypes = int.Parse(selOrdertype.Value);
             model.introPic = txtPictureId.Text;
             model.serviceDay = Convert.ToInt32(txtServiceDay.Text);
+            if (isExisting)
+            {
+                //根据id删除对应的关联表信息
+                new UserVIPGroupSettingCorrelationService().DeleteById(id);
+            }
+            UserVIPGroupSettingCorrelation upModel = new UserVIPGroupSettingCorrelationService().GetModelById(model.id);
+            if (upModel == null)
+            {
+                upModel = new UserVIPGroupSettingCorrelation();
+            }
             new UserVIPGroupSettingService().Save(model);
 
             string cityId = string.Empty;
