@@ -173,18 +173,18 @@ namespace RENVENIX.Web.admin.other.memberCenter
         protected void btnExport_Click(object sender, EventArgs e)
         {
             searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
-            // The export uses a separate filter: the key is sent as "name", the dates are passed
-            // unparsed with no extra day on the end, and vehicle type and city are not applied.
+            // The export uses a separate filter: the key is sent as "name", the start date is passed
+            // unparsed, and vehicle type and city are not applied.
             searchDic["tel"] = txtKey.Text;
             searchDic["key"] = txtKey.Text;
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
+            searchDic["page"] = "1";
             Session[pageCode] = searchDic;
 
-            int page = RENVENIX.Common.StringExt.ToInt(DTRequest.GetString("page"), 1);
-            // The default export size is 100000, but a page-size cookie overrides it, so the
-            // export follows the on-screen page size when one has been set.
-            int size = GetPageSize(100000);
+            int page = 1;
+            // The export always reads the first 100000 rows, whatever the on-screen page size.
+            int size = 100000;
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
@@ -196,7 +196,11 @@ namespace RENVENIX.Web.admin.other.memberCenter
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                dic.Add("end", searchDic["end"]);
+                DateTime end;
+                if (DateTime.TryParse(searchDic["end"], out end))
+                {
+                    dic.Add("end", end.AddDays(1).ToString());
+                }
             }
             var list = new UserVIPAccountLogService().Page(page, size, dic, " order by createtime desc");
             var dt = new DataTable();
