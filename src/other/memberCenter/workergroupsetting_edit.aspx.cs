@@ -77,6 +77,11 @@ namespace RENVENIX.Web.admin.other.memberCenter
 
         private void SaveWorkerVIPGroupSetting()
         {
+            // decimal.Parse and Convert.ToInt32 throw on blank or non-numeric input; nothing is
+            // saved or deleted in that case.
+            decimal amount = decimal.Parse(this.txtAmount.Text);
+            decimal discountAmount = decimal.Parse(this.txtDiscountAmount.Text);
+            int serviceDay = Convert.ToInt32(this.txtServiceDay.Text);
             // An unknown id starts a new package; an existing one has its area and worker-type
             // rows deleted first so saving replaces them.
             WorkerVIPGroupSetting model = new WorkerVIPGroupSettingService().GetModelById(id);
@@ -95,10 +100,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 m2 = new WorkerVIPGroupSettingCorrelation();
             }
             model.name = this.txtName.Text;
-            // decimal.Parse and Convert.ToInt32 throw on blank or non-numeric input; nothing is
-            // saved to the package in that case.
-            model.amount = decimal.Parse(this.txtAmount.Text);
-            model.discountAmount = decimal.Parse(this.txtDiscountAmount.Text);
+            model.amount = amount;
+            model.discountAmount = discountAmount;
             model.status = StringExt.ToInt(this.rbLock.SelectedValue);
             model.userGroup = StringExt.ToInt(this.rbUserGroup.SelectedValue);
             model.addOrderRemark = this.tbaddOrderRemark.Text.Trim();
@@ -106,7 +109,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             // The create time is reset on every save, edits included.
             model.createTime = DateTime.Now;
             model.remorks = "";
-            model.serviceDay = Convert.ToInt32(this.txtServiceDay.Text);
+            model.serviceDay = serviceDay;
             model.packageDetail = this.hidvalue.Value;
             new RENVENIX.Content.Service.WorkerVIPGroupSettingService().Save(model);
 
