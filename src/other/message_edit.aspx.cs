@@ -202,6 +202,11 @@ namespace RENVENIX.Web.admin.other
                             new MessageService().Save(model);
                         }
                     }
+                    else
+                    {
+                        //保存到数据库
+                        new MessageService().Save(model);
+                    }
 
                     //短信推送
                     if (model.sendType == (int)MessageSendTypeEnum.Sms || model.sendType == (int)MessageSendTypeEnum.APPandSMS)
