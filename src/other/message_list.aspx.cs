@@ -130,6 +130,7 @@ namespace RENVENIX.Web.admin.other
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string Id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
