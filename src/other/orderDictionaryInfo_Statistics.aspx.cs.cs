@@ -78,9 +78,14 @@ namespace RENVENIX.Web.admin.other
             {
                 // The city name is mapped to its province and "省" is dropped from the name. A city
                 // with no province, or a province with an empty name, is skipped by the check
-                // below. Two cities in one province each add their own entry under the same name.
+                // below. Two cities in one province add their counts into one entry under that name.
                 string areaName = cityService.GetProvinceByCityName(item.Key)?.name.Replace("省", "");
-                if (!string.IsNullOrEmpty(areaName))
+                var existing = string.IsNullOrEmpty(areaName) ? null : resultList.FirstOrDefault(d => d["name"] == areaName);
+                if (existing != null)
+                {
+                    existing["value"] = (int.Parse(existing["value"]) + item.Count()).ToString();
+                }
+                else if (!string.IsNullOrEmpty(areaName))
                 {
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     dic.Add("name", areaName);
@@ -89,7 +94,7 @@ namespace RENVENIX.Web.admin.other
                 }
 
             }
-            return resultList;
+            return resultList.OrderBy(d => int.Parse(d["value"])).ToList();
         }
         void test()
         {
