@@ -59,7 +59,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
             //搜索关键字
             if (txtKey.Text != "")
             {
-                var getuserid = new UserBusinessService().GetByUser(txtKey.Text)?.id.ToString();
+                var getuserid = new UserBusinessService().GetByUser(txtKey.Text)?.id.ToString() ?? "-1";
                 searchDic["userid"] = getuserid;
             }
             else
@@ -82,7 +82,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
         public void BindData()
         {
             //当前页
-            int page = DTRequest.GetString("page").ToInt(1);
+            int page = searchDic["page"].ToInt(1);
             //每页数量
             int pageSize = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
