@@ -102,7 +102,7 @@ namespace RENVENIX.Web.admin.other.orderQuestion
         /// </summary>
         public void BindData()
         {
-            int _page_index = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int _page_index = StringExt.ToInt(searchDic["page"], 1);
             int _page_size = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
 
