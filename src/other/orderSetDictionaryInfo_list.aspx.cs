@@ -38,7 +38,7 @@ namespace RENVENIX.Web.admin.other
             rptList.DataBind();
             txtPageNum.Text = limit.ToString();
 
-            string pageUrl = Utils.CombUrlTxt("orderSetDictionaryInfo_list.aspx", "page={0}&type={1}", "__id__", type);
+            string pageUrl = Utils.CombUrlTxt("orderSetDictionaryInfo_list.aspx", "page={0}&type={1}", "__id__", HttpUtility.UrlEncode(type));
             PageContent.InnerHtml = Utils.OutPageList(limit, page, list.TotalItems, pageUrl, 8);
         }
 
@@ -47,6 +47,7 @@ namespace RENVENIX.Web.admin.other
         //删除信息
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
