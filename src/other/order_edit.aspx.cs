@@ -38,7 +38,7 @@ namespace RENVENIX.Web.admin.other
         public string pathDateTimeString = string.Empty;
 
         //订单活动路径坐标
-        public static string OrderLocationJsonData = string.Empty;
+        public string OrderLocationJsonData = string.Empty;
 
         //订单某个服务项坐标
         public string OrderItemLocationData = string.Empty;
