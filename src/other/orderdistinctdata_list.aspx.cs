@@ -19,6 +19,7 @@ namespace RENVENIX.Web.admin.other
             if (!IsPostBack)
             {
                 BindCarDropData();
+                InitSearch();
             }
         }
 
