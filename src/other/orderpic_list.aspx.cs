@@ -54,10 +54,11 @@ namespace RENVENIX.Web.admin.other
             btnExport.Visible = false;
             if (!IsPostBack)
             {
-                InitSearch();
-                if (!string.IsNullOrEmpty(searchDic["ordertypes"]))
+                Dictionary<string, string> savedSearch = Session["orderpic_list"] as Dictionary<string, string>;
+                string bindOrderTypes = !string.IsNullOrEmpty(type) ? type : (savedSearch != null && savedSearch.ContainsKey("ordertypes") ? savedSearch["ordertypes"] : "");
+                if (!string.IsNullOrEmpty(bindOrderTypes))
                 {
-                    if (searchDic["ordertypes"] == "3")
+                    if (bindOrderTypes == "3")
                     {
                         BindWorkerDropData();
                     }
@@ -70,6 +71,7 @@ namespace RENVENIX.Web.admin.other
                 {
                     BindCarDropData();
                 }
+                InitSearch();
             }
         }
 
@@ -354,7 +356,7 @@ namespace RENVENIX.Web.admin.other
             ddltxtPageNum.SelectedValue = _pageSize.ToString();
             orderList = ds.Items;
             ordercount = ds.TotalItems;
-            string pageUrl = Utils.CombUrlTxt("orderpic_list.aspx", "page={0}&ordertypes={1}", "__id__", ordertypes1);
+            string pageUrl = Utils.CombUrlTxt("orderpic_list.aspx", "page={0}&ordertypes={1}", "__id__", Server.UrlEncode(ordertypes1));
             PageContent.InnerHtml = Utils.OutPageList(_pageSize, pageIndex, ds.TotalItems, pageUrl, 8);
         }
 
