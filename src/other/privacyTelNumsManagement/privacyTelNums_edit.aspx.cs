@@ -24,11 +24,11 @@ namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
                 id = Guid.Empty.ToString();
                 hfId.Value = id;
             }
-            // The pool key box is set on every request, so a postback overwrites what the user
-            // typed before btnSubmit reads it.
-            txtPoolKey.Text = "YOUR_POOL_KEY";
+            // The pool key box gets its placeholder on the first request only, so a postback
+            // keeps what the user typed.
             if (!IsPostBack)
             {
+                txtPoolKey.Text = "YOUR_POOL_KEY";
                 OrderPrivacyPoolSetting Model = new OrderPrivacyPoolSettingService().GetModelById(Guid.Parse(id));
                 if (Model != null)
                 {
@@ -47,9 +47,17 @@ namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
 
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
-            // Records are matched by phone number, not by hfId, so editing the number saves to
-            // another record or creates a new one.
-            OrderPrivacyPoolSetting item = new OrderPrivacyPoolSettingService().GetModelListByTelNum(txtTelNum.Text.Trim());
+            // Records are matched by hfId first, then by phone number for a new entry.
+            OrderPrivacyPoolSetting item = null;
+            Guid editId;
+            if (Guid.TryParse(hfId.Value, out editId) && editId != Guid.Empty)
+            {
+                item = new OrderPrivacyPoolSettingService().GetModelById(editId);
+            }
+            if (item == null)
+            {
+                item = new OrderPrivacyPoolSettingService().GetModelListByTelNum(txtTelNum.Text.Trim());
+            }
             if (item == null)
             {
                 item = new OrderPrivacyPoolSetting();
