@@ -51,6 +51,7 @@ namespace RENVENIX.Web.admin.other.privacyTelNumsManagement
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             #region 记录管理员日志
             for (int i = 0; i < rptList.Items.Count; i++)
             {
