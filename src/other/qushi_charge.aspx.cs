@@ -42,8 +42,19 @@ namespace RENVENIX.Web.admin.other
         {
             string text = this.txtStar.Text;
             string text2 = this.txtEnd.Text;
-            DateTime _star = Convert.ToDateTime(text);
-            DateTime dateTime = Convert.ToDateTime(text2);
+            DateTime _star;
+            DateTime dateTime;
+            if (!DateTime.TryParse(text, out _star))
+            {
+                _star = DateTime.Now.AddDays(-7.0).Date;
+                text = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = text;
+            }
+            if (!DateTime.TryParse(text2, out dateTime))
+            {
+                dateTime = DateTime.Now.Date;
+                this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
+            }
             // The end date is pushed one day forward before the query so that records created
             // during the last selected day are included; with the raw end date the query would
             // stop at its midnight.
@@ -98,8 +109,19 @@ namespace RENVENIX.Web.admin.other
         {
             string text = this.txtStar.Text;
             string text2 = this.txtEnd.Text;
-            DateTime _star = Convert.ToDateTime(text);
-            DateTime dateTime = Convert.ToDateTime(text2);
+            DateTime _star;
+            DateTime dateTime;
+            if (!DateTime.TryParse(text, out _star))
+            {
+                _star = DateTime.Now.AddDays(-7.0).Date;
+                text = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = text;
+            }
+            if (!DateTime.TryParse(text2, out dateTime))
+            {
+                dateTime = DateTime.Now.Date;
+                this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
+            }
             text2 = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
             List<AccountLog> accountLog = new AccountLogService().GetAccountLog(text, text2);
             List<string> date = new List<string>();
@@ -140,8 +162,19 @@ namespace RENVENIX.Web.admin.other
         {
             string text = this.txtStar.Text;
             string text2 = this.txtEnd.Text;
-            DateTime _star = Convert.ToDateTime(text);
-            DateTime dateTime = Convert.ToDateTime(text2);
+            DateTime _star;
+            DateTime dateTime;
+            if (!DateTime.TryParse(text, out _star))
+            {
+                _star = DateTime.Now.AddDays(-7.0).Date;
+                text = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = text;
+            }
+            if (!DateTime.TryParse(text2, out dateTime))
+            {
+                dateTime = DateTime.Now.Date;
+                this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
+            }
             text2 = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
             List<AccountLog> accountLog = new AccountLogService().GetAccountLog(text, text2);
             List<string> date = new List<string>();
