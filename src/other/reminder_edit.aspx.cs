@@ -58,6 +58,7 @@ namespace RENVENIX.Web.admin.other
             this.txtStar.Text = this.model.startTime.ToString();
             this.txtEnd.Text = this.model.endTime.ToString();
             this.ddlOrderTypes.SelectedValue = this.model.orderTypes.ToString();
+            this.chkOften.Checked = this.model.isThoughtout;
             if (this.model.reciveType != null)
             {
                 string[] array = this.model.reciveType.Split(',');
