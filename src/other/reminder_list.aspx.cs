@@ -38,15 +38,15 @@ namespace RENVENIX.Web.admin.other
             Session[pageCode] = searchDic;
             Page<Reminder> page = new ReminderService().Page(num, pageSize, dictionary, "ORDER BY createTime DESC");
             // Grouping runs on a single page of results, so a notice spread over several pages can
-            // show up once on each. Because the count passed to the pager is taken after grouping,
-            // the number of pages is based on this page's distinct rows.
+            // show up once on each. The count passed to the pager is the total before grouping,
+            // so every page of results stays reachable.
             page.Items = (from s in page.Items
                           group s by s.content).Select((IGrouping<string, Reminder> r) => r.First()).ToList();
             rptList.DataSource = page.Items;
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
             string text = Utils.CombUrlTxt("reminder_list.aspx", "page={0}", "__id__");
-            PageContent.InnerHtml = Utils.OutPageList(pageSize, num, page.Items.Count, text, 8);
+            PageContent.InnerHtml = Utils.OutPageList(pageSize, num, page.TotalItems, text, 8);
         }
 
         /// <summary>
