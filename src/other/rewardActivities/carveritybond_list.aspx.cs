@@ -151,8 +151,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
         }
 
         /// <summary>
-        /// Export uses the same page index and page size as the list, so the file holds one page of
-        /// rows rather than every match.
+        /// Export applies the same filters as the list and fetches every match, not just one page.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -161,6 +160,17 @@ namespace RENVENIX.Web.admin.other.rewardActivities
             searchDic["page"] = "1";
             searchDic["tel"] = txtKey.Text;
             searchDic["city"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
+            searchDic["star"] = txtStar.Text;
+            if (!string.IsNullOrEmpty(searchDic["tel"]))
+            {
+                whereData.Add("tel", searchDic["tel"]);
+            }
+            if (!string.IsNullOrEmpty(searchDic["star"]))
+            {
+                DateTime s;
+                DateTime.TryParse(searchDic["star"], out s);
+                whereData.Add("star", s.ToString("yyyy-MM"));
+            }
 
             int pageIndex = StringExt.ToInt(searchDic["page"], 1);
             int pageSize = GetPageSize(10); //每页数量
@@ -173,16 +183,19 @@ namespace RENVENIX.Web.admin.other.rewardActivities
                     if (isCheckArea.Checked)
                     {
                         City cItem = new CityService().GetModel((long)StringExt.ToInt(searchDic["city"]));
-                        // The city name is looked up here but never added to whereData, and the
-                        // tel and month filters are not added either, so the export query has no
-                        // conditions.
+                        // Filters by the city's name in "remark", as the list does.
                         cityName = cItem.name;
+                        whereData.Add("remark", cityName);
                     }
 
                 }
             }
 
             Page<DriverAwardRecord> dataList = new DriverAwardRecordService().GetAgreeApplyList(pageIndex, pageSize, whereData, " order by createtime desc");
+            if (dataList.TotalItems > pageSize)
+            {
+                dataList = new DriverAwardRecordService().GetAgreeApplyList(pageIndex, (int)dataList.TotalItems, whereData, " order by createtime desc");
+            }
             System.Data.DataTable dt = new DataTable();
 
             //column列 columns列集合
