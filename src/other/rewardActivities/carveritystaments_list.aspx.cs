@@ -34,15 +34,14 @@ namespace RENVENIX.Web.admin.other.rewardActivities
             totalWithdraw = new DriverAwardRecordService().GetTotalAmount();
             totalIn = new DriverAwardRecordService().GetTotalAmountIn(2);
             totalDisIn = new DriverAwardRecordService().GetTotalAmountIn(3);
+            // Admin controls are switched on by the text of the user name (any name containing
+            // "admin", in any case), not by a role check; the flag is set on every request.
+            if (this.GetAdminInfo().user_name.ToLower().Contains("admin"))
+            {
+                isAdminControl = true;
+            }
             if (!IsPostBack)
             {
-                // Admin controls are switched on by the text of the user name (any name containing
-                // "admin", in any case), not by a role check; the flag is set only on the first
-                // load.
-                if (this.GetAdminInfo().user_name.ToLower().Contains("admin"))
-                {
-                    isAdminControl = true;
-                }
                 InitSearch();
             }
         }
@@ -82,9 +81,8 @@ namespace RENVENIX.Web.admin.other.rewardActivities
 
         public void BindData()
         {
-            // The page number comes from the query string, not from searchDic, so after a search
-            // button postback it is whatever "page" the URL carried.
-            int pageIndex = StringExt.ToInt(Common.DTRequest.GetString("page"), 1);
+            // The page number comes from searchDic, so a search button postback starts at page one.
+            int pageIndex = StringExt.ToInt(searchDic["page"], 1);
             int pageSize = GetPageSize(10); //每页数量
 
             Dictionary<string, string> whereData = new Dictionary<string, string> { };
@@ -153,8 +151,8 @@ namespace RENVENIX.Web.admin.other.rewardActivities
         }
 
         /// <summary>
-        /// Repeats BindData's filter building, but without resetting the page, so the export
-        /// contains only the current page.
+        /// Repeats BindData's filter building and exports the first 10000 rows, whatever the
+        /// on-screen page.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -164,8 +162,8 @@ namespace RENVENIX.Web.admin.other.rewardActivities
 
             Session[pageCode] = searchDic;
 
-            int pageIndex = StringExt.ToInt(Common.DTRequest.GetString("page"), 1);
-            int pageSize = GetPageSize(10); //每页数量
+            int pageIndex = 1;
+            int pageSize = 10000; //每页数量
 
             Dictionary<string, string> whereData = new Dictionary<string, string> { };
             if (!string.IsNullOrEmpty(searchDic["key"]))
