@@ -91,7 +91,7 @@ namespace RENVENIX.Web.admin.other
 
         public void BindData()
         {
-            int num = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int num = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
             int pageSize = GetPageSize(10);
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
@@ -166,8 +166,8 @@ namespace RENVENIX.Web.admin.other
         }
 
         /// <summary>
-        /// The export writes only the current page with the current page size and sends dates as
-        /// typed, without the extra end day or the vehicle-type filter used on screen.
+        /// The export writes every matching row and sends the start date as typed, without the
+        /// vehicle-type filter used on screen.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -175,8 +175,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
             Session[pageCode] = searchDic;
-            int num = StringExt.ToInt(DTRequest.GetString("page"), 1);
-            int pageSize = GetPageSize(10);
+            int num = 1;
+            int pageSize = 10000;
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
@@ -188,7 +188,8 @@ namespace RENVENIX.Web.admin.other
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                dictionary.Add("end", searchDic["end"]);
+                DateTime.TryParse(searchDic["end"], out DateTime result2);
+                dictionary.Add("end", result2.AddDays(1.0).ToString());
             }
             var items = new SFWithdrawService().Search(num, pageSize, dictionary, " order by createtime desc").Items;
             DataTable dataTable = new DataTable();
