@@ -54,8 +54,8 @@ namespace RENVENIX.Web.admin.other
                     txtKey.Text = orderno;
 
                 }
-                InitSearch();
                 DropDownListBind();
+                InitSearch();
             }
         }
 
@@ -146,9 +146,8 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            // The page number comes from the query string, not from searchDic["page"], so a
-            // postback without "page" shows page 1.
-            int _page = DTRequest.GetString("page").ToInt(1);
+            // The page number comes from searchDic["page"], so a new search shows page 1.
+            int _page = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int _size = GetPageSize(10);
 
             Dictionary<string, string> query = new Dictionary<string, string>();//查询条件
@@ -298,8 +297,12 @@ namespace RENVENIX.Web.admin.other
         {
             string result = string.Empty;
             var supper = new UserShipperService().GetById(userid);
+            if (supper == null)
+            {
+                return result;
+            }
             // Both values are URL-encoded for the query string and the whole link is
-            // attribute-encoded; a missing shipper makes supper null and throws here.
+            // attribute-encoded; a missing shipper yields an empty string above.
             string href = "../user/shipper_edit.aspx?id=" + System.Web.HttpUtility.UrlEncode(userid) + "&city=" + System.Web.HttpUtility.UrlEncode(supper.city);
             result = "<a href ='" + System.Web.HttpUtility.HtmlAttributeEncode(href) + "'>" + System.Web.HttpUtility.HtmlEncode(supper.name) + "</a>";
             return result;
