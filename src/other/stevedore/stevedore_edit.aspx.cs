@@ -84,7 +84,10 @@ namespace RENVENIX.Web.admin.other.stevedore
                 txtStatus.Text = Stevedore.statusMsg;
                 rbBaseInfoStatus.SelectedValue = Stevedore.baseInfoStatus.ToString();
                 txtBaseInfoStatus.Text = Stevedore.baseInfoStatusMsg;
-                ListBoxBaseInfoStatus.Text = Stevedore.baseInfoStatusMsg;
+                if (ListBoxBaseInfoStatus.Items.FindByValue(Stevedore.baseInfoStatusMsg) != null)
+                {
+                    ListBoxBaseInfoStatus.Text = Stevedore.baseInfoStatusMsg;
+                }
                 rbBondStatus.SelectedValue = Stevedore.bondStatus.ToString();
                 txtBondStatus.Text = Stevedore.bondStatusMsg;
                 rbTrainStatus.SelectedValue = Stevedore.trainStatus.ToString();
@@ -273,11 +276,7 @@ namespace RENVENIX.Web.admin.other.stevedore
         /// <param name="data"></param>
         private void ValidateWhiteList(Stevedore driver, int type, int data)
         {
-            SpecialUser special = new SpecialUserService().GetByUserid(driver.id.ToString(), 1);
-            if (special == null)
-            {
-                special = new SpecialUserService().GetByUserid(driver.id.ToString(), 2);
-            }
+            SpecialUser special = new SpecialUserService().GetByUserid(driver.id.ToString(), type);
             if (data == 2)
             {
                 if (special == null)
