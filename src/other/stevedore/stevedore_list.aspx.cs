@@ -83,6 +83,7 @@ namespace RENVENIX.Web.admin.other.stevedore
                 ddlCarType.SelectedValue = searchDic["carType"];
                 selCity.Value = searchDic["city"];
                 txtKey.Text = searchDic["key"];
+                isCheckArea.Checked = searchDic.ContainsKey("isCheckArea") && searchDic["isCheckArea"] == bool.TrueString;
                 if (searchDic.ContainsKey("star"))
                 {
                     this.txtStar.Text = searchDic["star"];
@@ -108,6 +109,7 @@ namespace RENVENIX.Web.admin.other.stevedore
             searchDic["city"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
+            searchDic["isCheckArea"] = isCheckArea.Checked.ToString();
             Session[pageCode] = searchDic;
             BindData();
         }
@@ -208,7 +210,10 @@ namespace RENVENIX.Web.admin.other.stevedore
             searchDic["page"] = "1";
             searchDic["pass"] = ddlPass.SelectedValue;
             searchDic["carType"] = ddlCarType.SelectedValue;
-            searchDic["city"] = selCity.Value;
+            searchDic["city"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
+            searchDic["star"] = txtStar.Text;
+            searchDic["end"] = txtEnd.Text;
+            searchDic["isCheckArea"] = isCheckArea.Checked.ToString();
             Session[pageCode] = searchDic;
 
 
@@ -222,7 +227,31 @@ namespace RENVENIX.Web.admin.other.stevedore
             if (searchDic["baseInfoStatus"].ToInt() > -1) { where.Add("baseInfoStatus", searchDic["baseInfoStatus"]); }
             if (searchDic["bondStatus"].ToInt() > -1) { where.Add("bondStatus", searchDic["bondStatus"]); }
             if (searchDic["trainStatus"].ToInt() > -1) { where.Add("trainStatus", searchDic["trainStatus"]); }
+            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "0")
+            {
+                if (this.isCheckArea.Checked)
+                {
+                    var city = new CityService().GetModel(searchDic["city"].ToInt()).name;
+                    where.Add("city", city);
+                }
+            }
+            if (!string.IsNullOrEmpty(searchDic["star"]))
+            {
+                DateTime date;
+                DateTime.TryParse(searchDic["star"], out date);
+                where.Add("star", date.ToString());
+            }
+            if (!string.IsNullOrEmpty(searchDic["end"]))
+            {
+                DateTime date;
+                DateTime.TryParse(searchDic["end"], out date);
+                where.Add("end", date.AddDays(1).ToString());
+            }
             Page<Stevedore> result = new StevedoreService().GetDriverList(pageIndex, pageSize, where, " order by createTime desc");
+            if (result.TotalItems > pageSize)
+            {
+                result = new StevedoreService().GetDriverList(1, (int)result.TotalItems, where, " order by createTime desc");
+            }
             DataTable dt = new DataTable();
             dt.Columns.Add("姓名");
             dt.Columns.Add("手机");
