@@ -25,8 +25,8 @@ namespace RENVENIX.Web.admin.other.subjectCenter
             
             if (!IsPostBack)
             {
-                InitSearch();
                 DropDownListBind();
+                InitSearch();
 
                 if (action == "add")
                 {
@@ -46,8 +46,8 @@ namespace RENVENIX.Web.admin.other.subjectCenter
         /// </summary>
         private void InitSearch()
         {
-            // InitSearch runs before DropDownListBind, so the dropdowns selected here are rebound
-            // afterwards.
+            // InitSearch runs after DropDownListBind, so the dropdowns selected here keep their
+            // selection.
             if (Session[pageCode] == null)
             {
                 LoadSearch();
@@ -59,8 +59,8 @@ namespace RENVENIX.Web.admin.other.subjectCenter
                 string _page = RENVENIX.Common.DTRequest.GetString("page");
                 if (!string.IsNullOrEmpty(_page))
                 {
-                    // Keeps the page from the pager link; BindData itself still reads page from
-                    // the request.
+                    // Keeps the page from the pager link; BindData reads page from the stored
+                    // filter set.
                     this.searchDic["page"] = _page;
                 }
 
@@ -113,7 +113,7 @@ namespace RENVENIX.Web.admin.other.subjectCenter
         public void BindData()
         {
             //当前分页  
-            int pageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int pageIndex = StringExt.ToInt(this.searchDic["page"], 1);
             int pageSize = GetPageSize(60); //每页数量
             Dictionary<string, string> searchDic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(this.searchDic["key"]))
@@ -146,7 +146,7 @@ namespace RENVENIX.Web.admin.other.subjectCenter
             rptList.DataBind();
             txtPageNum.Text = pageSize.ToString();
 
-            string linkWebForm = Utils.CombUrlTxt("subject_list.aspx", "page={0}", "__id__");
+            string linkWebForm = Utils.CombUrlTxt("subject_list.aspx", "action={0}&page={1}", HttpUtility.UrlEncode(action), "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, totalCount, linkWebForm, 8);
         }
 
