@@ -84,7 +84,7 @@ namespace RENVENIX.Web.admin.other
         }
         public void BindData()
         {
-            int pageIndex = DTRequest.GetString("page").ToInt(1);  //第几页
+            int pageIndex = searchDic["page"].ToInt(1);  //第几页
             int pageSize = GetPageSize(10); //每页多少条数据
 
             //搜索条件
