@@ -101,7 +101,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int _page = DTRequest.GetString("page").ToInt(1);
+            int _page = searchDic["page"].ToInt(1);
             int _size = GetPageSize(10);
             Dictionary<string, string> query = new Dictionary<string, string>();//查询条件
             // Status 0–9 is passed through as is; 10 is a special value handled below, and
@@ -143,7 +143,7 @@ namespace RENVENIX.Web.admin.other
                 // parse starts from DateTime.MinValue.
                 query.Add("end", result.AddDays(1).ToString());
             }
-                // The page number comes from the query string, so a postback without "page" shows
+                // The page number comes from the saved search state, so a new search shows
                 // page 1.
                 Page<EmployOrder> orders = new EmployOrderService().Search(_page, _size, query, "order by createTime desc");
                 userRecruitList = orders.Items;
