@@ -95,7 +95,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int _page = DTRequest.GetString("page").ToInt(1);
+            int _page = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int _size = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
 
@@ -161,8 +161,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["tel"] = txtKey.Text.Trim();
             searchDic["discountId"] = ddlCategory.SelectedValue.Trim();
 
-            int _page = DTRequest.GetString("page").ToInt(1);
-            int _size = GetPageSize(100000);
+            int _page = 1;
+            int _size = 100000;
             Dictionary<string, string> dic = new Dictionary<string, string>();
 
             if (searchDic["status"].ToInt() > -1 && searchDic["status"].ToInt() < 10)
