@@ -79,7 +79,7 @@ namespace RENVENIX.Web.admin.other
         //查询提现数据
         public void BindData()
         {
-            int pageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            int pageIndex = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
             var pagesize = GetPageSize(10);
             Dictionary<string, string> nSearchList = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
@@ -164,8 +164,8 @@ namespace RENVENIX.Web.admin.other
             searchDic["end"] = txtEnd.Text;
             searchDic["bankName"] = ddlbankName.SelectedValue;
             Session[pageCode] = searchDic;
-            int pageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
-            var pagesize = GetPageSize(10000);
+            int pageIndex = 1;
+            var pagesize = 10000;
             Dictionary<string, string> nSearchList = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
@@ -178,7 +178,9 @@ namespace RENVENIX.Web.admin.other
 
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                nSearchList.Add("end", searchDic["end"]);
+                DateTime endTime;
+                if (DateTime.TryParse(searchDic["end"], out endTime))
+                    nSearchList.Add("end", endTime.AddDays(1).ToString());
             }
             if (!string.IsNullOrEmpty(searchDic["bankName"]) && searchDic["bankName"] != "0")
             {
