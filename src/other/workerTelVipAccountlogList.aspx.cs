@@ -42,8 +42,8 @@ namespace RENVENIX.Web.admin.other
                     Session[pageCode] = null;
                     txtKey.Text = no;
                 }
-                InitSearch();
                 DropDownListBind();
+                InitSearch();
 
             }
         }
@@ -121,7 +121,7 @@ namespace RENVENIX.Web.admin.other
         }
         public void BindData()
         {
-            int pageIndex = DTRequest.GetString("page").ToInt(1);  //第几页
+            int pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);  //第几页
             int pageSize = GetPageSize(10); //每页多少条数据
             //搜索条件  
             Dictionary<string, string> cdic = new Dictionary<string, string>();
@@ -230,6 +230,10 @@ namespace RENVENIX.Web.admin.other
             var linktxt = string.Empty;
 
             Usertbl user = new UsertblService().GetById(userid);
+            if (user == null)
+            {
+                return HttpUtility.HtmlEncode(userid);
+            }
             string href = "../user/usertbl_edit.aspx?id=" + HttpUtility.UrlEncode(userid) + "&city=" + HttpUtility.UrlEncode(user.city);
             linktxt = "<a href ='" + HttpUtility.HtmlAttributeEncode(href) + "'>" + HttpUtility.HtmlEncode(user.name) + "</a>";
 
