@@ -28,6 +28,8 @@ namespace RENVENIX.Web.admin.qusay
             {
                 //调用保存方法
                 string realpath = SaveHttpPostedFile(file, uploadPath);
+                if (string.IsNullOrEmpty(realpath))
+                    throw new ObreliaExecptionExt("上传失败");
                 realpath = (System.Configuration.ConfigurationManager.AppSettings["OssPublicUrl"] ?? "https://media-bucket.example") + realpath;
                 ImgResult result = new ImgResult
                 {
