@@ -43,7 +43,7 @@ namespace RENVENIX.Web.admin
 
 
                 string bakurl = HttpUtility.UrlDecode(Request.Params["bakurl"] ?? "");
-                if (bakurl != "")
+                if (bakurl != "" && IsLocalUrl(bakurl))
                 {
                     //跳转回到原来的页面
                     Response.Redirect(bakurl);
@@ -55,6 +55,18 @@ namespace RENVENIX.Web.admin
                 }
                 
             }
+        }
+
+        private static bool IsLocalUrl(string url)
+        {
+            url = url.Trim();
+            foreach (char c in url)
+            {
+                if (char.IsControl(c)) return false;
+            }
+            if (url.StartsWith("//") || url.StartsWith("/\\") || url.StartsWith("\\")) return false;
+            Uri uri;
+            return url.StartsWith("/") || !Uri.TryCreate(url, UriKind.Absolute, out uri);
         }
     }
 }
