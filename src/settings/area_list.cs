@@ -37,7 +37,7 @@ namespace RENVENIX.Web.admin.settings
             int pageIndex = RENVENIX.Common.StringExt.ToInt(DTRequest.GetString("page"), 1);
             int pageSize = GetPageSize(10); //每页数量
             Dictionary<string, string> dic = new Dictionary<string, string>() { };
-            searchDic["key"] = txtKey.Text;
+            searchDic["key"] = Page.IsPostBack ? txtKey.Text : DTRequest.GetString("key");
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
                 txtKey.Text = searchDic["key"];
@@ -50,7 +50,7 @@ namespace RENVENIX.Web.admin.settings
 
             //绑定页码
             txtPageNum.Text = pageSize.ToString();
-            string pageUrl = Utils.CombUrlTxt("area_list.aspx", "page={0}", "__id__");
+            string pageUrl = Utils.CombUrlTxt("area_list.aspx", "key={0}&page={1}", Server.UrlEncode(searchDic["key"]), "__id__");
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, result.TotalItems, pageUrl, 8);
         }
 
@@ -68,6 +68,7 @@ namespace RENVENIX.Web.admin.settings
         //批量删除
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
