@@ -29,7 +29,7 @@ namespace RENVENIX.Web.admin.trip
         {
             if (!GetAdminInfo().user_name.Contains("admin"))
             {
-                isAdminControl = true;
+                isAdminControl = false;
             }
             else
             {
@@ -68,6 +68,8 @@ namespace RENVENIX.Web.admin.trip
                 {
                     BindCarDropData();
                 }
+                ddlCar.SelectedIndex = ddlCar.Items.IndexOf(ddlCar.Items.FindByValue(searchDic["car"]));
+                ddlCancelRemork.SelectedIndex = ddlCancelRemork.Items.IndexOf(ddlCancelRemork.Items.FindByValue(searchDic["cancelremarks"]));
             }
         }
 
@@ -374,7 +376,7 @@ namespace RENVENIX.Web.admin.trip
             orderList = orderPage.Items;
             ordercount = orderPage.TotalItems;
             string Getordertypes = DTRequest.GetString("ordertypes");
-            string url = Utils.CombUrlTxt("order_list.aspx", "page={0}&ordertypes={1}", "__id__", Getordertypes);
+            string url = Utils.CombUrlTxt("order_list.aspx", "page={0}&ordertypes={1}", "__id__", Server.UrlEncode(Getordertypes));
             PageContent.InnerHtml = Utils.OutPageList(_pageSize, pageIndex, orderPage.TotalItems, url, 8);
 
             
