@@ -159,13 +159,16 @@ namespace RENVENIX.Web.admin.user.car_verify
             if (IsReapeat(areaIds, carIds))
             {
                  new DriverValidateSettingService().Save(DriverValidate);
+                 // This success message is shown only after a save.
+                 JscriptMsg("保存成功！", "carverify_list.aspx");
             }
             else
             {
+                // The settings deleted above are saved again so the original is kept.
+                foreach (var item in listDri)
+                    new DriverValidateSettingService().Save(item);
                 JscriptMsg("您选择的地区和车型已经重复，请重新进行车型和地区得选择！", "carverify_edit.aspx?action=add");
             }
-            // This success message is shown even after the duplicate message above.
-            JscriptMsg("保存成功！", "carverify_list.aspx");
         }
         //验证
         private static bool IsReapeat(string areaId, string carId)
