@@ -136,12 +136,18 @@ namespace RENVENIX.Web.admin.user.car_verify
                 // With a placeholder still selected, nothing is saved and no message is shown.
                 if (areaId != "-1" && carId != Guid.Empty)
                 {
+                    decimal amount;
+                    if (!decimal.TryParse(txtKey.Text, out amount))
+                    {
+                        JscriptMsg("请输入正确的金额!", "verifybond_list.aspx");
+                        return;
+                    }
                     DriverAwardSettting DriverAward = new DriverAwardSettting
                     {
                         areaId = areaId,
                         carTypeId = carId,
                         status = 1,
-                        awardAmount = Convert.ToDecimal(txtKey.Text),
+                        awardAmount = amount,
                         remorks = "",
                         createTime = DateTime.Now
                     };
