@@ -748,9 +748,7 @@ namespace RENVENIX.Web.admin.user
         }
         private void ValidateWhiteList(UserBusiness driver, int type, int data)
         {
-            var wbUser = new SpecialUserService().GetByUserid(driver.id.ToString(), 1);
-            if (wbUser == null)
-                wbUser = new SpecialUserService().GetByUserid(driver.id.ToString(), 2);
+            var wbUser = new SpecialUserService().GetByUserid(driver.id.ToString(), type);
             if (data == 2)
             {
                 if (wbUser == null)
