@@ -47,9 +47,9 @@ namespace RENVENIX.Web.admin.user
             this.btnExportAll.Visible = false;
             if (!IsPostBack)
             {
-                InitSearch();
                 this.BindCarDropData();
                 this.BindDriverLeavel();
+                InitSearch();
             }
         }
 
@@ -506,22 +506,25 @@ namespace RENVENIX.Web.admin.user
             searchDic["page"] = "1";
             searchDic["status"] = this.ddlPass.SelectedValue;
             searchDic["carType"] = this.ddlCarType.SelectedValue;
+            searchDic["driverOrderCounts"] = this.ddlDriverOrderCounts.SelectedValue;
+            searchDic["invitedriver"] = this.ddlInviteDriver.SelectedValue;
             if (isCheckArea.Checked)
             {
+                searchDic["check"] = "1";
+                searchDic["province"] = hfProvince.Value;
                 searchDic["city"] = hfCity.Value;
                 searchDic["village"] = hfVillage.Value;
             }
             else
             {
+                searchDic["province"] = this.selProvince.Value;
                 searchDic["village"] = this.selVil.Value;
                 searchDic["city"] = this.selCity.Value;
             }
             Session[pageCode] = searchDic;
             int pageIndex = searchDic["page"].ToInt(1);
-            // Because the cookie value takes priority, this export returns only the remembered
-            // page size when a cookie is set. The 10000 default applies only when no cookie is
-            // set.
-            int _pagesize = GetPageSize(10000);
+            // The export ignores the remembered list page size and always uses 10000.
+            int _pagesize = 10000;
             Dictionary<string, string> search = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
@@ -567,15 +570,26 @@ namespace RENVENIX.Web.admin.user
             {
                 search.Add("SettledStatus", searchDic["SettledStatus"]);
             }
-            // The city filter is applied here only when the area checkbox is ticked. The id is
+            // An admin tied to an area always filters by that city, as in BindData. Otherwise the
+            // city filter is applied here only when the area checkbox is ticked. The id is
             // resolved to a name in the same way as in BindData.
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
+            var adminCity = GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(adminCity))
+            {
+                search.Add("city", adminCity.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
             {
                 if (isCheckArea.Checked)
                 {
                     var city = new CityService().GetModel(searchDic["city"].ToInt()).name;
                     search.Add("city", city);
                 }
+            }
+            if (ChkUserRole(pageCode, ActionEnum.View.ToString()))
+            {
+                var id = new CarTypeDictionaryService().GetCarIdByName(carType)?.code;
+                search.Add("cartype", id == null ? null : id.ToString());
             }
             var pageResult = AppService.UserBusinessService.GetDriverList(pageIndex, _pagesize, search, " order by createTime desc");
             //新建一个datatable
