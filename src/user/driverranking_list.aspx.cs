@@ -113,9 +113,8 @@ namespace RENVENIX.Web.admin.user
         public void BindData()
         {
             var service = new DriverRankingService();
-            // The page comes from the query string only, not from searchDic["page"], so
-            // LoadSearch's reset to 1 does not apply here.
-            int page_index = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            // The page comes from searchDic["page"], so LoadSearch's reset to 1 applies here.
+            int page_index = StringExt.ToInt(searchDic["page"], 1);
             int page_size = GetPageSize(10);
 
             string sqlOrder = string.Empty;
