@@ -16,10 +16,9 @@ namespace RENVENIX.Web.admin.user
     public partial class orderMsg : ManagePage
     {
         /// <summary>
-        /// The field is static, so one loaded order is shared by every request and every staff user
-        /// of this page until the next load replaces it.
+        /// The order loaded for the current request of this page.
         /// </summary>
-        public static Order model = new Order();
+        public Order model = new Order();
         public static DateTime IntervalTime = new DateTime();//计时开始时间
         public static float Interval;//循环调用时间，单位为分钟
         string id;
