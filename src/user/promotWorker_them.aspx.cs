@@ -48,9 +48,11 @@ namespace RENVENIX.Web.admin.user
             {
                 ThemBlockStatus();
                 result = false;
-                // The app message goes out even when ThemBlockStatus stopped early on an empty
-                // reason.
-                sendSystemMsg();
+                // The app message goes out only when a reason was given, matching ThemBlockStatus.
+                if (this.txtThemResult.InnerText != "")
+                {
+                    sendSystemMsg();
+                }
             }
         }
 
