@@ -44,9 +44,11 @@ namespace RENVENIX.Web.admin.user
             if (userInfo?.isBlock == false)
             {
                 AddToUserBloak();
-                // The message is sent even when AddToUserBloak returned early on an empty reason
-                // or with no duration chosen.
-                sendSystemMsg();
+                // The message is sent only when a reason and a duration were given.
+                if (txtFreezResult.InnerText != "" && FreezTimeSelect.SelectedIndex != 0)
+                {
+                    sendSystemMsg();
+                }
             }
         }
         private void sendSystemMsg()
@@ -83,6 +85,8 @@ namespace RENVENIX.Web.admin.user
                     model.userid = Guid.Parse(id);
 
                     promotWorker_tip.model.id = model.userid;
+                    DateTime IntervalTime = default(DateTime);
+                    float Interval = 0;
                     switch (selectindex)
                     {
                         case 0:
