@@ -40,8 +40,11 @@ namespace RENVENIX.Web.admin.user
             {
                 ThemBlockStatus();
                 result = false;
-                // The message is sent even when the reason was empty and no record was updated.
-                sendSystemMsg();
+                // The message is sent only when a reason was given.
+                if (this.txtThemResult.InnerText != "")
+                {
+                    sendSystemMsg();
+                }
             }
         }
         private void sendSystemMsg()
