@@ -40,8 +40,17 @@ namespace RENVENIX.Web.admin.user
             // Freezing runs only for a driver who exists and is not already blocked.
             if (userInfo?.isBlock == false)
             {
+                if (txtFreezResult.InnerText == "")
+                {
+                    JscriptMsg("请填写冻结原因！", "driver_list.aspx");
+                    return;
+                }
+                if (FreezTimeSelect.SelectedIndex == 0)
+                {
+                    JscriptMsg("请选择冻结时间！", "driver_list.aspx");
+                    return;
+                }
                 AddToUserBloak();
-                // The message is sent whether or not a block record was actually saved.
                 sendSystemMsg();
             }
         }
@@ -78,6 +87,8 @@ namespace RENVENIX.Web.admin.user
                     model.userid = Guid.Parse(id);
 
                     promot_tip.model.id = model.userid;
+                    DateTime IntervalTime = default(DateTime);
+                    float Interval = 0;
                     switch (selectindex)
                     {
                         case 0:
