@@ -219,6 +219,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, RENVENIX.Common.DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < this.rptList.Items.Count; i++)
             {
                 // Each checked row deletes the shipper and then its login token of type 1, so the
@@ -264,6 +265,7 @@ namespace RENVENIX.Web.admin.user
             searchDic = Session[pageCode] as Dictionary<string, string> ?? searchDic;
             //状态
             searchDic["lock"] = ddlLock.SelectedValue;
+            searchDic["ordercount"] = ddlOrderCount.SelectedValue;
             searchDic["key"] = txtKey.Text;
             searchDic["page"] = "1";
             searchDic["star"] = txtStar.Text;
@@ -277,8 +279,6 @@ namespace RENVENIX.Web.admin.user
             Session[pageCode] = searchDic;
             //定义查询条件
 
-            int page = Common.StringExt.ToInt(searchDic["page"], 1);//页数
-            int pageCount = GetPageSize(10);//每页显示数
             Dictionary<string, string> where = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
@@ -286,6 +286,8 @@ namespace RENVENIX.Web.admin.user
             }
             if (Common.StringExt.ToInt(searchDic["lock"]) > -1)
                 where.Add("islock", searchDic["lock"]);
+            if (Common.StringExt.ToInt(searchDic["ordercount"]) > -1)
+                where.Add("ordercount", searchDic["ordercount"]);
 
             #region 查询条件
             if (searchDic.ContainsKey("star") && !string.IsNullOrEmpty(searchDic["star"]))
@@ -302,7 +304,20 @@ namespace RENVENIX.Web.admin.user
                 DateTime.TryParse(searchDic["end"], out end);
                 where.Add("end", end.AddDays(1).ToString());
             }
-            if (searchDic.ContainsKey("city") && !string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "0")
+            string areaname = GetAdminInfo().areaname;
+            string channel = GetAdminInfo().channel;
+            if (!string.IsNullOrEmpty(areaname))
+            {
+                if (areaname.Contains(","))
+                {
+                    where.Add("city", areaname.Split(',')[0]);
+                }
+                else
+                {
+                    where.Add("city", areaname);
+                }
+            }
+            else if (searchDic.ContainsKey("city") && !string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "0")
             {
                 if (isCheckArea.Checked)
                 {
@@ -310,7 +325,11 @@ namespace RENVENIX.Web.admin.user
                 }
             }
             #endregion
-            var models = AppService.UserShipperService.Page(page, pageCount, where, " order by createTime desc");
+            if (!string.IsNullOrEmpty(channel))
+            {
+                where.Add("channel", channel);
+            }
+            var models = AppService.UserShipperService.GetAllList(where, " order by createTime desc");
 
             DataTable dt = new DataTable();
             dt.Columns.Add("姓名");
@@ -319,7 +338,7 @@ namespace RENVENIX.Web.admin.user
             dt.Columns.Add("注册时间");
             dt.Columns.Add("城市");
             dt.Columns.Add("启用状态");
-            foreach (var shop in models.Items)
+            foreach (var shop in models)
             {
                 DataRow dr = dt.NewRow();
                 dr[0] = shop.name;
