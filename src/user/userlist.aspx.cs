@@ -94,13 +94,13 @@ namespace RENVENIX.Web.admin.user
             // rebuild the filters from the controls.
             if (!IsPostBack)
             {
-                //加载搜索条件
-                InitSearch();
-
                 //绑定车型的信息
                 BindCarDropData();
                 BindWorkerLeavel();
                 BindWorktype();
+
+                //加载搜索条件
+                InitSearch();
             }
         }
 
@@ -618,8 +618,8 @@ namespace RENVENIX.Web.admin.user
         /// <summary>
         /// Exports the current filters to a sheet. The handler re-reads the controls, saves them to
         /// Session and fetches one page of up to 5000 rows. This export applies a narrower set of
-        /// filters than BindData: province is not used, and the city applies only when the area
-        /// checkbox is checked.
+        /// filters than BindData: province is not used, and, unless the admin is tied to an area,
+        /// the city applies only when the area checkbox is checked.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -630,6 +630,8 @@ namespace RENVENIX.Web.admin.user
             searchDic["isVipUser"] = ddIsVipUser.SelectedValue;
             searchDic["recentDay"] = ddlRecentDay.SelectedValue;
             searchDic["orderNum"] = txtNum.Text;
+            searchDic["workerOrderCounts"] = ddlWorkerOrderCounts.SelectedValue;
+            searchDic["workType"] = ddlWorkertype.SelectedValue;
 
             searchDic["baseInfoStatus"] = ddlBaseInfoStatus.SelectedValue;
             searchDic["bondStatus"] = ddlBondStatus.SelectedValue;
@@ -642,11 +644,14 @@ namespace RENVENIX.Web.admin.user
             searchDic["carType"] = ddlCarType.SelectedValue;
             if (isCheckArea.Checked)
             {
+                searchDic["check"] = "1";
+                searchDic["province"] = hfProvince.Value;
                 searchDic["city"] = hfCity.Value;
                 searchDic["village"] = hfVillage.Value;
             }
             else
             {
+                searchDic["province"] = selProvince.Value;
                 searchDic["village"] = selVil.Value;
                 searchDic["city"] = selCity.Value;
             }
@@ -697,7 +702,13 @@ namespace RENVENIX.Web.admin.user
                 dics.Add("recentDay", searchDic["recentDay"].ToString() + "|" + searchDic["orderNum"].ToString());
             }
 
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
+            // An admin tied to an area always exports that city, as in BindData.
+            string cityCookie = GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(cityCookie))
+            {
+                dics.Add("city", cityCookie.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
             {
                 if (isCheckArea.Checked)
                 {
