@@ -47,7 +47,7 @@ namespace RENVENIX.Web.admin.user
                 order.shipperId = model.id;
                 order.shipperName = model.name;
                 order.shipperTel = model.tel;
-                order.workerTypeId = type.id;
+                if (type != null) order.workerTypeId = type.id;
                 order.workerTypeName = type == null ? "搬运工" : type.name;
                 order.unitName = ddlUnit.SelectedValue;
                 order.salary = decimal.Parse(txtPrice.Text);
