@@ -107,7 +107,7 @@ namespace RENVENIX.Web.Tests
         {
             User("3001", "冲突城", "甲区", 10m, 100m, 2, 2, 1);
             User("3002", "冲突城", "乙区", 10.3m, 100.3m, 2, 2, 1);
-            Assert.Equal("", client.PostForm(Am, "action", "checkareaisconflict", "userId", "3001"));
+            Assert.StartsWith("{\"code\":0,\"msg\":\"ok\",", client.PostForm(Am, "action", "checkareaisconflict", "userId", "3001"));
 
             string refused = client.PostForm(Am, "action", "updatearea", "userId", "3002", "lat", "10.01", "lng", "100.01", "city", "冲突城", "areaName", "新区");
             Assert.Equal("操作失败：与区域甲区冲突，班长号码：1333001", Ajax.Field(refused, "msg"));
