@@ -111,7 +111,9 @@ namespace RENVENIX.Web.Tests
         {
             Manager("i4area", 94, "四测区域经理", "五测市", "");
             Manager("i4chan", 95, "四测渠道经理", "", "i4chan");
-            Assert.Equal("T4-5", Rows(List("i4area", "pass", "四测区域经理")));
+            var area = List("i4area", "pass", "四测区域经理");
+            Assert.Equal("T4-5", Rows(area));
+            Assert.Contains("<td>139***402</td>", area.Html);
             Assert.Equal("T4-3", Rows(List("i4chan", "pass", "四测渠道经理")));
         }
 
