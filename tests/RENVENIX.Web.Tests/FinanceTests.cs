@@ -87,6 +87,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("800.00 300.00", Totals(c, "totalIn", "totalOut"));
             Assert.Single(Regex.Matches(c.Html, "同意并退款"));
             Assert.Equal(new[] { "财测乙", "财测甲" }, Sheet(c.Download("txtKey", "财测", "ddlBondStatus", "-1", "btnExport", "x")).Skip(1).Select(r => r[0]));
+            // With one row a page on screen, the export still holds every matching row.
+            c.Post("txtPageNum", "1", "__EVENTTARGET", "txtPageNum");
+            Assert.Equal("财测乙", Names(c));
+            Assert.Equal(new[] { "财测乙", "财测甲" }, Sheet(c.Download("txtKey", "财测", "ddlBondStatus", "-1", "btnExport", "x")).Skip(1).Select(r => r[0]));
             c.Post("txtKey", "财测", "ddlBondStatus", "2", "btnSearch", "x");
             Assert.Equal("财测乙", Names(c));
             c.Get("/admin/ajax/admin_ajax.ashx?action=deposit_list&id=" + B1 + "&s=3&d=1&c=资料不符");
@@ -204,6 +208,8 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("38.00 50.00 300.00 50.00 100.00", Totals(c, "totalBrokeage", "totalWithdraw", "totalAmount", "getWithdraw", "noGetWithdraw"));
             Assert.Single(Regex.Matches(c.Html, "同意并转账"));
             Assert.Equal(3, Sheet(c.Download("txtKey", "财测", "ddlbankName", "0", "btnExport", "x")).Count);
+            // The end date counts its whole day, in the export as in the list.
+            Assert.Equal(3, Sheet(c.Download("txtKey", "财测", "ddlbankName", "0", "txtEnd", "2031-03-02", "btnExport", "x")).Count);
             c.Post("txtKey", "财测", "ddlbankName", "微信", "btnSearch", "x");
             Assert.Equal("财测乙", Names(c));
             c.Post("txtKey", "财测", "ddlbankName", "0", "btnSearch", "x");

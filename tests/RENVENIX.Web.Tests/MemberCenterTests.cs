@@ -214,6 +214,10 @@ namespace RENVENIX.Web.Tests
                 "hfArea", "会测市,", "hfCar", "会测小车,会测大车,", "hfItemId", item + ",");
             Assert.Equal("2 700.00 1", Q("select count(*) from UserVIPGroupSettingCorrelation where userVIPGroupSettingId=@p0 and areaId='940100'", group) + " " +
                 Q("select discountAmount from UserVIPGroupSetting where id=@p0", group) + " " + Q("select orderTypes from UserVIPGroupSetting where id=@p0", group));
+            // A blank amount saves nothing and keeps the package's cities, cars and privileges.
+            Save(c, "membergroupsetting_edit.aspx?action=edit&id=" + group, "txtName", "会测年卡", "txtAmount", "", "txtDiscountAmount", "700", "txtServiceDay", "365", "selViptype", "0", "selOrdertype", "1",
+                "hfArea", "会测市,", "hfCar", "会测小车,会测大车,", "hfItemId", item + ",");
+            Assert.Equal("2", Q("select count(*) from UserVIPGroupSettingCorrelation where userVIPGroupSettingId=@p0", group));
         }
 
         [Fact]
