@@ -261,7 +261,8 @@ namespace RENVENIX.Web.Tests
 
             c.Get(App + "applicationupdatesetting_edit.aspx");
             c.Post("txtTitle", "无时间", "txtPreUpdateTime", "", "btnSubmit", "x");
-            Assert.Contains("FormatException", c.Html);
+            Assert.Contains("保存成功!", c.Html);
+            Assert.Equal("1", Q("select apPreUpdateTime is null from ApplicationUpdateSetting where title='无时间'"));
         }
 
         private static string Upload(AdminClient c, string name)
