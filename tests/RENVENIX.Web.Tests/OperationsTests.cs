@@ -143,14 +143,18 @@ namespace RENVENIX.Web.Tests
             ArchiveForm.Submit(c, "txtTelNum", tel, "ddlType", "2", "hfCity", "110001", "rblIsStatus", "0", "txtPayTime", "2032-01-02", "txtPoolKey", "mine", "txtRemorks", "主号 & 副号", "btnSubmit", "x");
             Assert.Contains("提交成功", c.Html);
             string id = Q("select id from OrderPrivacyPoolSetting where telNum=@p0", tel);
-            // the pool key box is filled with the fixed key on every request
-            Assert.Equal("YOUR_POOL_KEY|2|0|110001|主号 &amp; 副号|2032-01-02", Q("select concat_ws('|', poolKey, telType, status, area, remorks, date(payTime)) from OrderPrivacyPoolSetting where id=@p0", id));
+            Assert.Equal("mine|2|0|110001|主号 &amp; 副号|2032-01-02", Q("select concat_ws('|', poolKey, telType, status, area, remorks, date(payTime)) from OrderPrivacyPoolSetting where id=@p0", id));
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx?id=" + id);
             Assert.Equal("主号 & 副号", c.Value("txtRemorks"));
             ArchiveForm.Submit(c, "ddlType", "1", "rblIsStatus", "1", "btnSubmit", "x");
             Assert.Equal("1|1|1|主号 &amp; 副号", Q("select concat_ws('|', count(*), max(telType), max(status), max(remorks)) from OrderPrivacyPoolSetting where telNum=@p0", tel));
+            // a changed number updates the record itself
+            string tel2 = "171" + tel.Substring(3);
+            c.Get(Other + "privacyTelNumsManagement/privacyTelNums_edit.aspx?id=" + id);
+            ArchiveForm.Submit(c, "txtTelNum", tel2, "btnSubmit", "x");
+            Assert.Equal(tel2 + "|0", Q("select concat_ws('|', (select telNum from OrderPrivacyPoolSetting where id=@p0), (select count(*) from OrderPrivacyPoolSetting where telNum=@p1))", id, tel));
             c.Get(Other + "privacyTelNumsManagement/privacyTelNums_list.aspx");
-            Assert.Contains(tel + " 虚拟号码 YOUR_POOL_KEY 南京市 启用 2032-01-02 主号 & 副号", List(c));
+            Assert.Contains(tel2 + " 虚拟号码 mine 南京市 启用 2032-01-02 主号 & 副号", List(c));
             Delete(c, id);
             Assert.Equal("0", Q("select count(*) from OrderPrivacyPoolSetting where id=@p0", id));
             Assert.Equal("删除虚拟电话", Q("select remark from ManagerLog order by id desc limit 1"));
