@@ -208,8 +208,11 @@ namespace RENVENIX.Web.Tests
         public void DistinctOrderDataCountsTheOrdersOfACity()
         {
             var c = Page("orderdistinctdata_list");
-            Assert.Equal("0", c.Text("sumCount"));
+            Assert.Equal(site.Scalar("select count(*) from [Order]").ToString(), c.Text("sumCount"));
             Assert.Equal("2", Count(c, "-1", "", "-1", "-1", "-1", A));
+            // the saved search is restored when the page is opened again
+            c.Get("/admin/other/orderdistinctdata_list.aspx");
+            Assert.Equal("2", c.Text("sumCount"));
         }
 
         [Fact]
