@@ -199,6 +199,11 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("请输入合法的参数！", c.Html);
             Assert.Equal("0 3", Q("select concat_ws(' ', (select count(*) from ActivitySweepstakesDiscuntSetting where ActivitySweepstakesSettingId=s.id), "
                 + "(select count(*) from ActivitySweepstakesDetailSettings where activitySweepstakesSettingsId=s.id)) from ActivitySweepstakesSettings s where code='S16B'"));
+
+            // an amount that is only a dot is refused too
+            c.Get(Dir + "activitysweepsstakessettings_edit.aspx");
+            Sweep(c, "S16C", "8", "Amount", ".", "MinAmount", "5", "ManCount", "1");
+            Assert.Contains("请输入合法的参数！", c.Html);
         }
 
         [Fact]
