@@ -517,9 +517,15 @@ namespace RENVENIX.Web.Tests
         {
             site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (1515, 2, 't15clerk', sha2(concat('t15-pass', 's15'), 256), 's15', 'T15职员', 0, now())");
             site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (1515, 'gongfu_list', 'View')");
+            string log = Guid.NewGuid().ToString();
+            site.Execute("insert into HelpDiscountLog (id, userId, helpUserId, discountId, amount, getType, createTime) values (@p0, uuid(), uuid(), uuid(), 10, 2, '2040-01-01')", log);
             var c = site.Client().Login("t15clerk", "t15-pass", "T15职员");
             c.Get("/admin/other/helplog_list.aspx");
             Assert.Contains("助力领券记录", c.Html);
+            // viewing does not let the clerk delete
+            Delete(c, log);
+            Assert.Contains("您没有管理该页面的权限", c.Html);
+            Assert.Equal(1, Count("select count(*) from HelpDiscountLog where id=@p0", log));
             c.Get("/admin/other/message_list.aspx");
             Assert.Contains("您没有管理该页面的权限", c.Html);
         }
