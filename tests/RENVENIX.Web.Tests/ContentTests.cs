@@ -429,6 +429,11 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("2/1/7/T15内容", Id("select concat(getType, '/', sendType, '/', carcodes, '/', content) from Message where title='T15司机消息' and messageType=1"));
             Assert.Equal(3, Count("select getType from Message where title='T15全员消息'"));
             Assert.Equal("T15定时消息/4/T15消息市/0", Id("select concat(content, '/', getType, '/', areaName, '/', status) from TimingMessage where sendTime='2031-01-01 08:00'"));
+            // a message sent by SMS only is kept too
+            c.Get("/admin/other/message_edit.aspx");
+            c.Post(msg.Select(x => x == "cbApp" ? "cbMsg" : x).Concat(new[] { "txtTitle", "T15短信消息", "cbSendC", "on" }).ToArray());
+            Assert.Equal("发送信息成功！", Msg(c));
+            Assert.Equal(1, Count("select count(*) from Message where title='T15短信消息'"));
             var pushes = File.ReadAllLines(Path.Combine(site.SiteDir, "App_Data", "jpush-outbox.txt")).Where(l => l.Contains("T15")).Select(l => l.Split('\t')).ToList();
             Assert.Equal(new[] { "2 t15-drv T15司机消息", "2 t15-ship,t15-wk,t15-drv T15全员消息", "1 t15-ship,t15-wk,t15-drv T15全员消息", "3 t15-ship,t15-wk,t15-drv T15全员消息" },
                 pushes.Select(p => p[1] + " " + p[2] + " " + p[5]));
