@@ -197,6 +197,11 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("'日期': [\"2031年\"], '线上收入': [\"280.00\"]", c.Html);
             c.Post("dpTime", "1", "txtStar", "2031-03-05", "txtEnd", "2031-03-01", "btnSearch", "x");
             Assert.Contains("'日期': [], '线上收入': []", c.Html);
+            // a cleared or unreadable date falls back to the last seven days
+            c.Post("dpTime", "1", "txtStar", "", "txtEnd", "", "btnSearch", "x");
+            Assert.Contains("'日期': [\"" + System.DateTime.Now.AddDays(-7).ToString("MM-dd") + "\",", c.Html);
+            c.Post("dpTime", "3", "txtStar", "不是日期", "txtEnd", "", "btnSearch", "x");
+            Assert.Contains("'日期': [\"" + System.DateTime.Now.AddDays(-7).ToString("yyyy年") + "\"", c.Html);
         }
 
         [Fact]
