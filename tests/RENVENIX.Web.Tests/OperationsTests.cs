@@ -285,7 +285,10 @@ namespace RENVENIX.Web.Tests
             Assert.StartsWith(name + "甲 13813000001 南京市 审核通过 已缴纳 已培训 已认证 启用", List(c));
             c.Post("txtKey", name, "txtStar", "2032-06-02", "txtEnd", "2032-06-05", "ddlLock", "1", "btnSearch", "x");
             Assert.StartsWith(name + "乙", List(c));
-            Assert.Equal(2, Sheet(c.Download("txtKey", name, "ddlLock", "-1", "btnExport", "x")).Count(r => r.Length > 0 && r[0].StartsWith(name)));
+            Assert.Equal(1, Sheet(c.Download("txtKey", name, "ddlLock", "-1", "btnExport", "x")).Count(r => r.Length > 0 && r[0].StartsWith(name)));
+            // the export holds every match, not the list's page
+            c.Post("txtPageNum", "1", "__EVENTTARGET", "txtPageNum");
+            Assert.Equal(2, Sheet(c.Download("txtKey", name, "ddlLock", "-1", "txtStar", "", "txtEnd", "", "btnExport", "x")).Count(r => r.Length > 0 && r[0].StartsWith(name)));
 
             c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + a);
             Assert.Equal("甲的支付宝", c.Value("BondAccount"));
@@ -295,6 +298,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("1 1 2 照片模糊 3 http://img.example/id.jpg|1", Q("select concat(concat_ws(' ', isLock, status, baseInfoStatus, baseInfoStatusMsg, trainStatus, ImgIdCard), '|', " +
                 "(select count(*) from SpecialUser where userId=@p0 and type=1)) from Stevedore where id=@p0 and name=@p1", a, name + "丁"));
             Assert.Contains("将搬运工 " + name + "丁_13813000001", Q("select remark from ManagerLog order by id desc limit 1"));
+            // the whitelisted stevedore put on the blacklist gets a blacklist row
+            c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + a);
+            ArchiveForm.Submit(c, "rbLock", "1", "rbStatus", "1", "rbBaseInfoStatus", "2", "rbBondStatus", "1", "rbTrainStatus", "3", "rbAddBlackList", "1", "btnSubmit", "x");
+            Assert.Equal("1", Q("select count(*) from SpecialUser where userId=@p0 and type=2", a));
 
             c.Get(Other + "stevedore/stevedore_edit.aspx?id=" + a);
             c.Post("txtRemoveAccount", "账户异常", "btnRemoveAccount", "x");
