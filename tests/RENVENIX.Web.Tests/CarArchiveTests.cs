@@ -116,10 +116,13 @@ namespace RENVENIX.Web.Tests
                 "(select concat(content, date(createTime)) from C_CarInsuranceRecord where carId=@p0))";
             Assert.Equal("档父 4100.50 2031-06-30 档测身份证 追尾2024-01-02", Q(parts, id));
 
+            string claimPicture = Guid.NewGuid().ToString();
+            site.Execute("update C_CarInsuranceRecord set contentPicture=@p1 where carId=@p0", id, claimPicture);
             c.Get("/admin/other/carManagement/add_driver_edit.aspx?id=" + id + "&driver=true");
             Assert.Equal("粤B10001", c.Value("txtPlateNo"));
             ArchiveForm.Submit(c, "txtPlateNo", "粤B20002", "txtAllAmount", "5000", "btnSubmit", "x");
             Assert.Equal("档父 5000.00 2031-06-30 档测身份证 追尾2024-01-02", Q(parts, id));
+            Assert.Equal(claimPicture, Q("select contentPicture from C_CarInsuranceRecord where carId=@p0", id));
             Assert.Equal("粤B20002 1", Q("select concat_ws(' ', plateNo, count(*)) from C_CarInfo where tel='13977000001'"));
             Assert.Equal("1 1", Q("select concat_ws(' ', (select count(*) from C_CarCostsDetails where carId=@p0), (select count(*) from C_CarInsuranceRecord where carId=@p0))", id));
         }
@@ -136,6 +139,10 @@ namespace RENVENIX.Web.Tests
             c.Get("/admin/other/carManagement/invalidcar_list.aspx");
             ArchiveForm.Submit(c, "txtKey", "13977000011", "btnSearch", "x");
             Assert.Contains("<td>已报废</td>", c.Html);
+            // saving the record's other fields keeps it invalid
+            c.Get("/admin/other/carManagement/add_driver_edit.aspx?id=" + id);
+            ArchiveForm.Submit(c, "txtPlateNo", "档改牌", "btnSubmit", "x");
+            Assert.Equal("2 档改牌", Q("select concat_ws(' ', status, plateNo) from C_CarInfo where id=@p0", id));
 
             c.Get("/admin/other/carManagement/add_driver_edit.aspx?id=" + id);
             Assert.Single(Regex.Matches(c.Html, "name=\"rblStatus\""));
@@ -170,6 +177,14 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("href=\"cost_list.aspx\"", c.Html);
             c.Get("/admin/other/carManagement/PhotoGraph.aspx");
             Assert.Contains("id=\"ImgPath\"", c.Html);
+
+            // a record without its contact, cost, date and picture rows is shown and opened for editing
+            string bare = Guid.NewGuid().ToString();
+            site.Execute("insert into C_CarInfo (id, driverName, tel, carType, carBrand, status, createTime, updateTime) values (@p0, '档测单条', '13977000022', @p1, @p2, 0, now(), now())", bare, Van, Brand);
+            c.Get("/admin/other/carManagement/driver_list_show.aspx?id=" + bare);
+            Assert.Equal("档测单条", c.Text("driverName"));
+            c.Get("/admin/other/carManagement/add_driver_edit.aspx?id=" + bare + "&driver=true");
+            Assert.Equal("13977000022", c.Value("txtPhoneNumber"));
         }
 
         [Fact]
