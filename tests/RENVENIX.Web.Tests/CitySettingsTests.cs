@@ -124,6 +124,15 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("辛港市", c.Html);
             c.Post("txtKey", "庚港", "btnSearch", "x");
             Assert.DoesNotContain("辛港市", c.Html);
+            // a role with only the View right on the list deletes nothing
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (55, 2, 'clerk55', sha2(concat('pass55', 's'), 256), 's', '城测职员', 0, now())");
+            site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (55, 'area_list', 'View')");
+            var clerk = site.Client().Login("clerk55", "pass55", "城测职员");
+            clerk.Get("/admin/settings/area_list.aspx");
+            clerk.Post("txtKey", "庚港", "btnSearch", "x");
+            Delete(clerk, a);
+            Assert.Contains("您没有管理该页面的权限", clerk.Html);
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from AreaSettings where areaId='905001'")));
             Delete(c, a);
             Assert.Contains("删除数据成功！", c.Html);
             Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from Area where id=@p0", a)));
