@@ -238,6 +238,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("https://example.com/4", c.Value("txtLink"));
             c.Post("txtTitle", "T15学堂乙二", "ddlType", "10", "ddlLocation", "2", "txtSort", "9", "txtPictureId", "", "txtLink", "", "txtContent", "新", "btnSubmit", "x");
             Assert.Equal("10/9/1", Id("select concat(type, '/', sortId, '/', count(*)) from DriverSchoolSetting where id=@p0 and updateTime is not null group by type, sortId", id));
+            // A save refused for an empty sort keeps the article
+            c.Get("/admin/other/driverschoolsetting_edit.aspx?action=edit&id=" + id);
+            c.Post("txtTitle", "T15学堂乙二", "ddlType", "10", "ddlLocation", "2", "txtSort", "", "txtPictureId", "", "txtLink", "", "txtContent", "新", "btnSubmit", "x");
+            Assert.Equal(1, Count("select count(*) from DriverSchoolSetting where id=@p0", id));
 
             string[] all = { "T15学堂甲", "T15学堂乙二" };
             c.Get("/admin/other/driverschoolsetting_list.aspx");
@@ -259,6 +263,14 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "T15学员工人" }, Shown(c, readers));
             c.Post("ddlGetType", "-1", "txtStar", "", "txtEnd", "2024-03-01", "txtKey", "T15学员", "btnSearch", "x");
             Assert.Equal(new[] { "T15学员司机" }, Shown(c, readers));
+
+            // A role that may only view the reads can't delete them
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (1516, 2, 't15reader', sha2(concat('t15-pass', 's16'), 256), 's16', 'T15读者', 0, now())");
+            site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (1516, 'driverschoolsettingread_list', 'View')");
+            var reader = site.Client().Login("t15reader", "t15-pass", "T15读者");
+            reader.Get("/admin/other/driverschoolsettingread_list.aspx");
+            Delete(reader, Id("select id from DriverSchoolSettingRead where userId=@p0", driver));
+            Assert.Equal(2, Count("select count(*) from DriverSchoolSettingRead where schoolSettingId=@p0", id));
         }
 
         [Fact]
