@@ -108,6 +108,10 @@ namespace RENVENIX.Web.Tests
             c.Post("txtEndorserName", "代十八甲改", "txtEndorserTotalAmount", "88.5", "btnSubmit", "x");
             Assert.Equal("修改信息成功！", Message(c));
             Assert.Equal("代十八甲改 88.50", Q("select concat_ws(' ', name, totalAmount) from Endorser where id=@p0", E1));
+            c.Get("/admin/other/endorserSettings/endorser_edit.aspx?id=" + E1);
+            c.Post("txtEndorserName", "代十八甲错", "txtEndorserTotalAmount", "", "btnSubmit", "x");
+            Assert.Equal("总金额格式不正确！", Message(c));
+            Assert.Equal("代十八甲改 88.50", Q("select concat_ws(' ', name, totalAmount) from Endorser where id=@p0", E1));
 
             // An endorser whose flag is not 1 keeps the amount
             c.Get("/admin/other/endorserSettings/endorser_edit.aspx?id=" + E2);
@@ -175,6 +179,9 @@ namespace RENVENIX.Web.Tests
             c.Post("txtKey", "邀十八", "txtStar", "2032-06-04", "txtEnd", "2032-06-10", "btnSearch", "x");
             Assert.Equal("邀十八乙", Names(c.Html, "邀十八"));
             Assert.Equal(new[] { "邀十八乙" }, Sheet(c.Download("txtKey", "邀十八乙", "btnExport", "x")).Skip(1).Select(r => r[0]));
+            // The export takes every page of the drivers the list finds
+            c.Post("txtPageNum", "1");
+            Assert.Equal(new[] { "邀十八乙", "邀十八甲" }, Sheet(c.Download("txtKey", "邀十八", "txtStar", "", "txtEnd", "", "btnExport", "x")).Skip(1).Select(r => r[0]));
 
             c.Get("/admin/other/endorserSettings/endorserdriver_edit.aspx?id=" + D1);
             Assert.Equal("2 3 50.00", c.Text("inviteCount") + " " + c.Text("finishCount") + " " + c.Text("sumAmount"));
@@ -196,6 +203,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "邀十八乙 20.00 20.00 2032-06-10 00:00 推荐奖励 拒绝 未转账" }, Rows(c, "邀十八"));
             c.Post("txtKey", "无此司机十八", "txtStar", "", "txtEnd", "", "btnSearch", "x");
             Assert.Empty(Rows(c, "00:00"));
+            Assert.Empty(Sheet(c.Download("txtKey", "无此司机十八", "txtStar", "", "txtEnd", "", "btnExport", "x")).Skip(1));
         }
 
         [Fact]
