@@ -91,6 +91,13 @@ namespace RENVENIX.Web.Tests
             c.Post("hfArea", "八城乙", "hfCar", "八型乙,八型丙", "txtStar", "2025-01-01", "txtEnd", "2025-12-31", "Instration", "重复8", "btnSubmit", "x");
             Alerted(c, "您选择的地区和车型已经重复");
             Assert.Equal(0L, site.Scalar("select count(*) from DriverValidateSetting where remorks='重复8'"));
+            // An edit into a pairing already set keeps the setting as it was.
+            string own = Guid.NewGuid().ToString();
+            site.Execute("insert into DriverValidateSetting (id, areaId, carTypeId, status, remorks, createTime) values (@p0, '880103', @p1, 1, '自有8', now())", own, CarA);
+            c.Get("/admin/user/car_verify/carverify_edit.aspx?action=edit&id=" + own);
+            c.Post("hfArea", "八城乙", "hfCar", "八型丙", "txtStar", "2025-01-01", "txtEnd", "2025-12-31", "Instration", "改重复8", "btnSubmit", "x");
+            Alerted(c, "您选择的地区和车型已经重复");
+            Assert.Equal("880103|自有8", site.Scalar("select concat(areaId, '|', remorks) from DriverValidateSetting where id=@p0", own));
         }
 
         [Fact]
@@ -135,6 +142,10 @@ namespace RENVENIX.Web.Tests
             Alerted(c, "添加信息已经存在，不可以重复添加!");
             Assert.Equal(1L, site.Scalar("select count(*) from DriverAwardSettting where areaId='880101' and carTypeId=@p0", CarA));
             c.Get("/admin/user/car_verify/verifybond_list.aspx");
+            c.Post("ddlOpenCity", "880103", "ddlOpenCar", CarA, "txtKey", "", "btnAdd", "x");
+            Alerted(c, "请输入正确的金额!");
+            Assert.Equal(0L, site.Scalar("select count(*) from DriverAwardSettting where areaId='880103' and carTypeId=@p0", CarA));
+            c.Get("/admin/user/car_verify/verifybond_list.aspx");
             c.Post("ddlOpenCity", "880102", "ddlOpenCar", Guid.Empty.ToString(), "txtKey", "", "btnSearch", "x");
             Assert.Contains("<td>八城乙</td>", c.Html);
             Assert.DoesNotContain("<td>八城甲</td>", c.Html);
@@ -174,6 +185,20 @@ namespace RENVENIX.Web.Tests
             c.Post("txtKey", "列表八甲", "ddlCarType", "-1", "btnExport", "x");
             Assert.Contains("W\0o\0r\0k\0b\0o\0o\0k", c.Html);
             Assert.Contains(tel, c.Html);
+
+            // The export holds every matching driver, whatever page size the list remembers.
+            for (int i = 0; i < 11; i++)
+            {
+                Driver("导出八" + i);
+            }
+            c.Get("/admin/user/driver_list.aspx?pageSize=10");
+            Assert.Equal(11, Xls.Sheet(c.Download("txtKey", "导出八", "ddlCarType", "-1", "btnExport", "x")).Skip(1).Count());
+            // An admin tied to a city exports only that city's drivers, as his list shows.
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time, areaname) values (1, 1, 'areaadmin8', sha2(concat('pass', 's'), 256), 's', '八城乙经理', 0, now(), '八城乙')");
+            Driver("区域导出八", "八城乙");
+            var area = site.Client().Login("areaadmin8", "pass", "八城乙经理");
+            area.Get("/admin/user/driver_list.aspx");
+            Assert.Equal(new[] { "区域导出八" }, Xls.Sheet(area.Download("txtKey", "导出八", "ddlCarType", "-1", "btnExport", "x")).Skip(1).Select(r => r[0]));
         }
 
         [Fact]
@@ -220,6 +245,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("1|审核通过", site.Scalar("select concat(status, '|', statusMsg) from UserDriverJobCheck where userid=@p0", id));
             Assert.Equal(1L, site.Scalar("select count(*) from ManagerLog where action_type='Edit' and content_key=@p0", id));
             Assert.Equal(1L, site.Scalar("select count(*) from Message where userId=@p0 and title='资料齐全八'", id));
+            // A whitelisted driver put on the blacklist is added to it.
+            c.Get("/admin/user/driver_edit.aspx?id=" + id);
+            Save(c, "txtDriverName", "编辑八师傅改", "rbBondStatus", "1", "rbAddBlackList", "1");
+            Assert.Equal(1L, site.Scalar("select count(*) from SpecialUser where userId=@p0 and type=2", id));
         }
 
         [Fact]

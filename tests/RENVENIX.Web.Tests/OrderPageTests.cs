@@ -302,6 +302,7 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("十二测县,", c.Html);
             c.Get("/admin/other/reminder_edit.aspx?action=edit&id=" + Field("Reminder", "id", "content='十二测提示' limit 1"));
             Assert.Equal(new[] { "", "十二测县", "十二测市" }, c.Value("hfArea").Split(',').OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Matches("<input(?=[^>]*\"chkOften\")[^>]*checked", c.Html);
             c.Post("txtDescribetion", "十二测提示改", "txtStar", "2024-07-01 08:00", "txtEnd", "2024-07-31 20:00", "ddlOrderTypes", "2", "hfArea", "十二测县,", "btnSubmit", "x");
             Assert.Equal(0L, Field("Reminder", "count(*)", "content='十二测提示'"));
             Assert.Equal("912002,2", Field("Reminder", "group_concat(concat(area, ',', orderTypes))", "content='十二测提示改'"));

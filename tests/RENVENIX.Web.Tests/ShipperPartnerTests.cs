@@ -64,6 +64,21 @@ namespace RENVENIX.Web.Tests
             export.Post("txtKey", "13910000001", "ddlLock", "-1", "btnExport", "x");
             Assert.Contains("13910000001", export.Html);
             Assert.DoesNotContain("<form", export.Html);
+
+            // The export holds every matching shipper, not one page; an admin tied to a city gets only that city's.
+            for (int i = 0; i < 11; i++)
+            {
+                Shipper(Guid.NewGuid().ToString(), "十测导" + i, "139100001" + i.ToString("D2"));
+            }
+            Shipper(Guid.NewGuid().ToString(), "十测导外", "13910000199", city: "十测外市", created: "2019-04-01");
+            export.Get("/admin/user/shipper_list.aspx");
+            Assert.Equal(12, Xls.Sheet(export.Download("txtKey", "十测导", "ddlLock", "-1", "btnExport", "x")).Skip(1).Count());
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time, areaname) values (1, 1, 'areaadmin10', sha2(concat('pass', 's'), 256), 's', '十测市经理', 0, now(), '十测市')");
+            var area = site.Client().Login("areaadmin10", "pass", "十测市经理");
+            area.Get("/admin/user/shipper_list.aspx");
+            var rows = Xls.Sheet(area.Download("txtKey", "十测导", "ddlLock", "-1", "btnExport", "x")).Skip(1).ToList();
+            Assert.Equal(11, rows.Count);
+            Assert.DoesNotContain(rows, r => r[0] == "十测导外");
         }
 
         [Fact]
