@@ -52,6 +52,12 @@ namespace RENVENIX.Web.Tests
             var c = site.Client().Login();
             c.Get("/admin/user/userlist.aspx");
             Assert.Equal(new[] { "导测招聘|导测公司" }, Xls.Sheet(c.Download("txtKey", "导测", "btnExport", "x")).Skip(1).Select(r => r[0] + "|" + r[3]));
+            // An admin tied to a city exports only that city's recruiters.
+            site.Execute("insert into Usertbl (id, name, tel, userType, isLock, city, createTime) values (uuid(), '导测城招聘', '13000002703', 1, 0, '导测市', now())");
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time, areaname) values (1, 1, 'areaadmin27', sha2(concat('pass', 's'), 256), 's', '导测市经理', 0, now(), '导测市')");
+            var area = site.Client().Login("areaadmin27", "pass", "导测市经理");
+            area.Get("/admin/user/userlist.aspx");
+            Assert.Equal(new[] { "导测城招聘" }, Xls.Sheet(area.Download("txtKey", "导测", "btnExport", "x")).Skip(1).Select(r => r[0]));
         }
     }
 }
