@@ -121,6 +121,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string Id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;

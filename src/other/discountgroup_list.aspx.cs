@@ -61,6 +61,7 @@ namespace RENVENIX.Web.admin.other
         #region 删除数据================================开始
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             // Every checked row is removed on its own, with one admin log entry per deleted
             // bundle.
             for (int i = 0; i < rptList.Items.Count; i++)

@@ -186,6 +186,7 @@ namespace RENVENIX.Web.admin.other
         #region 行事件==========================
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string Id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;

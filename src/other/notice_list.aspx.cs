@@ -140,6 +140,7 @@ namespace RENVENIX.Web.admin.other
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string id = ((System.Web.UI.WebControls.HiddenField)rptList.Items[i].FindControl("hidId")).Value;

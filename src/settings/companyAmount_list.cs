@@ -74,6 +74,7 @@ namespace RENVENIX.Web.admin.settings
         //批量删除
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;

@@ -80,6 +80,7 @@ namespace RENVENIX.Web.admin.settings
 		#region 批量删除数据==============================
 		protected void btnDelele_Click( object sender,EventArgs e )
 		{
+			ChkAdminLevel( pageCode , DTEnums.ActionEnum.Delete.ToString() );
 			for( int i = 0 ; i < rptList.Items.Count ; i++ )
 			{
 				string id = ( ( HiddenField )rptList.Items[ i ].FindControl( "hidId" ) ).Value;

@@ -251,6 +251,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             // Each repeater row carries its partner id in hidId and its selection in chkId; only
             // checked rows are deleted.
             for (int i = 0; i < rptList.Items.Count; i++)

@@ -244,6 +244,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, ActionEnum.Delete.ToString());
             // Only ticked rows are deleted. For each one, the partner login token is also
             // removed, so the user cannot keep using an existing token.
             for (int i = 0; i < rptList.Items.Count; i++)

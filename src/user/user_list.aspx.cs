@@ -95,6 +95,7 @@ namespace RENVENIX.Web.admin.user
 
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, RENVENIX.Common.DTEnums.ActionEnum.Delete.ToString());
             // Rows are deleted one by one with no token cleanup, unlike the shipper delete.
             for (int i = 0; i < this.rptList.Items.Count; i++)
             {

@@ -254,6 +254,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            this.ChkAdminLevel(this.pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (var i = 0; i < this.rptList.Items.Count; i++)
             {
                 // Each repeater row must contain hidId and chkId. If either is missing, the cast

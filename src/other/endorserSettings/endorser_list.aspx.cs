@@ -172,6 +172,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         //删除
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             // Only rows ticked on the current page are deleted, and each one's login token is
             // removed so that account cannot stay signed in.
             for (int i = 0; i < this.rptList.Items.Count; i++)

@@ -38,6 +38,7 @@ namespace RENVENIX.Web.admin.other.official
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string strId = ((System.Web.UI.WebControls.HiddenField)rptList.Items[i].FindControl("hidId")).Value;

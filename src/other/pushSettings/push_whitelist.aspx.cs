@@ -123,6 +123,7 @@ namespace RENVENIX.Web.admin.other.pushSettings
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString());
 
             var i = 0;
             #region

@@ -71,6 +71,7 @@ namespace RENVENIX.Web.admin.other.pushSettings
         /// </summary>
         protected void btnDelele_Click(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.Delete.ToString()); //检查权限
             for (int i = 0; i < rptList.Items.Count; i++)
             {
                 string id = ((HiddenField)rptList.Items[i].FindControl("hidId")).Value;
