@@ -16,7 +16,7 @@ namespace RENVENIX.Web.admin.other
         protected void Page_Load(object sender, EventArgs e)
         {
             imgurl = Common.DTRequest.GetString("imgurl").ToString();
-            imgurl = GetDriverPictureHtml(imgurl);
+            imgurl = GetDriverPictureHtml(HttpUtility.HtmlEncode(imgurl));
             imgtitle = Common.DTRequest.GetString("title").ToString();
         }
         protected void controlimgOnclick(object sender, ImageClickEventArgs e) //旋转图形

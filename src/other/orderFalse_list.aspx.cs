@@ -427,7 +427,7 @@ namespace RENVENIX.Web.admin.other
             string type = RENVENIX.Common.DTRequest.GetString("ordertypes");
             // Paging links carry ordertypes from the query string, so InitSearch keeps the order
             // type on later pages.
-            string pageUrl = Utils.CombUrlTxt("orderFalse_list.aspx", "page={0}&ordertypes={1}", "__id__", type);
+            string pageUrl = Utils.CombUrlTxt("orderFalse_list.aspx", "page={0}&ordertypes={1}", "__id__", Server.UrlEncode(type));
             this.PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, page.TotalItems, pageUrl, 8);
 
         }

@@ -10,7 +10,7 @@
     <form id="form1" runat="server">
         <h2>订单常规项</h2>
         <p><a href="orderSetDictionaryInfo_list.aspx?type=1">取消原因</a> <a href="orderSetDictionaryInfo_list.aspx?type=2">评价项</a>
-            <a href="orderSetDictionaryInfo_edit.aspx?type=<%= Request.QueryString["type"] %>">新增</a>
+            <a href="orderSetDictionaryInfo_edit.aspx?type=<%= Server.UrlEncode(Request.QueryString["type"]) %>">新增</a>
             <asp:LinkButton ID="btnDelete" runat="server" OnClick="btnDelele_Click" OnClientClick="return confirm('确定删除选中的记录吗？');">删除选中</asp:LinkButton></p>
         <table id="items" border="1">
             <tr><th>选择</th><th>说明</th><th>类型</th><th>订单类型</th><th>原因类型</th><th>星级</th><th>比例</th><th>城市</th><th>排序</th><th>备注</th><th>操作</th></tr>

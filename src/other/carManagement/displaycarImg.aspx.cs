@@ -26,7 +26,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             imgurl = RENVENIX.Common.DTRequest.GetString("imgurl").ToString();
             // imgurl starts as the raw query value and is replaced by ready-made img markup; pages
             // read this field as HTML, not as a URL.
-            imgurl = GetDriverPictureHtml(imgurl);
+            imgurl = GetDriverPictureHtml(HttpUtility.HtmlEncode(imgurl));
             // The title comes from the query string, so it is HTML-encoded before it is written
             // into the page.
             imgtitle = HttpUtility.HtmlEncode(RENVENIX.Common.DTRequest.GetString("title").ToString());

@@ -110,7 +110,7 @@ namespace RENVENIX.Web.admin.other.subjectCenter
             txtPageNum.Text = pageSize.ToString();
 
             // Carries id and carId in the pager links so later pages reload the same pairing.
-            string linkWebForm = Utils.CombUrlTxt("SubjectAreaSetting_edit.aspx", "page={0}&id={1}&carId={2}", "__id__", id,carId.ToString());
+            string linkWebForm = Utils.CombUrlTxt("SubjectAreaSetting_edit.aspx", "page={0}&id={1}&carId={2}", "__id__", HttpUtility.UrlEncode(id),carId.ToString());
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, totalCount, linkWebForm, 8);
         }
         protected void btnSubmit_Click(object sender, EventArgs e)
