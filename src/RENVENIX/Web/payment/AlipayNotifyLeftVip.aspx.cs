@@ -43,6 +43,11 @@ namespace RENVENIX.Web.payment
                         var transaction = transactionService.GetTransaction(outTradeNo);
                         if (transaction != null)
                         {
+                            if (transaction.status == 1)
+                            {
+                                Response.Write("success");
+                                return;
+                            }
                             outTradeNo = transaction.orderNo ?? outTradeNo;
 
                             transaction.status = 1;
