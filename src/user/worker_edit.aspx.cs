@@ -580,18 +580,12 @@ namespace RENVENIX.Web.admin.user
         }
 
         /// <summary>
-        /// This looks up the worker's existing record, checking the white type first and then the
-        /// black type. Either choice creates a record of the given type when none exists, and
-        /// removes the found record when one exists. The result therefore toggles membership rather
-        /// than setting it.
+        /// This looks up the worker's existing record of the given type. Either choice creates a
+        /// record of that type when none exists, and removes the found record when one exists.
         /// </summary>
         private void ValidateWhiteList(UserWorker worker, int type, int data)
         {
-            var model = new SpecialUserService().GetByUserid(worker.id.ToString(), 1);
-            if (model == null)
-            {
-                model = new SpecialUserService().GetByUserid(worker.id.ToString(), 2);
-            }
+            var model = new SpecialUserService().GetByUserid(worker.id.ToString(), type);
             if (data == 2)
             {
                 if (model == null)
