@@ -14,7 +14,7 @@ namespace RENVENIX.Web.admin.user
     {
         public string pageCode = "driverbonus_list";
         public Dictionary<string, string> searchDic = new Dictionary<string, string>();
-        public static List<UserDriverBondsDetailInfo> bonuslist = new List<UserDriverBondsDetailInfo>();
+        public List<UserDriverBondsDetailInfo> bonuslist = new List<UserDriverBondsDetailInfo>();
         private string cityName = string.Empty;
         private string searchTime = string.Empty;
 
