@@ -263,6 +263,8 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("5|1|1", Driver());
             Assert.Equal(group + "|50.00", Row("select userVIPGroupSettingId, amount from UserVIPSettingCorrelation where userId=@p0", driver));
             Assert.Equal("4|1|新区-新城|新城|50.00/30,60.00/0", Worker());
+            Assert.Equal("success", Ali("AlipayNotifyLeftVip.aspx", SiteFixture.PayKey, left + "_" + worker));
+            Assert.Equal("4|1|新区-新城|新城|50.00/30,60.00/0", Worker());
         }
 
         [Fact]
