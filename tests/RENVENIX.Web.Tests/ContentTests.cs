@@ -355,6 +355,16 @@ namespace RENVENIX.Web.Tests
             c.Get("/admin/ajax/admin_ajax.ashx?action=dealgongfu&id=" + a + "&user=admin");
             Assert.Contains("操作失败", c.Html);
 
+            // A role that may only view the list cannot delete from it.
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (1517, 2, 't15viewer', sha2(concat('t15-pass', 's17'), 256), 's17', 'T15查看员', 0, now())");
+            site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (1517, 'gongfu_list', 'View')");
+            var viewer = site.Client().Login("t15viewer", "t15-pass", "T15查看员");
+            viewer.Get("/admin/other/gongfu_list.aspx");
+            viewer.Post("ddlGetType", "-1", "txtStar", "2031-03-01", "txtEnd", "2031-03-06", "txtKey", "", "btnSearch", "x");
+            Delete(viewer, b);
+            Assert.Contains("您没有管理该页面的权限", viewer.Html);
+            Assert.Equal(1, Count("select count(*) from GongfuRecord where id=@p0", b));
+
             // Delete removes the ticked application itself.
             c = Open("gongfu_list.aspx");
             c.Post("ddlGetType", "-1", "txtStar", "2031-03-01", "txtEnd", "2031-03-06", "txtKey", "", "btnSearch", "x");
