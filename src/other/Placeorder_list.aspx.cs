@@ -103,6 +103,8 @@ namespace RENVENIX.Web.admin.other
                 {
                     BindCarDropData();
                 }
+                ddlCar.SelectedIndex = ddlCar.Items.IndexOf(ddlCar.Items.FindByValue(searchDic["car"]));
+                ddlCancelRemork.SelectedIndex = ddlCancelRemork.Items.IndexOf(ddlCancelRemork.Items.FindByValue(searchDic["cancelremarks"]));
             }
 
         }

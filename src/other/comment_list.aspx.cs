@@ -20,8 +20,8 @@ namespace RENVENIX.Web.admin.other
         {
             if (!IsPostBack)
             {
-                InitSearch();
                 DropDownListBind();
+                InitSearch();
             }
         }
         #region 搜索==============================

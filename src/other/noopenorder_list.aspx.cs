@@ -29,8 +29,8 @@ namespace RENVENIX.Web.admin.other
 
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
+                InitSearch();
             }
 
         }

@@ -97,8 +97,8 @@ namespace RENVENIX.Web.admin.other
             if (!IsPostBack)
             {
                 // InitSearch runs before the dropdowns are bound, so on a first load it binds data
-                // from the designer defaults. The car and cancel-reason selections it restores are
-                // looked up in lists that are rebound just after.
+                // from the designer defaults. The car and cancel-reason selections are put back
+                // once the lists are bound below.
                 InitSearch();
                 // The indexer needs the "ordertypes" key. Both LoadSearch and the stored session
                 // dictionary always set it, so this line cannot throw.
@@ -120,6 +120,8 @@ namespace RENVENIX.Web.admin.other
                 {
                     BindCarDropData();
                 }
+                ddlCar.SelectedIndex = ddlCar.Items.IndexOf(ddlCar.Items.FindByValue(searchDic["car"]));
+                ddlCancelRemork.SelectedIndex = ddlCancelRemork.Items.IndexOf(ddlCancelRemork.Items.FindByValue(searchDic["cancelremarks"]));
             }
 
         }

@@ -73,8 +73,8 @@ namespace RENVENIX.Web.admin.other
 
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
+                InitSearch();
                 
             }
         }

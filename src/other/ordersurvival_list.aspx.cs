@@ -44,8 +44,8 @@ namespace RENVENIX.Web.admin.other
 
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
+                InitSearch();
             }
         }
 

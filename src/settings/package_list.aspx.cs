@@ -32,8 +32,8 @@ namespace RENVENIX.Web.admin.settings
             ChkAdminLevel(pageCode, DTEnums.ActionEnum.View.ToString());
             if (!IsPostBack)
             {
-                InitSearch();
                 DropDownListBind();
+                InitSearch();
             }
         }
         protected void btnSearch_Click(object sender, EventArgs e)

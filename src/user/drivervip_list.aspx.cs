@@ -53,10 +53,10 @@ namespace RENVENIX.Web.admin.user
             if (!IsPostBack)
             {
 
-                InitSearch();
                 BindCarDropData();
                 BindWorkerLeavel();
                 BindWorktype();
+                InitSearch();
             }
 
         }

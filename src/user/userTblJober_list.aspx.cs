@@ -47,14 +47,13 @@ namespace RENVENIX.Web.admin.user
             }
             this.btnExportAll.Visible = false;
             // Dropdowns are bound once, and their state then lives in view state. InitSearch runs
-            // before the Bind* calls, so on the first load it sets selections on lists that are
-            // not yet bound.
+            // after the Bind* calls, so it sets selections on the bound lists.
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
                 BindWorkerLeavel();
                 BindWorktype();
+                InitSearch();
             }
         }
 

@@ -102,10 +102,10 @@ namespace RENVENIX.Web.admin.user
             btnExportAll.Visible = false;
             if (!IsPostBack)
             {
-                this.InitSearch();
                 this.BindCarDropData();
                 this.BindWorkerLeavel();
                 this.BindWorktype();
+                this.InitSearch();
             }
         }
 

@@ -386,12 +386,12 @@ namespace RENVENIX.Web.admin.user
             // postbacks, view state keeps the controls and the click handlers rebuild searchDic.
             if (!IsPostBack)
             {
-                // InitSearch runs before the three Bind* calls. So the saved car type, level and
-                // work type are applied to lists that are rebound right afterwards.
-                InitSearch();
+                // InitSearch runs after the three Bind* calls, so the saved car type, level and
+                // work type are selected in the bound lists.
                 BindCarDropData();
                 BindWorkerLeavel();
                 BindWorktype();
+                InitSearch();
             }
         }
         #region 搜索部分

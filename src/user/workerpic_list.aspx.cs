@@ -43,10 +43,10 @@ namespace RENVENIX.Web.admin.user
             btnExportAll.Visible = false;
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
                 BindWorkerLeavel();
                 BindWorktype();
+                InitSearch();
             }
         }
 

@@ -52,11 +52,11 @@ namespace RENVENIX.Web.admin.user
             // back from view state.
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
                 BindFollowUserData();
                 BindWorkerLeavel();
                 BindWorktype();
+                InitSearch();
             }
         }
 

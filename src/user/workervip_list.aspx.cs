@@ -87,10 +87,10 @@ namespace RENVENIX.Web.admin.user
             btnExport.Visible = false;
             if (!IsPostBack)
             {
-                this.InitSearch();
                 this.BindCarDropData();
                 this.BindWorkerLeavel();
                 this.BindWorktype();
+                this.InitSearch();
             }
         }
         /// <summary>
@@ -143,8 +143,7 @@ namespace RENVENIX.Web.admin.user
                 txtNum2.Text = searchDic["orderNum2"];
                 if (!string.IsNullOrEmpty(searchDic["workType"].ToString()))
                 {
-                    // Page_Load calls BindWorktype after InitSearch, so this list may still be
-                    // empty here. ASP.NET holds the value and applies it at the later DataBind.
+                    // Page_Load calls BindWorktype before InitSearch, so the list is bound here.
                     ddlWorkertype.SelectedValue = searchDic["workType"].ToString();
                 }
                 else

@@ -27,8 +27,8 @@ namespace RENVENIX.Web.admin.other.driverInvitation
         protected void Page_Load(object sender, EventArgs e) {
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
+                InitSearch();
             }
             hidValue.Value = GetAdminInfo()?.real_name;
         }

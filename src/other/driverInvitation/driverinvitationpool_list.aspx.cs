@@ -45,8 +45,8 @@ namespace RENVENIX.Web.admin.other.driverInvitation
         {
             if (!IsPostBack)
             {
-                InitSearch();
                 BindCarDropData();
+                InitSearch();
             }
 
             // Puts the signed-in manager's real name in a hidden field on every request, including

@@ -40,10 +40,9 @@ namespace RENVENIX.Web.admin.other.memberCenter
             {
                 // The admin name is set only on the first load and stays empty on postbacks.
                 adminName = ManagerUtils.GetCurrentUser().user_name;
-                InitSearch();
-                // The dropdowns are bound after InitSearch has already tried to restore their
-                // selections.
+                // The dropdowns are bound before InitSearch restores their selections.
                 DropDownListBind();
+                InitSearch();
             }
         }
         protected void btnSearch_Click(object sender, EventArgs e)
