@@ -66,9 +66,8 @@ namespace RENVENIX.Web.admin.other
 
         public void BindData()
         {
-            // The page index comes straight from the query string, not from searchDic["page"], so
-            // the value saved in the session does not affect the pager here.
-            int pageindex = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            // The page index comes from searchDic["page"], so a new search shows page 1.
+            int pageindex = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
 
             int pageSize = GetPageSize(10);
             //查询条件

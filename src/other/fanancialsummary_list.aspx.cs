@@ -78,7 +78,7 @@ namespace RENVENIX.Web.admin.other
         /// </summary>
         public void BindData()
         {
-            int page1 = DTRequest.GetString("page").ToInt(1);
+            int page1 = (this.searchDic.ContainsKey("page") ? this.searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = this.GetPageSize(10); //每页数量
 
             //搜索字段

@@ -78,7 +78,7 @@ namespace RENVENIX.Web.admin.other
 
         public void BindData()
         {
-            int pageIndex = DTRequest.GetString("page").ToInt(1);
+            int pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int pageSize = GetPageSize(20);
 
             Dictionary<string, string> dic = new Dictionary<string, string>();

@@ -39,6 +39,7 @@ namespace RENVENIX.Web.admin.other
             else
             {
                 searchDic = (Session[pageCode] as Dictionary<string, string>);
+                searchDic["page"] = DTRequest.GetString("page");
 
                 this.txtKey.Text = searchDic["keywords"];
                 if (searchDic.ContainsKey("star"))
@@ -74,7 +75,7 @@ namespace RENVENIX.Web.admin.other
         //加载数据
         public void BindData()
         {
-            int page = DTRequest.GetString("page").ToInt(1);
+            int page = searchDic["page"].ToInt(1);
             int size =GetPageSize(20); //每页数量
             Dictionary<string, string> p1 = new Dictionary<string, string>();
             if (searchDic.ContainsKey("keywords"))

@@ -82,7 +82,7 @@ namespace RENVENIX.Web.admin.settings
         }
         public void BindData()
         {
-            int _pageIndex = DTRequest.GetString("page").ToInt(1);
+            int _pageIndex = (searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page")).ToInt(1);
             int _pageSize = GetPageSize(10); //每页数量
             Dictionary<string, string> _param = new Dictionary<string, string>();
             if (searchDic.ContainsKey("city") && !searchDic["city"].Equals("") && !searchDic["city"].Equals("请选择城市"))

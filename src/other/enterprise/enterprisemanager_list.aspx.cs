@@ -18,11 +18,11 @@ namespace RENVENIX.Web.admin.other.enterprise
             }
         }
         /// <summary>
-        /// Paging is read only from the query string here, not from the form.
+        /// The page comes from the saved search, so a new search shows page 1.
         /// </summary>
         public void BindData()
         {
-            int _page_index = StringExt.ToInt(DTRequest.GetQueryString("page"), 1);
+            int _page_index = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetQueryString("page"), 1);
             int _page_size = GetPageSize(10);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!String.IsNullOrEmpty(searchDic["key"]))

@@ -50,8 +50,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
         #region 查询
         private void LoadSearch()
         {
-            // Records page 1 in the saved search; BindData itself reads the page from the query
-            // string.
+            // Records page 1 in the saved search, which BindData reads before the query string.
             searchDic["page"] = "1";
             Session[pageCode] = searchDic; //保存查询
             BindData();
@@ -66,8 +65,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
         #region 初始化数据==================================
         public void BindData()
         {
-            // The page index falls back to 1 when the query string has none.
-            int pageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
+            // The page index falls back to 1 when neither the search nor the query string has one.
+            int pageIndex = StringExt.ToInt(searchDic.ContainsKey("page") ? searchDic["page"] : DTRequest.GetString("page"), 1);
             int pageSize = GetPageSize(10); //每页数量
 
             Dictionary<string, string> search = new Dictionary<string, string>();
