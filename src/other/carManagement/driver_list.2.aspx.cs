@@ -68,6 +68,8 @@ namespace RENVENIX.Web.admin.other.carManagement
                 ddlCarType.SelectedIndex = ddlCarType.Items.IndexOf(ddlCarType.Items.FindByValue(searchDic["ddlCarType"]));
                 hfCity_2.Value = searchDic["bedCity"];
                 hfCity.Value = searchDic["fromCity"];
+                isCheckBedArea.Checked = searchDic.ContainsKey("isCheckBedArea") && searchDic["isCheckBedArea"] == bool.TrueString;
+                isCheckArea.Checked = searchDic.ContainsKey("isCheckArea") && searchDic["isCheckArea"] == bool.TrueString;
                 txtKey.Text = searchDic["carNoOrTelOrName"];
 
                 txtShangyeTime.Text = searchDic["ShangyeXian"];
@@ -84,6 +86,8 @@ namespace RENVENIX.Web.admin.other.carManagement
             // stored.
             searchDic["bedCity"] = hfCity_2.Value == "0" ? "101001" : hfCity_2.Value;
             searchDic["fromCity"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
+            searchDic["isCheckBedArea"] = isCheckBedArea.Checked.ToString();
+            searchDic["isCheckArea"] = isCheckArea.Checked.ToString();
             searchDic["carNoOrTelOrName"] = txtKey.Text.Trim();
 
             searchDic["ShangyeXian"] = txtShangyeTime.Text;

@@ -78,6 +78,7 @@ namespace RENVENIX.Web.admin.other.carManagement
                 // text gives IndexOf -1, which clears the selection.
                 this.ddlCarType.SelectedIndex = this.ddlCarType.Items.IndexOf(this.ddlCarType.Items.FindByText(searchDic["ddlCarType"]));
                 hfCity.Value = searchDic["fromCity"];
+                isCheckArea.Checked = searchDic.ContainsKey("isCheckArea") && searchDic["isCheckArea"] == bool.TrueString;
                 this.txtKey.Text = searchDic["key"];
 
                 this.BindData();
@@ -95,6 +96,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             searchDic["fromCity"] = hfCity.Value == "0" ? "101001" : hfCity.Value;
             // The text is saved, not the id, because the filter compares typeName.
             searchDic["ddlCarType"] = this.ddlCarType.SelectedItem.Text;
+            searchDic["isCheckArea"] = isCheckArea.Checked.ToString();
             //将查询条件保存进session
             Session[pageCode] = searchDic;
             BindData();
@@ -125,8 +127,7 @@ namespace RENVENIX.Web.admin.other.carManagement
             }
             if (!string.IsNullOrEmpty(searchDic["fromCity"]) && searchDic["fromCity"] != "0")
             {
-                // The checkbox is read from the control, not the session, so on a GET load it has
-                // its markup default.
+                // The city filter is applied only while the area checkbox is ticked.
                 if (isCheckArea.Checked)
                 {
                     dic.Add("city", searchDic["fromCity"]);
