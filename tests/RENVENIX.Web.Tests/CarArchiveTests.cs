@@ -202,6 +202,8 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("档测列甲", ArchiveForm.Rows(c));
             ArchiveForm.Submit(c, "hfCity_2", "110001", "hfCity", "119002", "isCheckArea", "on", "btnSearch", "x");
             Assert.Equal("档测列乙", ArchiveForm.Rows(c));
+            c.Get("/admin/other/carManagement/driver_list.aspx?page=1");
+            Assert.Equal("档测列乙", ArchiveForm.Rows(c));
             ArchiveForm.Submit(c, "txtShangyeTime", "2031-02-01", "btnSearch", "x");
             Assert.Equal("档测列甲", ArchiveForm.Rows(c));
 
