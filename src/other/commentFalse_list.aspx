@@ -22,8 +22,8 @@
                 <ItemTemplate>
                     <tr>
                         <td><%# Eval("orderNo") %></td>
-                        <td><%# GetUserName(Eval("shipperId"), 2) %></td>
-                        <td><%# GetUserName(Eval("driverId"), Convert.ToString(Eval("orderNo"))) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserName(Eval("shipperId"), 2)) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserName(Eval("driverId"), Convert.ToString(Eval("orderNo")))) %></td>
                         <td><%# Eval("star") %></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("content"))) %></td>
                         <td class="<%# GetClassName(Eval("status").ToString()) %>"><%# Convert.ToInt32(Eval("enabled")) == 0 ? "已屏蔽" : "正常" %></td>

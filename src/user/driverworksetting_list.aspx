@@ -13,7 +13,7 @@
             <tr><th>司机</th><th>电话</th><th>开始时间</th><th>结束时间</th><th>状态</th><th>创建时间</th><th>操作</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
-                    <tr><td><%# GetUserName(Eval("userId").ToString()) %></td><td><%# GetBusinessTel(Eval("userId")) %></td><td><%# Eval("startTime") %></td><td><%# Eval("endTime") %></td><td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "停用" %></td><td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
+                    <tr><td><%# HttpUtility.HtmlEncode(GetUserName(Eval("userId").ToString())) %></td><td><%# GetBusinessTel(Eval("userId")) %></td><td><%# Eval("startTime") %></td><td><%# Eval("endTime") %></td><td><%# Convert.ToInt32(Eval("status")) == 1 ? "启用" : "停用" %></td><td><%# Eval("createTime", "{0:yyyy-MM-dd HH:mm}") %></td>
                         <td><a href="javascript:if(confirm('确认删除吗？'))act('action=removeworkbyid&id=<%# Eval("id") %>')">删除</a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>

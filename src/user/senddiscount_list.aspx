@@ -12,7 +12,7 @@
         <table id="records" border="1" cellspacing="0" cellpadding="4">
             <tr><th>货主</th><th>优惠券</th><th>原因</th><th>操作人</th><th>状态</th><th>申请时间</th><th>操作</th></tr>
             <% foreach (var r in recordList) { %>
-            <tr><td><%= GetUserName(r.userId) %></td><td><%= GetDiscountName(r.discountId) %></td><td><%= HttpUtility.HtmlEncode(r.reason) %></td>
+            <tr><td><%: GetUserName(r.userId) %></td><td><%= GetDiscountName(r.discountId) %></td><td><%= HttpUtility.HtmlEncode(r.reason) %></td>
                 <td><%= r.operatorUser %></td><td><%= (RENVENIX.Content.Model.DiscountRecordStatus)r.status %></td><td><%= r.insertTime %></td>
                 <td><% if (r.status == 0) { %><a href="javascript:act('action=senddiscount&id=<%= r.id %>&flag=1')">审核通过</a> <a href="javascript:act('action=senddiscount&id=<%= r.id %>&flag=2')">审核拒绝</a><% } %></td></tr>
             <% } %>

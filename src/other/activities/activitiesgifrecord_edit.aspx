@@ -14,7 +14,7 @@
             <tr><th>用户</th><th>电话</th><th>使用时间</th></tr>
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
-                    <tr><td><%# GetUserNameById(Eval("userId")) %></td><td><%# GetUserTelById(Eval("userId")) %></td><td><%# Eval("createTime") %></td></tr>
+                    <tr><td><%# HttpUtility.HtmlEncode(GetUserNameById(Eval("userId"))) %></td><td><%# GetUserTelById(Eval("userId")) %></td><td><%# Eval("createTime") %></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
         </table>

@@ -17,7 +17,7 @@
                     <tr>
                         <td><%# Eval("code") %></td>
                         <td><%# GetContentById(Eval("activityExchangeSettingId")) %></td>
-                        <td><%# GetUserNameById(Eval("userId")) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserNameById(Eval("userId"))) %></td>
                         <td><%# Eval("createTime") %></td>
                         <td><a href="activityexchangerecord_edit.aspx?id=<%# Eval("activityExchangeSettingId") %>">奖品</a></td>
                     </tr>

@@ -16,7 +16,7 @@
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
-                        <td><%# GetUserNameById(Eval("userId")) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserNameById(Eval("userId"))) %></td>
                         <td><%# GetContentById(Eval("activitySweepstakesSettingsItemId")) %></td>
                         <td><%# Eval("createTime") %></td>
                         <td class="<%# GetClassName(Eval("isExchange")) %>"><%# GetDealStatus(Eval("isExchange")) %></td>

@@ -18,7 +18,7 @@
             <asp:Repeater ID="rptList" runat="server">
                 <ItemTemplate>
                     <tr>
-                        <td><%# GetUserName(Convert.ToString(Eval("userid"))) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserName(Convert.ToString(Eval("userid")))) %></td>
                         <td><%# Eval("leavel") %></td>
                         <td><%# HttpUtility.HtmlEncode(Eval("DevicesSysType")) %></td>
                         <td><%# HttpUtility.HtmlEncode(Eval("AppVersion")) %></td>

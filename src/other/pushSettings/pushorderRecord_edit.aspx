@@ -14,7 +14,7 @@
         <table id="list" border="1">
             <tr><th>用户</th><th>设备</th><th>推送类型</th><th>范围(公里)</th><th>距离(公里)</th><th>推送时间</th></tr>
             <% foreach (var r in PushOrderRecordLogList) { %>
-            <tr><td><%= GetUserName(r.userId) %></td><td><%= HttpUtility.HtmlEncode(r.mobileId) %></td><td><%= r.pushType %></td><td><%= r.range %></td><td><%= r.distance %></td><td><%= r.createTime.ToString("yyyy-MM-dd HH:mm:ss") %></td></tr>
+            <tr><td><%: GetUserName(r.userId) %></td><td><%= HttpUtility.HtmlEncode(r.mobileId) %></td><td><%= r.pushType %></td><td><%= r.range %></td><td><%= r.distance %></td><td><%= r.createTime.ToString("yyyy-MM-dd HH:mm:ss") %></td></tr>
             <% } %>
         </table>
         <p><a href="pushorderRecord_list.aspx">返回列表</a></p>

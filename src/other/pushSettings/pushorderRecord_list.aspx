@@ -19,7 +19,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><a href="pushorderRecord_edit.aspx?orderNo=<%# HttpUtility.UrlEncode((string)Eval("orderNo")) %>"><%# HttpUtility.HtmlEncode(Eval("orderNo")) %></a></td>
-                        <td><%# GetUserName(Convert.ToString(Eval("userId"))) %></td>
+                        <td><%# HttpUtility.HtmlEncode(GetUserName(Convert.ToString(Eval("userId")))) %></td>
                         <td><%# HttpUtility.HtmlEncode(Eval("mobileId")) %></td>
                         <td><%# Eval("pushType") %></td>
                         <td><%# Eval("range") %></td>
