@@ -139,9 +139,10 @@ namespace RENVENIX.Web.Tests
             c.Get(Dir + "activityexchangerecord_edit.aspx?id=" + a);
             Assert.Matches("厢式货车</td><td>8.50</td><td>30.00</td>", c.Html);
 
-            site.Execute("insert into ActivityExchangeRecordLog (id, activityExchangeSettingId, userId, code, createTime) values (uuid(), @p0, @p1, 'E16A', '2024-06-05')", a, User("兑用甲", "13816000003"));
+            site.Execute("insert into ActivityExchangeRecordLog (id, activityExchangeSettingId, userId, code, createTime) values (uuid(), @p0, @p1, 'E16A', '2024-06-05'), (uuid(), @p0, @p2, 'E16A', '2024-06-04')", a, User("兑用甲", "13816000003"), User("兑用&乙", "13816000005"));
             c.Get(Dir + "activityexchangerecord_list.aspx");
             Assert.Matches("E16A</td>\\s*<td>优惠券</td>\\s*<td>兑用甲</td>", c.Html);
+            Assert.Contains("<td>兑用&amp;乙</td>", c.Html);
         }
 
         [Fact]
