@@ -182,6 +182,8 @@ namespace RENVENIX.Web.Tests
             c.Get("/admin/other/liushui_list.aspx");
             c.Post("txtKey", "财测", "ddlType", "-1", "ddlOpenCar", sf, "btnSearch", "x");
             Assert.Equal("20.00 200.00", Totals(c, "totalBrokeage", "totalAmount"));
+            c.Get("/admin/other/liushui_list.aspx");
+            Assert.Contains("selected=\"selected\" value=\"" + sf + "\">顺丰车", c.Html);
         }
 
         [Fact]
