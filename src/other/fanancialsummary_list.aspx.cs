@@ -178,8 +178,8 @@ namespace RENVENIX.Web.admin.other
             this.searchDic["end"] = this.txtEnd.Text;
             this.Session[this.pageCode] = this.searchDic;
 
-            int page1 = DTRequest.GetString("page").ToInt(1);
-            int pageSize = this.GetPageSize(10); //每页数量
+            int page1 = 1;
+            int pageSize = 10000; //每页数量
 
             //搜索字段
             Dictionary<string, string> dicSearch = new Dictionary<string, string>();

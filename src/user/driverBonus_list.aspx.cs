@@ -47,7 +47,7 @@ namespace RENVENIX.Web.admin.user
                 searchTime = DateTime.Now.ToString("yyyy-MM");
             }
             int page = StringExt.ToInt(searchDic["page"], 1);
-            int pageSize = GetPageSize(10); //每页数量
+            int pageSize = 10000; //每页数量
             Session[pageCode] = searchDic;
             if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "0")
             {

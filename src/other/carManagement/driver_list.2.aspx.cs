@@ -203,13 +203,12 @@ namespace RENVENIX.Web.admin.other.carManagement
             searchDic["city"] = selCity_2.Value;
             searchDic["from"] = selCity.Value;
             searchDic["shangyexian"] = txtShangyeTime.Text;
-            // Export always fetches page 1 at the current page size, so the sheet holds at most
-            // one page of rows.
+            // Export always fetches page 1 of up to 10000 rows, whatever the on-screen page size.
             searchDic["page"] = "1";
 
 
             int PageNumber = StringExt.ToInt(searchDic["page"], 1);
-            int PageSize = GetPage(10);
+            int PageSize = 10000;
 
             Dictionary<string, string> columns = new Dictionary<string, string>();
 

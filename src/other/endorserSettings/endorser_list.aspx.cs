@@ -238,9 +238,8 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         }
 
         /// <summary>
-        /// The export uses only the key and lock filters and the first page at the current page
-        /// size, so it writes at most one page of rows. It sends the key as "name", whereas the
-        /// list sends it as "keywords".
+        /// The export uses only the key and lock filters and the first 10000 rows. It sends the key
+        /// as "name", whereas the list sends it as "keywords".
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -249,7 +248,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             searchDic["page"] = "1";
             Session[pageCode] = searchDic;
             int c_page = StringExt.ToInt(searchDic["page"], 1);
-            int _pageSize = GetPageSize(10); //个数                   
+            int _pageSize = 10000; //个数
             var options = new Dictionary<string, string>();
             //搜索条件
             if (!string.IsNullOrEmpty(searchDic["key"]))

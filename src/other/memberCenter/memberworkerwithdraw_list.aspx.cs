@@ -150,10 +150,9 @@ namespace RENVENIX.Web.admin.other.memberCenter
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
             Session[pageCode] = searchDic;
-            // The page comes from the query string, and the size is the cookie value, or 100000 if
-            // there is none.
-            int pageIndex = StringExt.ToInt(DTRequest.GetString("page"), 1);
-            int pageSize = GetPageSize(100000);
+            // The export always reads the first 100000 rows, whatever the on-screen page size.
+            int pageIndex = 1;
+            int pageSize = 100000;
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
