@@ -210,7 +210,9 @@ namespace RENVENIX.Web.admin.other
 
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                dic.Add("end", searchDic["end"]);
+                DateTime end;
+                if (DateTime.TryParse(searchDic["end"], out end))
+                    dic.Add("end", end.AddDays(1).ToString());
             }
             DataTable dt = new DataTable();
             dt.Columns.Add("收货人");

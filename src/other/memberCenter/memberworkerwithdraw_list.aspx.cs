@@ -139,8 +139,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, model.TotalItems, url, 8);
         }
         /// <summary>
-        /// The export uses the key as a "name" filter and passes the raw date text. It ignores the
-        /// work-type and city choices.
+        /// The export uses the key as a "name" filter and, as the list does, moves the end date
+        /// forward one day. It ignores the work-type and city choices.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -164,7 +164,9 @@ namespace RENVENIX.Web.admin.other.memberCenter
             }
             if (!string.IsNullOrEmpty(searchDic["end"]))
             {
-                dic.Add("end", searchDic["end"]);
+                DateTime end;
+                DateTime.TryParse(searchDic["end"], out end);
+                dic.Add("end", end.AddDays(1).ToString());
             }
             Page<WorkerVIPAccountLog> model = new WorkerVIPAccountLogService().Page(pageIndex, pageSize, dic, " order by createtime desc");
             DataTable dt = new DataTable();
