@@ -385,6 +385,10 @@ namespace RENVENIX.Web.admin.other.memberCenter
             {
                 parms.Add("recentDay", searchDic["recentDay"].ToString() + "|" + searchDic["orderNum"].ToString());
             }
+            if (!string.IsNullOrEmpty(searchDic["freetype"]) && searchDic.ContainsKey("freetype") && !searchDic["freetype"].Equals("") && !searchDic["freetype"].Equals("-1"))
+            {
+                parms.Add("freetype", searchDic["freetype"].ToString());
+            }
             if (searchDic.ContainsKey("cbvip") && !string.IsNullOrEmpty(searchDic["cbvip"]))
             {
                 parms.Add("cbvip", searchDic["cbvip"]);
