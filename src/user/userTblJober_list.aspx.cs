@@ -620,7 +620,13 @@ namespace RENVENIX.Web.admin.user
             }
 
             //市
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
+            // An admin tied to an area always exports that city, as in BindData.
+            var adminArea = GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(adminArea))
+            {
+                param.Add("city", adminArea.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
             {
                 if (isCheckArea.Checked)
                 {

@@ -644,9 +644,15 @@ namespace RENVENIX.Web.admin.user
             {
                 where.Add("recentDay", searchDic["recentDay"].ToString() + "|" + searchDic["orderNum"].ToString());
             }
-            // The city filter is applied in the export only in checked-area mode. Selecting a city
-            // without checking the box exports every city.
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
+            // An admin tied to an area always exports that city, as in BindData. Otherwise the city
+            // filter is applied in the export only in checked-area mode. Selecting a city without
+            // checking the box exports every city.
+            string city1 = GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(city1))
+            {
+                where.Add("city", city1.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
             {
                 if (isCheckArea.Checked)
                 {

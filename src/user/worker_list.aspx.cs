@@ -932,9 +932,14 @@ namespace RENVENIX.Web.admin.user
                 param.Add("recentDay", searchDic["recentDay"].ToString()
                     + "|" + searchDic["orderNum"].ToString());
             }
-            // A city filter is applied here only when area checking is on. The admin's own area is
-            // not applied in this export.
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
+            // An admin tied to an area always exports that city, as in BindData. Otherwise a city
+            // filter is applied here only when area checking is on.
+            string a = GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(a))
+            {
+                param.Add("city", a.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
             {
                 if (isCheckArea.Checked)
                 {

@@ -583,9 +583,14 @@ namespace RENVENIX.Web.admin.user
                 string pNum = ddlRecentDay.SelectedValue + "|" + txtNum.Text;
                 dictionary.Add("recentDay", pNum);
             }
-            // A city filter is only applied when the area checkbox is on. Unlike the list, the
-            // admin's own area is not applied here.
-            if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1" && isCheckArea.Checked)
+            // An admin tied to an area always exports that city, as in BindData. Otherwise a city
+            // filter is only applied when the area checkbox is on.
+            string areaname = base.GetAdminInfo().areaname;
+            if (!string.IsNullOrEmpty(areaname))
+            {
+                dictionary.Add("city", areaname.Split(',')[0]);
+            }
+            else if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1" && isCheckArea.Checked)
             {
                 string cityName = new CityService().GetModel(searchDic["city"].ToInt()).name;
                 dictionary.Add("city", cityName);
