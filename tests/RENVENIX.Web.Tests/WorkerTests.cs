@@ -133,6 +133,14 @@ namespace RENVENIX.Web.Tests
             c.Post("txtKey", "Wx", "cbvip", "on", "btnExport", "导出");
             Assert.Contains(a, c.Html);
             Assert.DoesNotContain(b, c.Html);
+            // An admin tied to a city exports only that city's workers, as his list shows.
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time, areaname) values (1, 1, 'areaadminwx', sha2(concat('pass', 's'), 256), 's', '广州市经理', 0, now(), '广州市')");
+            string gz = TelOf(Worker("WxD", city: "广州市", free: 1));
+            var area = site.Client().Login("areaadminwx", "pass", "广州市经理");
+            area.Get("/admin/user/worker_list.aspx");
+            area.Post("txtKey", "Wx", "cbvip", "on", "btnExport", "导出");
+            Assert.Contains(gz, area.Html);
+            Assert.DoesNotContain(a, area.Html);
 
             c = Search("workerBlock_list", "Wx");
             c.Post("txtKey", "Wx", "btnExport", "导出");
