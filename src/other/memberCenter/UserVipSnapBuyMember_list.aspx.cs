@@ -407,7 +407,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             {
                 DataRow dr = dt.NewRow();
                 // Only the name, days and amount columns are filled for each row.
-                dr[0] = new UserBusinessService().GetById(item.userId.ToString()).name;
+                dr[0] = new UserBusinessService().GetById(item.userId.ToString())?.name ?? string.Empty;
                 dr[3] = item.serviceDays;
                 dr[4] = item.amount;
                 dt.Rows.Add(dr);
