@@ -202,6 +202,16 @@ namespace RENVENIX.Web.admin.other
 
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
+            searchDic["keywords"] = txtKey.Text.Trim();
+            searchDic["gettype"] = ddlGetType.SelectedValue;
+            if (!string.IsNullOrEmpty(searchDic["keywords"]))
+            {
+                dic.Add("keywords", searchDic["keywords"]);
+            }
+            if (searchDic["gettype"].ToInt() > -1)
+            {
+                dic.Add("gettype", searchDic["gettype"]);
+            }
             if (!string.IsNullOrEmpty(searchDic["star"]))
             {
                 dic.Add("star", searchDic["star"]);

@@ -238,24 +238,41 @@ namespace RENVENIX.Web.admin.other.endorserSettings
         }
 
         /// <summary>
-        /// The export uses only the key and lock filters and the first 10000 rows. It sends the key
-        /// as "name", whereas the list sends it as "keywords".
+        /// The export uses the list's filters and the first 10000 rows.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
             searchDic["lock"] = ddlLock.SelectedValue;
             searchDic["key"] = txtKey.Text;
+            searchDic["endorser"] = endorserLock.SelectedValue;
             searchDic["page"] = "1";
+            searchDic["star"] = txtStar.Text;
+            searchDic["end"] = txtEnd.Text;
             Session[pageCode] = searchDic;
             int c_page = StringExt.ToInt(searchDic["page"], 1);
             int _pageSize = 10000; //个数
             var options = new Dictionary<string, string>();
             //搜索条件
             if (!string.IsNullOrEmpty(searchDic["key"]))
-                options.Add("name", this.searchDic["key"]);
+                options.Add("keywords", this.searchDic["key"]);
             if (StringExt.ToInt(searchDic["lock"]) > -1)
             {
                 options.Add("islock", searchDic["lock"]);
+            }
+            if (searchDic["endorser"] != Guid.Empty.ToString())
+            {
+                options.Add("isendorser", searchDic["endorser"]);
+            }
+            DateTime time1, time2;
+            if (!string.IsNullOrEmpty(searchDic["star"]))
+            {
+                DateTime.TryParse(searchDic["star"], out time1);
+                options.Add("star", time1.ToString());
+            }
+            if (!string.IsNullOrEmpty(searchDic["end"]))
+            {
+                DateTime.TryParse(searchDic["end"], out time2);
+                options.Add("end", time2.AddDays(1).ToString());
             }
             Page<Endorser> model = new EndorserService().Page(c_page, _pageSize, options, " order by createTime desc");
             DataTable dt = new DataTable();

@@ -139,8 +139,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
             PageContent.InnerHtml = Utils.OutPageList(pageSize, pageIndex, model.TotalItems, url, 8);
         }
         /// <summary>
-        /// The export uses the key as a "name" filter and, as the list does, moves the end date
-        /// forward one day. It ignores the work-type and city choices.
+        /// The export uses the list's filters and, as the list does, moves the end date forward one
+        /// day.
         /// </summary>
         protected void btnExport_Click(object sender, EventArgs e)
         {
@@ -149,6 +149,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
             searchDic["key"] = txtKey.Text;
             searchDic["star"] = txtStar.Text;
             searchDic["end"] = txtEnd.Text;
+            searchDic["workertype"] = ddlOpenCar.SelectedValue;
+            searchDic["city"] = ddlOpenCity.SelectedValue;
             Session[pageCode] = searchDic;
             // The export always reads the first 100000 rows, whatever the on-screen page size.
             int pageIndex = 1;
@@ -156,7 +158,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchDic["key"]))
             {
-                dic.Add("name", searchDic["key"]);
+                UserWorker user = new UserWorkerService().GetByTel(searchDic["key"].ToString().Trim());
+                dic.Add("userId", user == null ? null : user.id.ToString());
             }
             if (!string.IsNullOrEmpty(searchDic["star"]))
             {
@@ -167,6 +170,14 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 DateTime end;
                 DateTime.TryParse(searchDic["end"], out end);
                 dic.Add("end", end.AddDays(1).ToString());
+            }
+            if (!searchDic["workertype"].Equals("") && !searchDic["workertype"].Equals("-1"))
+            {
+                dic.Add("workertype", searchDic["workertype"]);
+            }
+            if (!searchDic["city"].Equals("") && !searchDic["city"].Equals("请选择城市"))
+            {
+                dic.Add("city", searchDic["city"].Substring(0, 2));
             }
             Page<WorkerVIPAccountLog> model = new WorkerVIPAccountLogService().Page(pageIndex, pageSize, dic, " order by createtime desc");
             DataTable dt = new DataTable();
