@@ -132,6 +132,9 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "会测乙", "会测甲" }, Sheet(c.Download("isCheckArea", "on", "hfCity", "940100", "btnExport", "x")).Skip(1).Select(r => r[0]));
             c.Post("isCheckArea", "on", "hfCity", "940100", "cbvip", "on", "btnSearch", "x");
             Assert.Equal("会测甲 20.00", Names(c) + " " + c.Text("totalAmount"));
+            // A log whose driver was deleted is exported without a name.
+            site.Execute("insert into UserVIPSnapBuyLog (id, userId, amount, status, serviceDays, createTime) values (uuid(), uuid(), 25, 1, 7, '2032-02-02')");
+            Assert.Equal(new[] { "25.00" }, Sheet(c.Download("txtStar", "2032-02-02", "txtEnd", "2032-02-02", "btnExport", "x")).Skip(1).Select(r => r.Last()));
             c.Post("txtPageNum", "1");
             Assert.Equal("/admin/other/memberCenter/UserVipSnapBuyMember_list.aspx", c.Url);
 
