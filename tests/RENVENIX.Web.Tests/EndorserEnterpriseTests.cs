@@ -87,7 +87,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "代十八乙" }, search("DS", "1", NoProfession));
             Assert.Equal(new[] { "代十八丙", "代十八甲" }, search("1391800000", "0", Student));
             Assert.Equal(new[] { "代十八乙" }, search("代十八", "-1", NoProfession, "2032-05-02", "2032-05-03"));
-            Assert.Equal(new[] { "代十八甲" }, Sheet(c.Download("txtKey", "代十八甲", "ddlLock", "-1", "btnExport", "x")).Skip(1).Select(r => r[0]));
+            Assert.Equal(new[] { "代十八甲" }, Sheet(c.Download("txtKey", "代十八甲", "ddlLock", "-1", "txtStar", "", "txtEnd", "", "btnExport", "x")).Skip(1).Select(r => r[0]));
 
             site.Execute("insert into LoginToken (id, userId, type, token) values (uuid(), @p0, 5, 'tok-e3'), (uuid(), @p0, 2, 'tok-e3-driver')", E3);
             search("代十八丙", "-1", NoProfession);
