@@ -8,7 +8,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'sysRubbishWords_Edit', '敏感词设置', 'manager/sysRubbishWords_Edit.aspx', 901),
   (0, 'manager_conn', '访问地址列表', 'manager/manager_conn.aspx', 902);
 
--- Shipper, partner and recruitment pages of src/user (issue 10). The pop-ups that need an id (?id=) stay out of the menu (is_lock 1).
+-- Shipper, partner and recruitment pages of src/user. The pop-ups that need an id (?id=) stay out of the menu (is_lock 1).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
   (0, 'shipper_list', '货主列表', 'user/shipper_list.aspx', 320, 0),
   (0, 'shipperSendMsg', '订单重新推送', 'user/shipperSendMsg.aspx', 321, 1),
@@ -32,7 +32,7 @@ insert into [ZWorkerTypeDictionary] (id, code, name) values
 -- The recruiter account that usertblAddOrder_edit posts every recruitment order as (tel 13000000000).
 insert into [Usertbl] (id, name, tel, userType, isLock, createTime) values
   ('80000000-0000-0000-0000-000000000001', '平台招聘', '13000000000', 1, 0, now());
--- City settings pages (issue 5)
+-- City settings pages
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'area_list', '开通城市', 'settings/area_list.aspx', 500),
   (0, 'carTypearea_list', '车型地区设置', 'settings/carTypearea_list.aspx', 501),
@@ -59,11 +59,11 @@ insert into [UserLeavel] (id, leavelName, sortId, orderCount, star, workerOrderC
   ('5e000000-0000-0000-0000-000000000002', '二星', 2, 30, 4.0, 30, 4.0),
   ('5e000000-0000-0000-0000-000000000001', '一星', 1, 0, 0, 0, 0);
 
--- Order lists (issue 4): their paths contain order_list.aspx, so ManagePage skips the navigation check; the rows list them in the menu.
+-- Order lists: their paths contain order_list.aspx, so ManagePage skips the navigation check; the rows list them in the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'order_list', '订单列表', 'trip/order_list.aspx', 400),
   (0, 'order_list', '订单管理', 'order/order_list.aspx', 401);
--- Worker pages of src/user (issue 9).
+-- Worker pages of src/user.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'worker_list', '工人列表', 'user/worker_list.aspx', 300),
   (0, 'workerBlock_list', '冻结工人列表', 'user/workerBlock_list.aspx', 301),
@@ -74,7 +74,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 -- workerMsg.aspx needs ?id=<city>, so its row stays out of the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'workerMsg', '推送工人消息', 'user/workerMsg.aspx', 306, 1);
 
--- Order pages of src/other (issue 12). Placeorder_list, cargrouporder_list and noopenorder_list contain order_list.aspx (no
+-- Order pages of src/other. Placeorder_list, cargrouporder_list and noopenorder_list contain order_list.aspx (no
 -- navigation check): their rows list them in the menu. orderpic_list and orderLarge_list check the right of order_list, as
 -- their code does; orderMap (the address picker of addorder_edit) is kept out of the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
@@ -90,7 +90,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) va
   (0, 'orderSetDictionaryInfo_list', '订单常规项', 'other/orderSetDictionaryInfo_list.aspx', 419, 0),
   (0, 'userRecruit_list', '招工订单', 'other/userRecruit_list.aspx', 420, 0),
   (0, 'userRecruitCall_list', '招工通话记录', 'other/userRecruitCall_list.aspx', 421, 0);
--- Statistics and map pages of other/ (issue 13).
+-- Statistics and map pages of other/.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'dataSmsReport_list', '订单统计', 'other/dataSmsReport_list.aspx', 1300),
   (0, 'dataSmsReportAmount_list', '金额统计', 'other/dataSmsReportAmount_list.aspx', 1301),
@@ -102,7 +102,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'orderavgresponsetime', '订单平均响应时间', 'other/orderavgresponsetime.aspx', 1307),
   (0, 'orderdistinctdata_list', '订单数据筛选', 'other/orderdistinctdata_list.aspx', 1308),
   (0, 'visualmapdriverdistribution_list', '司机分布', 'other/visualmapdriverdistribution_list.aspx', 1309);
--- issue 8: driver pages of user/ and user/car_verify/.
+-- Driver pages of user/ and user/car_verify/.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'carverify_list', '车贴验证设置', 'user/car_verify/carverify_list.aspx', 300),
   (0, 'verifybond_list', '车贴奖励设置', 'user/car_verify/verifybond_list.aspx', 301),
@@ -116,7 +116,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 -- driverMsg.aspx needs ?id=<city> (driver_list links it per driver's city), so its row stays out of the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'driverMsg', '推送司机消息', 'user/driverMsg.aspx', 308, 1);
 
--- Finance pages (issue 11); invoice_edit and withdraw_edit are exempt (edit.aspx).
+-- Finance pages; invoice_edit and withdraw_edit are exempt (edit.aspx).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'Deposit_list', '保证金提取列表', 'other/Deposit_list.aspx', 500),
   (0, 'bondwithdrawliushui_list', '保证金流水列表', 'other/bondwithdrawliushui_list.aspx', 501),
@@ -134,7 +134,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'workerTelVipAccountlogList', '工人电话会员购买记录', 'other/workerTelVipAccountlogList.aspx', 513),
   (0, 'invoice_list', '发票列表', 'other/invoice_list.aspx', 514);
 
--- Car types, worker types and prices (issue 14); the features are what carType_edit ticks for a type.
+-- Car types, worker types and prices; the features are what carType_edit ticks for a type.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'cartype_list', '车型列表', 'other/cartype_list.aspx', 610),
   (0, 'cartypeCapatity_list', '车型容量', 'other/cartypeCapatity_list.aspx', 611),
@@ -144,7 +144,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 insert into [CarTypeFeatureDictionary] (id, featureName) values
   ('c7000000-0000-0000-0000-000000000001', '可拆座椅'), ('c7000000-0000-0000-0000-000000000002', '厢式'),
   ('c7000000-0000-0000-0000-000000000003', '带尾板');
--- Activities and app update pages (issue 16); their *_edit pages are exempt (edit.aspx). The rules of a gift package are
+-- Activities and app update pages; their *_edit pages are exempt (edit.aspx). The rules of a gift package are
 -- reached from its list (?id=), so their row is kept out of the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
   (0, 'activitiesgifsetting_list', '优惠礼包', 'other/activities/activitiesgifsetting_list.aspx', 600, 0),
@@ -156,7 +156,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) va
   (0, 'activitysweepsstakesrecord_list', '中奖记录', 'other/activities/activitysweepsstakesrecord_list.aspx', 606, 0),
   (0, 'activityshare_list', '活动分享', 'other/activities/activityshare_list.aspx', 607, 0),
   (0, 'applicationupdatesetting_list', '应用更新', 'other/appUpdate/applicationupdatesetting_list.aspx', 608, 0);
--- Car types the activity pages' discount rows pick from (issue 16), and 顺丰车, the type the 顺丰车 views find by name.
+-- Car types the activity pages' discount rows pick from, and 顺丰车, the type the 顺丰车 views find by name.
 insert into [CarTypeDictionary] (id, code, name, status, sortId) values
   ('c7000000-0000-0000-0000-000000000001', 1, '小面包车', 1, 1),
   ('c7000000-0000-0000-0000-000000000002', 2, '中面包车', 1, 2),
@@ -168,7 +168,7 @@ insert into [CarPushAreaSetting] (id, areaId, carTypeId, checkBondStatus, status
   ('c8000000-0000-0000-0000-000000000002', '1', 'c7000000-0000-0000-0000-000000000002', 0, 1, now()),
   ('c8000000-0000-0000-0000-000000000003', '1', 'c7000000-0000-0000-0000-000000000003', 0, 1, now()),
   ('c8000000-0000-0000-0000-000000000004', '1', 'c7000000-0000-0000-0000-000000000004', 0, 1, now());
--- Content and service-desk pages of src/other (issue 15); helplog_list checks the gongfu_list right.
+-- Content and service-desk pages of src/other; helplog_list checks the gongfu_list right.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'ad_list', '广告列表', 'other/ad_list.aspx', 1500),
   (0, 'article_list', '帮助文章', 'other/article_list.aspx', 1501),
@@ -191,7 +191,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'youmeng_list', '友盟推送', 'other/youmeng_list.aspx', 1518),
   (0, 'wxmsg', '微信消息', 'other/wxmsg.aspx', 1519);
 
--- Member center (issue 19): VIP members, fee logs and packages; the edit pages are exempt (edit.aspx).
+-- Member center: VIP members, fee logs and packages; the edit pages are exempt (edit.aspx).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'member_list', '司机会员列表', 'other/memberCenter/member_list.aspx', 1900),
   (0, 'Workermember_list', '工人会员列表', 'other/memberCenter/Workermember_list.aspx', 1901),
@@ -203,7 +203,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'memberitemsetting_list', '会员特权', 'other/memberCenter/memberitemsetting_list.aspx', 1907),
   (0, 'Workergroupsetting_list', '工人会员套餐', 'other/memberCenter/Workergroupsetting_list.aspx', 1908);
 
--- Area monitor and query pages (issue 6): plain pages (no navigation check) fed by their ajax handlers; the rows list them in the menu.
+-- Area monitor and query pages: plain pages (no navigation check) fed by their ajax handlers; the rows list them in the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'AreaMonitorUserList', '区域班长', 'AreaMonitor/AreaMonitorUserList.aspx', 700),
   (0, 'AreaMonitorAreaList', '区域列表', 'AreaMonitor/AreaMonitorAreaList.aspx', 701),
@@ -217,7 +217,7 @@ insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
 -- OrderTransaction.aspx needs ?orderno= (DyOrder links it per order), so its row stays out of the menu.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values (0, 'OrderTransaction', '订单交易记录', 'qusay/OrderTransaction.aspx', 708, 1);
 
--- Car archive, customer center and driver invitation pages (issue 17); the add and edit pages are exempt (edit.aspx).
+-- Car archive, customer center and driver invitation pages; the add and edit pages are exempt (edit.aspx).
 -- The car archive's driver list is named after its page code: user/driver_list already holds the name driver_list.
 -- The pages that need ?id= (or ?imgurl=) stay out of the menu (is_lock 1).
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
@@ -245,7 +245,7 @@ insert into [C_CarBrand] (id, chineseName, nickName) values
   ('cb000000-0000-0000-0000-000000000001', '五菱宏光', '五菱'), ('cb000000-0000-0000-0000-000000000002', '金杯海狮', '金杯'),
   ('cb000000-0000-0000-0000-000000000003', '江淮帅铃', '江淮');
 
--- Operations pages of src/other (issue 20). The pages that need an id (?no=, ?id=) stay out of the menu (is_lock 1).
+-- Operations pages of src/other. The pages that need an id (?no=, ?id=) stay out of the menu (is_lock 1).
 -- The dictionaries are what the problem-order and exam-question drop-downs list; subject_edit files every question
 -- under the level dfb7675c-..., which subject_list names.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id, is_lock) values
@@ -272,7 +272,7 @@ insert into [SubjectType] (id, name) values
   ('a2000000-0000-0000-0000-000000000021', '入驻考试'), ('a2000000-0000-0000-0000-000000000022', '培训考试');
 insert into [SubjectLeavel] (id, name) values
   ('dfb7675c-b3ed-4d51-871a-3bd081e69612', '初级'), ('a2000000-0000-0000-0000-000000000032', '中级');
--- Endorser and enterprise pages (issue 18); endorserOrder_list is exempt (order_list.aspx) but listed in the menu, the
+-- Endorser and enterprise pages; endorserOrder_list is exempt (order_list.aspx) but listed in the menu, the
 -- edit pages and enterpriseusersetting_list (?id= of a company) are exempt. The professions are endorser_list's drop-down.
 insert into [Navigation] (parent_id, name, title, link_url, sort_id) values
   (0, 'endorser_list', '代言人列表', 'other/endorserSettings/endorser_list.aspx', 700),
@@ -292,9 +292,9 @@ insert into [ManagerRoleValue] (role_id, nav_name, action_type)
 select 1, n.name, a.action_type from [Navigation] n
 cross join (select 'View' as action_type union all select 'Add' union all select 'Edit' union all select 'Delete') a;
 -- The "Edit" right of Placeorder_list, orderFalse_list and order_list is, on those lists, the 顺丰车-only view (orderFalse_list
--- and orderpic_list then show nothing): the administrator's role does not hold it (issue 12).
+-- and orderpic_list then show nothing): the administrator's role does not hold it.
 delete from [ManagerRoleValue] where role_id=1 and action_type='Edit' and nav_name in ('Placeorder_list', 'orderFalse_list', 'order_list');
--- issue 8: a View right on driver_list is what limits a role to 顺丰车 drivers and hides the export (driver_list.aspx.cs);
+-- A View right on driver_list is what limits a role to 顺丰车 drivers and hides the export (driver_list.aspx.cs);
 -- the administrator (role_type 1) needs no right to open a page, so role 1 does not hold that one.
 delete from [ManagerRoleValue] where role_id=1 and nav_name='driver_list' and action_type='View';
 

@@ -1,4 +1,4 @@
-// 统计与地图页（issue 13）公用：把页面写出的数组画成表格
+// 统计与地图页公用：把页面写出的数组画成表格
 function cell(v) { return String(v == null ? "" : v).replace(/[&<>"']/g, function (c) { return "&#" + c.charCodeAt(0) + ";"; }); }
 function table(id, heads, rows) {
     var h = "<tr><th>" + heads.map(cell).join("</th><th>") + "</th></tr>";

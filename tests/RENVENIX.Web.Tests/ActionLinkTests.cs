@@ -5,7 +5,7 @@ using Xunit;
 namespace RENVENIX.Web.Tests
 {
     /// <summary>
-    /// The row links of the lists that send an admin_ajax.ashx action no other page sends (issue 24):
+    /// The row links of the lists that send an admin_ajax.ashx action no other page sends:
     /// each is read from the page, called as its act(...) does, and the row is checked.
     /// </summary>
     [Collection("site")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace RENVENIX.Web.Tests
 {
     /// <summary>
-    /// The driver pages of user/ and user/car_verify/ (issue 8).
+    /// The driver pages of user/ and user/car_verify/.
     /// </summary>
     [Collection("site")]
     public class DriverTests

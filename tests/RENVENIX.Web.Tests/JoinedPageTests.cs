@@ -8,7 +8,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>Pages and handlers that the site's own pages now reach, and the menu rows that open pop-ups (issue 25).</summary>
+    /// <summary>Pages and handlers that the site's own pages now reach, and the menu rows that open pop-ups.</summary>
     [Collection("site")]
     public class JoinedPageTests
     {

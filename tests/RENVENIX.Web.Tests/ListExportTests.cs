@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>The 订单管理 list (order/order_list.aspx) and the lists' 导出 (issue 27, issue 28 item 10, issue 32).</summary>
+    /// <summary>The 订单管理 list (order/order_list.aspx) and the lists' 导出.</summary>
     [Collection("site")]
     public class ListExportTests
     {

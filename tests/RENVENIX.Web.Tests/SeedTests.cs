@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>What the pages' own code expects of the seed (issue 26): the region numbering, the nationwide push rows, 顺丰车.</summary>
+    /// <summary>What the pages' own code expects of the seed: the region numbering, the nationwide push rows, 顺丰车.</summary>
     [Collection("site")]
     public class SeedTests
     {

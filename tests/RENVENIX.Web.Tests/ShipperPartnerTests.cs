@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>The shipper, partner and recruitment pages of src/user (issue 10).</summary>
+    /// <summary>The shipper, partner and recruitment pages of src/user.</summary>
     [Collection("site")]
     public class ShipperPartnerTests
     {

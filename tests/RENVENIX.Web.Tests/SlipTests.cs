@@ -9,7 +9,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>Slips of issue 28 on the manager, settings, types, finance, member and user pages.</summary>
+    /// <summary>Slips on the manager, settings, types, finance, member and user pages.</summary>
     [Collection("site")]
     public class SlipTests
     {

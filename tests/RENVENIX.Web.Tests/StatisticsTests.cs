@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RENVENIX.Web.Tests
 {
-    /// <summary>The statistics and map pages of other/ (issue 13), over orders and users of April 2029 in the cities 十三甲市 and 十三乙市.</summary>
+    /// <summary>The statistics and map pages of other/, over orders and users of April 2029 in the cities 十三甲市 and 十三乙市.</summary>
     [Collection("site")]
     public class StatisticsTests
     {
