@@ -235,7 +235,7 @@ namespace RENVENIX.Web.admin.ajax
                         return "沟通完成";
                     case (int)workStatus.workHasGone:
                         return "工人赶往现场";
-                    case (int)workStatus.workArriveEgfok:
+                    case (int)workStatus.workArriveOnSite:
                         return "工人到达现场";
                     case (int)workStatus.workCheckingGoods:
                         return "工人核对货物";
@@ -243,13 +243,13 @@ namespace RENVENIX.Web.admin.ajax
                         return "用户确认";
                     case (int)workStatus.workUserRefuse:
                         return "用户拒绝";
-                    case (int)workStatus.workStartServiceab:
+                    case (int)workStatus.workStartService:
                         return "工人开始服务";
-                    case (int)workStatus.workFinishServiceabde:
+                    case (int)workStatus.workFinishService:
                         return "工人结束服务";
                     case (int)workStatus.workAwaitPayment:
                         return "待支付";
-                    case (int)workStatus.workPaymentCompletedDebug:
+                    case (int)workStatus.workPaymentCompleted:
                         return "支付完成";
                     case (int)workStatus.workOrderCompleted:
                         return "订单完成";

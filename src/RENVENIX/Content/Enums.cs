@@ -157,14 +157,14 @@ namespace RENVENIX.Content
         workRob = 30100,
         workChatFinish = 30200,
         workHasGone = 30300,
-        workArriveEgfok = 30400,
+        workArriveOnSite = 30400,
         workCheckingGoods = 30500,
         workUserSure = 30501,
         workUserRefuse = 30502,
-        workStartServiceab = 30550,
-        workFinishServiceabde = 30600,
+        workStartService = 30550,
+        workFinishService = 30600,
         workAwaitPayment = 30601,
-        workPaymentCompletedDebug = 30700,
+        workPaymentCompleted = 30700,
         workOrderCompleted = 30800
     }
 }
