@@ -57,7 +57,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             List<WorkerVIPGroupSettingCorrelation> listCorrelation = new WorkerVIPGroupSettingCorrelationService().GetListById(id);
             listCorrelation = listCorrelation.GroupBy(s => s.areaId).Select(r => r.First()).ToList();
             string result = string.Empty;
-            string CityName = string.Empty;
+            string ids = string.Empty;
             List<CurrentClass> cCurrentClass = new List<CurrentClass>();
             foreach (var item in listCorrelation)
             {
@@ -65,9 +65,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 current.areaId = item.areaId;
                 cCurrentClass.Add(current);
             }
-            new AreaService().GetAreaNamesByIds(cCurrentClass, ref CityName, ref result);
-            string CityId = result.TrimEnd(',');
-            return CityId;
+            new AreaService().GetAreaNamesByIds(cCurrentClass, ref ids, ref result);
+            return result.TrimEnd(',');
         }
         /// <summary>
         /// Same as the city lookup, but grouped by workerTypeId, so each worker type name appears
@@ -78,7 +77,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             List<WorkerVIPGroupSettingCorrelation> listCorrelation = new WorkerVIPGroupSettingCorrelationService().GetListById(id);
             listCorrelation = listCorrelation.GroupBy(s => s.workerTypeId).Select(r => r.First()).ToList();
             string result = string.Empty;
-            string CityName = string.Empty;
+            string ids = string.Empty;
             List<CurrentClass> cCurrentClass = new List<CurrentClass>();
             foreach (var item in listCorrelation)
             {
@@ -86,9 +85,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 current.WorkerTypeId = item.workerTypeId.ToString();
                 cCurrentClass.Add(current);
             }
-            new WorkerTypeDictionaryService().GetWorkerTypeNameById(cCurrentClass, ref CityName, ref result);
-            string CityId = result.TrimEnd(',');
-            return CityId;
+            new WorkerTypeDictionaryService().GetWorkerTypeNameById(cCurrentClass, ref ids, ref result);
+            return result.TrimEnd(',');
         }
         /// <summary>
         /// The cookie value is used only when it parses to a positive integer; otherwise the

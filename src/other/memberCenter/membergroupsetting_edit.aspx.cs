@@ -73,17 +73,17 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 }
                 // Names and ids from the same correlation rows fill separate hidden fields; the
                 // car lookup below reuses the same list.
-                string CityName = string.Empty;
-                string CityId = string.Empty;
-                new AreaService().GetAreaNamesByIds(cCurrentClass, ref CityName, ref CityId);
-                hfId.Value = CityName;
-                hfArea.Value = CityId;
+                string cityIds = string.Empty;
+                string cityNames = string.Empty;
+                new AreaService().GetAreaNamesByIds(cCurrentClass, ref cityIds, ref cityNames);
+                hfId.Value = cityIds;
+                hfArea.Value = cityNames;
 
-                string carName = string.Empty;
-                string carId = string.Empty;
-                new CarTypeDictionaryService().GetCarTypeNameById(cCurrentClass, ref carName, ref carId);
-                hfCarId.Value = carName;
-                hfCar.Value = carId;
+                string carIds = string.Empty;
+                string carNames = string.Empty;
+                new CarTypeDictionaryService().GetCarTypeNameById(cCurrentClass, ref carIds, ref carNames);
+                hfCarId.Value = carIds;
+                hfCar.Value = carNames;
 
                 txtServiceDay.Text = model.serviceDay.ToString();
                 txtName.Text = model.name;
@@ -143,11 +143,11 @@ namespace RENVENIX.Web.admin.other.memberCenter
             new UserVIPGroupSettingService().Save(model);
 
             string cityId = string.Empty;
-            string ogrId = string.Empty;
+            string carId = string.Empty;
             new AreaService().GetAreaIdByName(hfArea.Value, ref cityId);
-            new CarTypeDictionaryService().GetCarTypeIdByName(hfCar.Value, ref ogrId);
+            new CarTypeDictionaryService().GetCarTypeIdByName(hfCar.Value, ref carId);
             string[] cityitems = cityId.TrimEnd(',').Split(',');
-            string[] caritems = ogrId.TrimEnd(',').Split(',');
+            string[] caritems = carId.TrimEnd(',').Split(',');
             // One correlation row is added for each city × car type × privilege. For example, 2
             // cities, 3 car types and 2 privileges give 12 Add calls.
             for (int i = 0; i < cityitems.Length; i++)

@@ -113,7 +113,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             List<UserVIPGroupSettingCorrelation> listCorrelation = new UserVIPGroupSettingCorrelationService().GetListById(id);
             listCorrelation = listCorrelation.GroupBy(s => s.areaId).Select(r => r.First()).ToList();
             string result = string.Empty;
-            string CityName = string.Empty;
+            string ids = string.Empty;
             List<CurrentClass> cCurrentClass = new List<CurrentClass>();
             foreach (var item in listCorrelation)
             {
@@ -121,9 +121,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 current.areaId = item.areaId;
                 cCurrentClass.Add(current);
             }
-            new AreaService().GetAreaNamesByIds(cCurrentClass, ref CityName, ref result);
-            string CityId = result.TrimEnd(',');
-            return CityId;
+            new AreaService().GetAreaNamesByIds(cCurrentClass, ref ids, ref result);
+            return result.TrimEnd(',');
         }
         /// <summary>
         /// Grouped by carTypeId so each car type name appears once; the trailing comma of the
@@ -134,7 +133,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
             List<UserVIPGroupSettingCorrelation> listCorrelation = new UserVIPGroupSettingCorrelationService().GetListById(id);
             listCorrelation = listCorrelation.GroupBy(s => s.carTypeId).Select(r => r.First()).ToList();
             string result = string.Empty;
-            string CityName = string.Empty;
+            string ids = string.Empty;
             List<CurrentClass> cCurrentClass = new List<CurrentClass>();
             foreach (var item in listCorrelation)
             {
@@ -142,9 +141,8 @@ namespace RENVENIX.Web.admin.other.memberCenter
                 current.carTypeId = item.carTypeId.ToString();
                 cCurrentClass.Add(current);
             }
-            new CarTypeDictionaryService().GetCarTypeNameById(cCurrentClass, ref CityName, ref result);
-            string CityId = result.TrimEnd(',');
-            return CityId;
+            new CarTypeDictionaryService().GetCarTypeNameById(cCurrentClass, ref ids, ref result);
+            return result.TrimEnd(',');
         }
         /// <summary>
         /// The cookie value is used only when it parses to a positive integer; otherwise the
