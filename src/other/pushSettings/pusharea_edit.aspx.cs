@@ -207,8 +207,8 @@ namespace RENVENIX.Web.admin.other.pushSettings
                 List<City> cityList = new CityService().GetListByPronce(this.hfCity.Value.ToInt());
                 foreach (var City in cityList)
                 {
-                    bool IsExists = new AreaService().GetAreaByName(City.name) == null;
-                    if (IsExists)
+                    bool isAdd = new AreaService().GetAreaByName(City.name) == null;
+                    if (isAdd)
                     {
                         makeCity(City.id);
                     }
