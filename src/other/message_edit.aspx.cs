@@ -96,7 +96,7 @@ namespace RENVENIX.Web.admin.other
                     if (model.sendType == (int)MessageSendTypeEnum.APP || model.sendType == (int)MessageSendTypeEnum.APPandSMS)
                     {
                         bool liveOff = true;
-                        long appm = (long)120;
+                        long appm = 120;
 
                         if (ConfigService.IsDev)
                         {

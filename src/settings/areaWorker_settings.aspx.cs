@@ -415,13 +415,13 @@ namespace RENVENIX.Web.admin.settings
                     // The field names differ from the boxes: startMileagePrice goes to the
                     // per-visit fee, and startMileage goes to the per-day fee. SaveAreaSettings
                     // reads them back in the same pairing.
-                    txtCIFee.Text = ((AreaPriceRule)item).startMileagePrice.ToString();
-                    txtDayFee.Text = ((AreaPriceRule)item).startMileage.ToString();
-                    txtManPower.Text = ((AreaPriceRule)item).manpowerPrice.ToString();
+                    txtCIFee.Text = item.startMileagePrice.ToString();
+                    txtDayFee.Text = item.startMileage.ToString();
+                    txtManPower.Text = item.manpowerPrice.ToString();
 
-                    txtSysC1.Text = ((AreaPriceRule)item).SysCommissionPrice1.ToString();
-                    txtSysC2.Text = ((AreaPriceRule)item).SysCommissionPrice2.ToString();
-                    txtSysC3.Text = ((AreaPriceRule)item).SysCommissionPrice3.ToString();
+                    txtSysC1.Text = item.SysCommissionPrice1.ToString();
+                    txtSysC2.Text = item.SysCommissionPrice2.ToString();
+                    txtSysC3.Text = item.SysCommissionPrice3.ToString();
 
                     // The values stored are 1 (C end), 2 (B end) or 3 (both), matching the list
                     // items in addRows.
@@ -562,7 +562,7 @@ namespace RENVENIX.Web.admin.settings
                 areaModel.isOpenWorker = Convert.ToInt32(rbWorker.SelectedValue);
                 areaModel.name = cityname == null ? NationalCityName : cityname;
 
-                ((ServiceBase<Area>)new AreaService()).Save((object)areaModel);
+                new AreaService().Save(areaModel);
 
                 //保存费用规则
                 SaveAreaSettings(cityID);
@@ -1048,7 +1048,7 @@ namespace RENVENIX.Web.admin.settings
                     // row's own enable or disable buttons.
                     demo.status = Convert.ToInt32(rbRuleSetStatus.SelectedValue);
                     demo.areaSettingsCarTypeId = tableDivide.Rows[i].ID.ToGuid();
-                    ((AreaPriceRule)demo).carTypeId = new WorkerTypeDictionaryService().GetWorkerListById(tableDivide.Rows[i].ID.ToGuid()).code;
+                    demo.carTypeId = new WorkerTypeDictionaryService().GetWorkerListById(tableDivide.Rows[i].ID.ToGuid()).code;
 
                     var sortItem = (TextBox)tableDivide.Rows[i].FindControl("listboxSortId_" + tableDivide.Rows[i].ID.ToString());
                     var autoOpen = (TextBox)tableDivide.Rows[i].FindControl("listboxAutoOpen_" + tableDivide.Rows[i].ID.ToString());
@@ -1118,14 +1118,14 @@ namespace RENVENIX.Web.admin.settings
                     // exception and shows its message, and no settings are saved for any row.
                     demo.sortId = Convert.ToInt32(sortItem.Text);
                     demo.AutoOpenCount = Convert.ToInt32(autoOpen.Text);
-                    ((AreaPriceRule)demo).startMileagePrice = Convert.ToDecimal(cifeeItem.Text);
-                    ((AreaPriceRule)demo).startMileage = Convert.ToDecimal(txt_dayfee.Text);
-                    ((AreaPriceRule)demo).manpowerPrice = Convert.ToDecimal(txt_manpowerPrice.Text);
+                    demo.startMileagePrice = Convert.ToDecimal(cifeeItem.Text);
+                    demo.startMileage = Convert.ToDecimal(txt_dayfee.Text);
+                    demo.manpowerPrice = Convert.ToDecimal(txt_manpowerPrice.Text);
 
 
-                    ((AreaPriceRule)demo).SysCommissionPrice1 = Convert.ToDecimal(txt_SysC1.Text);
-                    ((AreaPriceRule)demo).SysCommissionPrice2 = Convert.ToDecimal(txt_SysC2.Text);
-                    ((AreaPriceRule)demo).SysCommissionPrice3 = Convert.ToDecimal(txt_SysC3.Text);
+                    demo.SysCommissionPrice1 = Convert.ToDecimal(txt_SysC1.Text);
+                    demo.SysCommissionPrice2 = Convert.ToDecimal(txt_SysC2.Text);
+                    demo.SysCommissionPrice3 = Convert.ToDecimal(txt_SysC3.Text);
 
                     demo.location = Convert.ToInt32(rbk_checkCarStatus.SelectedValue);
                     demo.checkBondStatus = (ckeckBond.SelectedValue == "1") ? true : false;

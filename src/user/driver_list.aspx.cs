@@ -464,7 +464,7 @@ namespace RENVENIX.Web.admin.user
             // five-star share of finished orders, 15 for the monthly-to-pushed ratio and 35 for
             // the 30-day share. Example: 80% five-star, a ratio of 60 and a 50% share give 0.8*50
             // + 0.6*15 + 0.5*35 = 66.50.
-            decimal Score = Math.Round(((decimal)ValidOrderRate / 100) * 50 + ((decimal)DomainerOrderRate / 100) * 15 + ((decimal)Recent30DaysRate / 100) * 35, 2);
+            decimal Score = Math.Round((ValidOrderRate / 100) * 50 + (DomainerOrderRate / 100) * 15 + (Recent30DaysRate / 100) * 35, 2);
             return Score;
         }
 

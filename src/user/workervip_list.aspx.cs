@@ -469,7 +469,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         private void BindCarDropData()
         {
-            List<CarTypeDictionary> cList = ((ServiceBase<CarTypeDictionary>)new CarTypeDictionaryService()).GetList().ToList();
+            List<CarTypeDictionary> cList = new CarTypeDictionaryService().GetList().ToList();
             // The -1 placeholder lets "no car type" pass the "> -1" filter test.
             cList.Insert(0, new CarTypeDictionary() { code = -1, name = "车型" });
             ddlCarType.DataSource = cList;
@@ -482,7 +482,7 @@ namespace RENVENIX.Web.admin.user
         /// </summary>
         private void BindWorkerLeavel()
         {
-            List<UserLeavel> cList = ((ServiceBase<UserLeavel>)new UserLeavelService()).GetList().ToList();
+            List<UserLeavel> cList = new UserLeavelService().GetList().ToList();
             // Guid.Empty marks the placeholder, and BindData skips it.
             cList.Insert(0, new UserLeavel() { id = Guid.Empty, leavelName = "推送等级" });
             ddlWorkerLeavel.DataSource = cList;
@@ -492,7 +492,7 @@ namespace RENVENIX.Web.admin.user
         }
         public void BindWorktype()
         {
-            List<WorkerTypeDictionary> cList = ((ServiceBase<WorkerTypeDictionary>)new WorkerTypeDictionaryService()).GetList().ToList();
+            List<WorkerTypeDictionary> cList = new WorkerTypeDictionaryService().GetList().ToList();
             // Code 0 marks the placeholder, and both InitSearch and BindData treat "0" as no
             // filter.
             cList.Insert(0, new WorkerTypeDictionary() { code = 0, name = "工种" });

@@ -180,7 +180,7 @@ namespace RENVENIX.Web.admin.other.carManagement
         private void BindCarType()
         {
             CarTypeService ccs = new CarTypeService();
-            IEnumerable<C_CarType> ctlist = ((ServiceBase<C_CarType>)ccs).GetList();
+            IEnumerable<C_CarType> ctlist = ccs.GetList();
             (ctlist as List<C_CarType>).Insert(0, new C_CarType() { typeCode = 0, typeName = "请选择车型" });
             ddlCarType.DataSource = ctlist;
             ddlCarType.DataTextField = "typeName";

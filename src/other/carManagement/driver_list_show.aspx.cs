@@ -427,7 +427,7 @@ namespace RENVENIX.Web.admin.other.carManagement
         private void BindCarTypeList()
         {
             CarTypeService carTypeService = new CarTypeService();
-            IEnumerable<C_CarType> _carTypeList = ((ServiceBase<C_CarType>)carTypeService).GetList();
+            IEnumerable<C_CarType> _carTypeList = carTypeService.GetList();
 
             txtCarType.DataSource = _carTypeList;
             txtCarType.DataTextField = "typeName";
@@ -438,7 +438,7 @@ namespace RENVENIX.Web.admin.other.carManagement
         private void BindCarBrand()
         {
             CarBrandService carBrandService = new CarBrandService();
-            IEnumerable<C_CarBrand> _carBrandList = ((ServiceBase<C_CarBrand>)carBrandService).GetList();
+            IEnumerable<C_CarBrand> _carBrandList = carBrandService.GetList();
 
             txtCarBrand.DataSource = _carBrandList;
             txtCarBrand.DataTextField = "chineseName";

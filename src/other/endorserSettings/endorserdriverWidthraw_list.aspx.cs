@@ -305,7 +305,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             var result = new DriverInviteAccountLogService().GetListByStatus(1, pageSize, search, " order by createtime desc");
             if (result.TotalItems > pageSize)
             {
-                result = new DriverInviteAccountLogService().GetListByStatus(1, (int)result.TotalItems, search, " order by createtime desc");
+                result = new DriverInviteAccountLogService().GetListByStatus(1, result.TotalItems, search, " order by createtime desc");
             }
             var dt = new DataTable();
 

@@ -171,7 +171,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
             var result = new V_DriverInviteInfoService().Page(pageIndex, pageSize, search, " order by updateTime desc");
             if (result.TotalItems > pageSize)
             {
-                result = new V_DriverInviteInfoService().Page(1, (int)result.TotalItems, search, " order by updateTime desc");
+                result = new V_DriverInviteInfoService().Page(1, result.TotalItems, search, " order by updateTime desc");
             }
             var dt = new DataTable();
 

@@ -120,7 +120,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
                     // name in "remark" rather than by its code.
                     if (isCheckArea.Checked)
                     {
-                        City cItem = new CityService().GetModel((long)StringExt.ToInt(searchDic["city"]));
+                        City cItem = new CityService().GetModel(StringExt.ToInt(searchDic["city"]));
                         // Throws if GetModel returns no city for the stored code.
                         cityName = cItem.name;
                         whereData.Add("remark", cityName);
@@ -182,7 +182,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
                 {
                     if (isCheckArea.Checked)
                     {
-                        City cItem = new CityService().GetModel((long)StringExt.ToInt(searchDic["city"]));
+                        City cItem = new CityService().GetModel(StringExt.ToInt(searchDic["city"]));
                         // Filters by the city's name in "remark", as the list does.
                         cityName = cItem.name;
                         whereData.Add("remark", cityName);
@@ -194,7 +194,7 @@ namespace RENVENIX.Web.admin.other.rewardActivities
             Page<DriverAwardRecord> dataList = new DriverAwardRecordService().GetAgreeApplyList(pageIndex, pageSize, whereData, " order by createtime desc");
             if (dataList.TotalItems > pageSize)
             {
-                dataList = new DriverAwardRecordService().GetAgreeApplyList(pageIndex, (int)dataList.TotalItems, whereData, " order by createtime desc");
+                dataList = new DriverAwardRecordService().GetAgreeApplyList(pageIndex, dataList.TotalItems, whereData, " order by createtime desc");
             }
             System.Data.DataTable dt = new DataTable();
 

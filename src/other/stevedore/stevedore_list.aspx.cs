@@ -250,7 +250,7 @@ namespace RENVENIX.Web.admin.other.stevedore
             Page<Stevedore> result = new StevedoreService().GetDriverList(pageIndex, pageSize, where, " order by createTime desc");
             if (result.TotalItems > pageSize)
             {
-                result = new StevedoreService().GetDriverList(1, (int)result.TotalItems, where, " order by createTime desc");
+                result = new StevedoreService().GetDriverList(1, result.TotalItems, where, " order by createTime desc");
             }
             DataTable dt = new DataTable();
             dt.Columns.Add("姓名");
