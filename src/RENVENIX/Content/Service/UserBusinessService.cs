@@ -16,7 +16,7 @@ namespace RENVENIX.Content.Service
         /// </summary>
         public static readonly int[] FinishedStatus =
         {
-            (int)OrderStatus.Paid, (int)OrderStatus.OrderSetover, 20700, (int)OrderStatus.Wpaid, (int)OrderStatus.Wordersetover
+            (int)OrderStatus.Paid, (int)OrderStatus.OrderSetover, (int)StatusDelayBook.DelayOrderF, (int)OrderStatus.Wpaid, (int)OrderStatus.Wordersetover
         };
 
         public UserBusiness GetById(string id)
