@@ -30,7 +30,6 @@ namespace RENVENIX.Common.Member { }
 namespace RENVENIX.Content.Enum { }
 namespace RENVENIX.Content.Utility { }
 namespace RENVENIX.Content.Service.WebService { }
-namespace System.Activities { }
 namespace RENVENIX.Common.Api { }
 namespace RENVENIX.Common.DTO { }
 namespace RENVENIX.Common.Log { }
