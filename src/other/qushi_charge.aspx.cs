@@ -40,17 +40,17 @@ namespace RENVENIX.Web.admin.other
 
         public void DateChart()
         {
-            string text = this.txtStar.Text;
-            string text2 = this.txtEnd.Text;
+            string startText = this.txtStar.Text;
+            string endText = this.txtEnd.Text;
             DateTime _star;
             DateTime dateTime;
-            if (!DateTime.TryParse(text, out _star))
+            if (!DateTime.TryParse(startText, out _star))
             {
                 _star = DateTime.Now.AddDays(-7.0).Date;
-                text = _star.ToString("yyyy-MM-dd");
-                this.txtStar.Text = text;
+                startText = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = startText;
             }
-            if (!DateTime.TryParse(text2, out dateTime))
+            if (!DateTime.TryParse(endText, out dateTime))
             {
                 dateTime = DateTime.Now.Date;
                 this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
@@ -58,8 +58,8 @@ namespace RENVENIX.Web.admin.other
             // The end date is pushed one day forward before the query so that records created
             // during the last selected day are included; with the raw end date the query would
             // stop at its midnight.
-            text2 = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(text, text2);
+            endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
+            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();
@@ -107,23 +107,23 @@ namespace RENVENIX.Web.admin.other
 
         public void MonthChart()
         {
-            string text = this.txtStar.Text;
-            string text2 = this.txtEnd.Text;
+            string startText = this.txtStar.Text;
+            string endText = this.txtEnd.Text;
             DateTime _star;
             DateTime dateTime;
-            if (!DateTime.TryParse(text, out _star))
+            if (!DateTime.TryParse(startText, out _star))
             {
                 _star = DateTime.Now.AddDays(-7.0).Date;
-                text = _star.ToString("yyyy-MM-dd");
-                this.txtStar.Text = text;
+                startText = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = startText;
             }
-            if (!DateTime.TryParse(text2, out dateTime))
+            if (!DateTime.TryParse(endText, out dateTime))
             {
                 dateTime = DateTime.Now.Date;
                 this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
             }
-            text2 = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(text, text2);
+            endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
+            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();
@@ -160,23 +160,23 @@ namespace RENVENIX.Web.admin.other
 
         public void YearChart()
         {
-            string text = this.txtStar.Text;
-            string text2 = this.txtEnd.Text;
+            string startText = this.txtStar.Text;
+            string endText = this.txtEnd.Text;
             DateTime _star;
             DateTime dateTime;
-            if (!DateTime.TryParse(text, out _star))
+            if (!DateTime.TryParse(startText, out _star))
             {
                 _star = DateTime.Now.AddDays(-7.0).Date;
-                text = _star.ToString("yyyy-MM-dd");
-                this.txtStar.Text = text;
+                startText = _star.ToString("yyyy-MM-dd");
+                this.txtStar.Text = startText;
             }
-            if (!DateTime.TryParse(text2, out dateTime))
+            if (!DateTime.TryParse(endText, out dateTime))
             {
                 dateTime = DateTime.Now.Date;
                 this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
             }
-            text2 = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(text, text2);
+            endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
+            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();

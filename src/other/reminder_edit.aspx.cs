@@ -84,11 +84,8 @@ namespace RENVENIX.Web.admin.other
                     string name = new AreaService().getModelByCityId(StringExt.ToInt(item.area))?.name;
                     if (name != null && !this.hfArea.Value.Contains(name))
                     {
-                        HiddenField hiddenField = this.hfId;
-                        string text4 = item.area;
-                        hiddenField.Value = hiddenField.Value + text4 + ",";
-                        HiddenField hiddenField2 = this.hfArea;
-                        hiddenField2.Value = hiddenField2.Value + name + ",";
+                        this.hfId.Value = this.hfId.Value + item.area + ",";
+                        this.hfArea.Value = this.hfArea.Value + name + ",";
                     }
                 }
             }
@@ -130,30 +127,30 @@ namespace RENVENIX.Web.admin.other
                     {
                         reminder.isThoughtout = false;
                     }
-                    string text2 = string.Empty;
+                    string reciveTypes = string.Empty;
                     foreach (ListItem item in this.chkRecived.Items)
                     {
                         if (item.Selected)
                         {
                             // Selected receiver types are saved as a comma-terminated list, e.g.
                             // "1,3,", the same format Show splits on load.
-                            text2 = text2 + item.Value + ",";
+                            reciveTypes = reciveTypes + item.Value + ",";
                         }
                     }
-                    reminder.reciveType = text2;
+                    reminder.reciveType = reciveTypes;
                     // An area name with no match is stored as a null area.
                     Area area = new AreaService().GetArea(text);
-                    string text3;
+                    string areaId;
                     if (area == null)
                     {
-                        text3 = null;
+                        areaId = null;
                     }
                     else
                     {
                         decimal? cityId = area.cityId;
-                        text3 = cityId.ToString();
+                        areaId = cityId.ToString();
                     }
-                    reminder.area = text3;
+                    reminder.area = areaId;
                     // The same Reminder instance is passed to Add for every area, with only the
                     // area changed each pass.
                     new ReminderService().Add(reminder);
