@@ -428,7 +428,7 @@ namespace RENVENIX.Web.admin.user
         {
             int Recent7Days = new OrderService().GetDriverOrderByDayCount(UUID);
             int Recent30Days = new OrderService().GetDriverOrderByMonthCount(UUID);
-            int Domainernumerator = new OrderService().DriverFinishedOrder(UUID);
+            int FinishedOrderCount = new OrderService().DriverFinishedOrder(UUID);
             int FiveStarOrderCount = new OrderService().DriverFinishedFiveStarOrder(UUID);
             int totalDay = new OrderService().GetDriverTotalOrderByDayCount(UUID);
             int totalMonth = new OrderService().GetDriverTotalOrderByMonthCount(UUID);
@@ -437,7 +437,7 @@ namespace RENVENIX.Web.admin.user
             decimal Recent30DaysRate = totalMonth == 0 ? 0 : ((decimal)Recent30Days / (decimal)totalMonth) * 100;
             // This is the share of finished orders that got five stars. It is 0 when the driver
             // has finished nothing.
-            decimal ValidOrderRate = Domainernumerator == 0 ? 0 : (decimal)FiveStarOrderCount / (decimal)Domainernumerator * 100;
+            decimal ValidOrderRate = FinishedOrderCount == 0 ? 0 : (decimal)FiveStarOrderCount / (decimal)FinishedOrderCount * 100;
             var driverModel = new UserBusinessService().GetById(UUID);
             // GetById's result is dereferenced here, so an unknown UUID fails at this line, not
             // with a zero score.
@@ -445,12 +445,12 @@ namespace RENVENIX.Web.admin.user
             // Unlike the other two rates, this one is not multiplied by 100. It is total monthly
             // orders divided by the count returned for the driver's mobileId. It is 0 when that
             // count is 0, so there is no division by zero.
-            decimal DomainerOrderRate = nowDayCount == 0 ? 0 : (decimal)totalMonth / (decimal)nowDayCount;
+            decimal PushedOrderRate = nowDayCount == 0 ? 0 : (decimal)totalMonth / (decimal)nowDayCount;
             // All three rates are capped at 100 before weighting, so each part adds at most its
             // full weight and the score never goes above 100.
-            if (DomainerOrderRate > 100)
+            if (PushedOrderRate > 100)
             {
-                DomainerOrderRate = 100;
+                PushedOrderRate = 100;
             }
             if (Recent30DaysRate > 100)
             {
@@ -464,7 +464,7 @@ namespace RENVENIX.Web.admin.user
             // five-star share of finished orders, 15 for the monthly-to-pushed ratio and 35 for
             // the 30-day share. Example: 80% five-star, a ratio of 60 and a 50% share give 0.8*50
             // + 0.6*15 + 0.5*35 = 66.50.
-            decimal Score = Math.Round((ValidOrderRate / 100) * 50 + (DomainerOrderRate / 100) * 15 + (Recent30DaysRate / 100) * 35, 2);
+            decimal Score = Math.Round((ValidOrderRate / 100) * 50 + (PushedOrderRate / 100) * 15 + (Recent30DaysRate / 100) * 35, 2);
             return Score;
         }
 
