@@ -148,24 +148,24 @@ namespace RENVENIX.Web.admin.other
                 // "-1" means all cities.
                 if (!string.IsNullOrEmpty(searchDic["city"]) && searchDic["city"] != "-1")
                 {
-                    string id = "-1";
+                    string cityName = "-1";
                     if (searchDic["city"].ToInt() != -1)
                     {
-                        id = new CityService().GetModel(searchDic["city"].ToInt()).name;
+                        cityName = new CityService().GetModel(searchDic["city"].ToInt()).name;
                     }
-                    p1.Add("city", id);
+                    p1.Add("city", cityName);
                 }
             }
             // For village, empty or "0" means no filter, unlike the "-1" used for province and
             // city.
             if (!string.IsNullOrEmpty(searchDic["village"]) && searchDic["village"] != "0")
             {
-                string id = "-1";
+                string villageName = "-1";
                 if (searchDic["village"].ToInt() != -1)
                 {
-                    id = new CityService().GetModel(searchDic["village"].ToInt()).name;
+                    villageName = new CityService().GetModel(searchDic["village"].ToInt()).name;
                 }
-                p1.Add("village", id);
+                p1.Add("village", villageName);
             }
 
             Page<FriendApply>   model = new FriendApplyService().Page(page, size, p1, " order by createtime desc ");

@@ -203,8 +203,8 @@ namespace RENVENIX.Web.admin.other
                 {
                     if (isCheckArea.Checked)
                     {
-                        string cityid = new CityService().GetModel(searchDic["city"].ToInt()).name;
-                        dic.Add("city", cityid);
+                        string cityName = new CityService().GetModel(searchDic["city"].ToInt()).name;
+                        dic.Add("city", cityName);
                     }
                 }
             }
