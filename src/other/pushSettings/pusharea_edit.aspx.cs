@@ -205,12 +205,12 @@ namespace RENVENIX.Web.admin.other.pushSettings
             {
                 string provinceName = new CityService().GetModel(this.hfCity.Value.ToInt()).name;
                 List<City> cityList = new CityService().GetListByPronce(this.hfCity.Value.ToInt());
-                foreach (var City in cityList)
+                foreach (var city in cityList)
                 {
-                    bool isAdd = new AreaService().GetAreaByName(City.name) == null;
+                    bool isAdd = new AreaService().GetAreaByName(city.name) == null;
                     if (isAdd)
                     {
-                        makeCity(City.id);
+                        makeCity(city.id);
                     }
                 }
             }
