@@ -38,12 +38,14 @@ namespace RENVENIX.Web.admin.other
             }
         }
 
-        public void DateChart()
+        /// <summary>
+        /// Reads the two date boxes for the charts: a start that can't be read becomes seven days
+        /// ago and an end that can't be read becomes today, both written back to their boxes.
+        /// </summary>
+        private List<AccountLog> GetAccountLog(out DateTime _star, out DateTime dateTime)
         {
             string startText = this.txtStar.Text;
             string endText = this.txtEnd.Text;
-            DateTime _star;
-            DateTime dateTime;
             if (!DateTime.TryParse(startText, out _star))
             {
                 _star = DateTime.Now.AddDays(-7.0).Date;
@@ -59,7 +61,12 @@ namespace RENVENIX.Web.admin.other
             // during the last selected day are included; with the raw end date the query would
             // stop at its midnight.
             endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
+            return new AccountLogService().GetAccountLog(startText, endText);
+        }
+
+        public void DateChart()
+        {
+            List<AccountLog> accountLog = GetAccountLog(out DateTime _star, out DateTime dateTime);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();
@@ -107,23 +114,7 @@ namespace RENVENIX.Web.admin.other
 
         public void MonthChart()
         {
-            string startText = this.txtStar.Text;
-            string endText = this.txtEnd.Text;
-            DateTime _star;
-            DateTime dateTime;
-            if (!DateTime.TryParse(startText, out _star))
-            {
-                _star = DateTime.Now.AddDays(-7.0).Date;
-                startText = _star.ToString("yyyy-MM-dd");
-                this.txtStar.Text = startText;
-            }
-            if (!DateTime.TryParse(endText, out dateTime))
-            {
-                dateTime = DateTime.Now.Date;
-                this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
-            }
-            endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
+            List<AccountLog> accountLog = GetAccountLog(out DateTime _star, out DateTime dateTime);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();
@@ -160,23 +151,7 @@ namespace RENVENIX.Web.admin.other
 
         public void YearChart()
         {
-            string startText = this.txtStar.Text;
-            string endText = this.txtEnd.Text;
-            DateTime _star;
-            DateTime dateTime;
-            if (!DateTime.TryParse(startText, out _star))
-            {
-                _star = DateTime.Now.AddDays(-7.0).Date;
-                startText = _star.ToString("yyyy-MM-dd");
-                this.txtStar.Text = startText;
-            }
-            if (!DateTime.TryParse(endText, out dateTime))
-            {
-                dateTime = DateTime.Now.Date;
-                this.txtEnd.Text = dateTime.ToString("yyyy-MM-dd");
-            }
-            endText = dateTime.AddDays(1.0).ToString("yyyy-MM-dd");
-            List<AccountLog> accountLog = new AccountLogService().GetAccountLog(startText, endText);
+            List<AccountLog> accountLog = GetAccountLog(out DateTime _star, out DateTime dateTime);
             List<string> date = new List<string>();
             List<string> onAmount = new List<string>();
             List<string> offAmount = new List<string>();
