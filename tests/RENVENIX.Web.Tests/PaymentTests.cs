@@ -149,6 +149,11 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("0", TransactionStatus(no));
             Assert.Equal("0|" + status + "||", Paid(no));
 
+            // a signed notification of less than the payment's amount pays nothing
+            site.Execute("update OrderTransactionLog set payAmount=50 where orderNo=@p0", no);
+            Assert.Equal("fail", Ali(page, SiteFixture.PayKey, "T" + no, "0.01"));
+            Assert.Equal("0|" + status + "||", Paid(no));
+
             Assert.Equal("success", Ali(page, SiteFixture.PayKey, "T" + no));
             Assert.Equal("1", TransactionStatus(no));
             Assert.Equal(paid + "|ALIT" + no, Paid(no));

@@ -38,6 +38,11 @@ namespace RENVENIX.Web.payment
                         var transactionService = new RENVENIX.Content.Service.OrderTransactionLogService();
                         //流水
                         var transaction = transactionService.GetTransaction(outTradeNo);
+                        if (transaction?.payAmount != null && transaction.payAmount != decimal.Parse(totalFee))
+                        {
+                            Response.Write("fail");
+                            return;
+                        }
                         if (transaction != null)
                         {
                             outTradeNo = transaction.orderNo ?? outTradeNo;

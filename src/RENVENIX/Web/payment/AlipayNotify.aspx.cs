@@ -48,6 +48,11 @@ namespace RENVENIX.Web.payment
                     try
                     {
                         var t = new OrderTransactionLogService().GetTransaction(out_trade_no);
+                        if (t?.payAmount != null && t.payAmount != decimal.Parse(totalFee))
+                        {
+                            Response.Write("fail");
+                            return;
+                        }
                         if (t != null)
                         {
                             out_trade_no = t.orderNo ?? out_trade_no;
