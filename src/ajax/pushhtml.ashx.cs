@@ -24,11 +24,17 @@ using static RENVENIX.Content.Service.PriceService;
 
 namespace RENVENIX.Web.admin.ajax
 {
-    public class pushhtml : IHttpHandler
+    public class pushhtml : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private HttpContext _context;
         public void ProcessRequest(HttpContext context)
         {
+            ManagePage mp = new ManagePage();
+            if (!mp.IsAdminLogin())
+            {
+                context.Response.Write("<script>parent.location.href='/admin/login.aspx'</script>");//超时处理
+                context.Response.End();
+            }
             context.Response.ContentType = "text/plain";
             _context = context;
             string action = DTRequest.GetString("action").ToLower();

@@ -37,13 +37,13 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void HandlersAskForLoginButThePublicLookupDoesNot()
+        public void HandlersAskForLogin()
         {
             var anonymous = site.Client();
             Assert.Contains("parent.location.href='/admin/login.aspx'", anonymous.Get("/admin/ajax/BigMoveLog.ashx?action=list&page=1&limit=10"));
             Assert.Contains("parent.location.href='/admin/login.aspx'", anonymous.Get("/admin/AreaMonitor/AreaMonitor.ashx?action=list"));
             Assert.Equal("非法操作", Ajax.Field(Upload(anonymous, "/admin/ajax/uploadImg.ashx", "fileData", "a.png", new byte[] { 1 }), "msg"));
-            Assert.Equal("{\"code\":0,\"msg\":\"ok\",\"data\":null}", anonymous.Get("/admin/ajax/pushhtml.ashx?action=bigmovelog&mobile=10000000000"));
+            Assert.Contains("parent.location.href='/admin/login.aspx'", anonymous.Get("/admin/ajax/pushhtml.ashx?action=bigmovelog&mobile=10000000000"));
         }
 
         [Fact]
@@ -58,7 +58,7 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "1", "true", "false" }, new[] { Ajax.Field(open, "dataCount"), Ajax.Field(open, "IsWorker"), Ajax.Field(open, "IsBusiness") });
             client.PostForm("/admin/ajax/BigMoveLog.ashx?action=handle", "id", Ajax.Field(open, "Id"), "result", "已上门");
             Assert.Equal("0", Ajax.Field(client.Get("/admin/ajax/BigMoveLog.ashx?action=list&page=1&limit=10&searchKwd=15500000001&handleStatus=false"), "dataCount"));
-            Assert.Equal("已上门", Ajax.Field(site.Client().Get("/admin/ajax/pushhtml.ashx?action=bigmovelog&mobile=15500000001"), "HandlerResult"));
+            Assert.Equal("已上门", Ajax.Field(client.Get("/admin/ajax/pushhtml.ashx?action=bigmovelog&mobile=15500000001"), "HandlerResult"));
             Assert.Equal(true, site.Scalar("select IsHandle from BigMoveLog where Mobile='15500000001'"));
         }
 
@@ -71,7 +71,7 @@ namespace RENVENIX.Web.Tests
             client.PostForm("/admin/ajax/BusinessCooperation.ashx?action=handle", "id", Ajax.Field(ads, "Id"), "result", "已回访");
             string handled = client.Get("/admin/ajax/BusinessCooperation.ashx?action=list&page=1&limit=10&searchKwd=15600000001&handleStatus=true");
             Assert.Equal(new[] { "1", "已回访" }, new[] { Ajax.Field(handled, "dataCount"), Ajax.Field(handled, "HandlerResult") });
-            Assert.Equal("已回访", Ajax.Field(site.Client().Get("/admin/ajax/pushhtml.ashx?action=businesscooperation&mobile=15600000001"), "HandlerResult"));
+            Assert.Equal("已回访", Ajax.Field(client.Get("/admin/ajax/pushhtml.ashx?action=businesscooperation&mobile=15600000001"), "HandlerResult"));
         }
 
         [Fact]
