@@ -1612,6 +1612,10 @@ namespace RENVENIX.Web.admin
                         string ClientIP = RENVENIX.Common.DTRequest.GetIP();
                         if (ClientIP.Contains(":"))
                         {
+                            if (ClientIP != "::1")
+                            {
+                                Response.Redirect("isAreaNetWork.html");
+                            }
                             return;
                         }
                         string MinIP = "203.0.113.98";
@@ -1631,6 +1635,10 @@ namespace RENVENIX.Web.admin
                     string ClientIP = RENVENIX.Common.DTRequest.GetIP();
                     if (ClientIP.Contains(":"))
                     {
+                        if (ClientIP != "::1")
+                        {
+                            Response.Redirect("isAreaNetWork.html");
+                        }
                         return;
                     }
                     string MinIP = "203.0.113.98";

@@ -28,6 +28,7 @@ namespace RENVENIX.Web.admin.other
         #endregion
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("cartype_list", DTEnums.ActionEnum.View.ToString());
             //车型分类
             var dict = new CarTypeDictionaryService().GetList().Where(m => m.status == 1).OrderBy(m => m.code);
             foreach (var item in dict)

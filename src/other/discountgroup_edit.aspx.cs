@@ -40,6 +40,7 @@ namespace RENVENIX.Web.admin.other
 
         #region 窗口加载==================（开始）
         protected void Page_Load(object sender, EventArgs e) {
+            ChkAdminLevel("discountgroup_list", DTEnums.ActionEnum.View.ToString());
             // Only areas with status 1 are offered, ordered by city id.
             var getAreaList = new AreaService().GetList().Where(m=>m.status == 1).OrderBy(m=>m.cityId);
             foreach (var areaModel in getAreaList)

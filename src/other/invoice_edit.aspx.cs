@@ -20,6 +20,7 @@ namespace RENVENIX.Web.admin.other
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("invoice_list", DTEnums.ActionEnum.View.ToString());
             if (!IsPostBack)
             {
                 string id = DTRequest.GetString("id");

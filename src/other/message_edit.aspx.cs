@@ -19,6 +19,7 @@ namespace RENVENIX.Web.admin.other
         public List<string> areaList = new List<string>();
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("message_list", DTEnums.ActionEnum.View.ToString());
             var service = new AreaService();
             var areaList = service.GetList().Where(d=>d.status==1).OrderBy(d=>d.cityId).ToList();
             foreach (var item in areaList)

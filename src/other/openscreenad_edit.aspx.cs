@@ -19,6 +19,7 @@ namespace RENVENIX.Web.admin.other
         public string pictureAdSetting=string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("openscreenad_list", DTEnums.ActionEnum.View.ToString());
             var areaNames = new Content.Service.AreaService().GetList().Where(m => m.status == 1).OrderBy(m => m.cityId);
             foreach (var item in areaNames)
             {

@@ -16,6 +16,7 @@ namespace RENVENIX.Web.admin.other
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("orderSetDictionaryInfo_list", DTEnums.ActionEnum.View.ToString());
 
 
             var list = (new AreaService()).GetList().Where(m => m.status == (int)RENVENIX.Common.DTEnums.StatusEnum.Ok)

@@ -17,6 +17,7 @@ namespace RENVENIX.Web.admin.settings
         public string Logo = string.Empty;
 		protected void Page_Load( object sender,EventArgs e )
 		{
+            ChkAdminLevel("car_list", DTEnums.ActionEnum.View.ToString());
             string id = DTRequest.GetString( "id" );
             if( string.IsNullOrEmpty( id ) )
             {

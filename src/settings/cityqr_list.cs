@@ -26,6 +26,7 @@ namespace RENVENIX.Web.admin.settings
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel(pageCode, DTEnums.ActionEnum.View.ToString());
             if (!Page.IsPostBack)
             {
                 BindData();

@@ -18,6 +18,7 @@ namespace RENVENIX.Web.admin.settings
         public List<string> areaList = new List<string>();
         protected void Page_Load(object sender, EventArgs e)
         {
+            ChkAdminLevel("discountWelfare_list", DTEnums.ActionEnum.View.ToString());
             var areaLists = from m in new AreaService().GetList() where m.status == 1 orderby m.cityId select m;
             foreach (var item in areaLists)
             {

@@ -21,6 +21,7 @@ namespace RENVENIX.Web.admin.settings
 
 		protected void Page_Load( object sender,EventArgs e )
 		{
+            ChkAdminLevel("discount_list", DTEnums.ActionEnum.View.ToString());
             this.areaList = new AreaService().GetList().Where(m => m.status == 1).OrderBy(m => m.cityId).Select(m=> m.name).ToList();
 			if( !Page.IsPostBack )
 			{

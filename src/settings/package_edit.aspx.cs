@@ -25,6 +25,7 @@ namespace RENVENIX.Web.admin.settings
 
 		protected void Page_Load( object sender,EventArgs e )
         {
+            ChkAdminLevel("package_list", DTEnums.ActionEnum.View.ToString());
             this.action = DTRequest.GetString("action");
 
             if (this.action == "look")

@@ -81,6 +81,26 @@ namespace RENVENIX.Web.Tests
             Assert.DoesNotContain("txtTel", clerk.Html);
             clerk.Get("/admin/manager/manager_conn.aspx");
             Assert.Contains("iplxb", clerk.Html);
+            // the edit pages and the city QR list, which the page check passes over, ask for their list's right
+            foreach (string page in new[] { "other/openscreenad_edit.aspx", "settings/car_edit.aspx", "settings/package_edit.aspx", "other/orderSetDictionaryInfo_edit.aspx",
+                "other/invoice_edit.aspx", "other/message_edit.aspx", "settings/discountWelfare_edit.aspx", "other/carType_edit.aspx", "settings/discount_edit.aspx",
+                "other/discountgroup_edit.aspx", "settings/cityqr_list.aspx" })
+            {
+                clerk.Get("/admin/" + page);
+                Assert.Contains("您没有管理该页面的权限", clerk.Html);
+            }
+        }
+
+        [Fact]
+        public void OutsideAccessIsClosedToAnIpv6Address()
+        {
+            site.Execute("insert into Manager (role_id, role_type, user_name, password, salt, real_name, is_lock, add_time) values (1, 1, 'inside37', sha2(concat('pass', 's'), 256), 's', '内网经理', 0, now())");
+            site.Execute("insert into ManagerSetttings (managerId, isAllowOpen, openStartTime, openEndTime) select id, 2, '00:00', '00:00' from Manager where user_name='inside37'");
+            var client = site.Client().Login("inside37", "pass", "内网经理");
+            client.Get("/admin/center.aspx");
+            Assert.Equal("/admin/center.aspx", client.Url);
+            client.Header("X-Forwarded-For", "2001:db8::7").Get("/admin/center.aspx");
+            Assert.Equal("/admin/isAreaNetWork.html", client.Url);
         }
 
         [Fact]

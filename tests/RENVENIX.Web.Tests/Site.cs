@@ -168,6 +168,15 @@ namespace RENVENIX.Web.Tests
         }
 
         /// <summary>
+        /// Sends a header with every later request, as a proxy in front of the site does.
+        /// </summary>
+        public AdminClient Header(string name, string value)
+        {
+            http.DefaultRequestHeaders.Add(name, value);
+            return this;
+        }
+
+        /// <summary>
         /// Posts the current page back to itself with its hidden fields and the given fields.
         /// </summary>
         public string Post(IDictionary<string, string> fields)
