@@ -81,7 +81,8 @@ namespace RENVENIX.Web.admin.user
             var picId = id?.ToString();
             if (!string.IsNullOrWhiteSpace(picId))
             {
-                if (RENVENIX.Common.UrlHelper.IsURL(id.ToString()))
+                // only a file of the object store is fetched by its address; another address gets the default picture
+                if (RENVENIX.Common.UrlHelper.IsURL(id.ToString()) && new Uri(id.ToString()).AbsoluteUri.StartsWith(new Uri(HttpContext.Current.Request.Url, System.Configuration.ConfigurationManager.AppSettings["OssPublicUrl"] + "/").AbsoluteUri))
                 {
                     return id.ToString();
                 }

@@ -316,10 +316,12 @@ namespace RENVENIX.Web.Tests
             string folder = Path.Combine(site.SiteDir, "oss", "renvenix", "upload");
             Directory.CreateDirectory(folder);
             File.WriteAllBytes(Path.Combine(folder, "t10.png"), Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR42mM4kWIERwzEcQBCchXhyRq85AAAAABJRU5ErkJggg=="));
+            File.Copy(Path.Combine(site.SiteDir, "upload", "def.jpg"), Path.Combine(folder, "def.jpg"), true);
             site.Execute("insert into Picture (id, path, createTime) values ('70000000-0000-0000-0000-000000000141', '/upload/t10.png', now())");
             using (var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + SiteFixture.SitePort) })
             {
-                foreach (string picid in new[] { "70000000-0000-0000-0000-000000000141", "http://127.0.0.1:" + SiteFixture.SitePort + "/oss/renvenix/upload/t10.png" })
+                // an address outside the object store is not fetched: the default picture is watermarked instead
+                foreach (string picid in new[] { "70000000-0000-0000-0000-000000000141", "http://127.0.0.1:" + SiteFixture.SitePort + "/oss/renvenix/upload/t10.png", "http://127.0.0.1:1/t10.png" })
                 {
                     var r = await http.GetAsync("/admin/user/HbQrHandler.ashx?picid=" + Uri.EscapeDataString(picid));
                     Assert.Equal("image/png", r.Content.Headers.ContentType.MediaType);

@@ -114,15 +114,17 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("1", c.Value("txtPageNum"));
         }
 
-        /// <summary>The handler fetches the picture from this site; fetches left open used up the connections to it by the third request.</summary>
+        /// <summary>The handler fetches the picture from the object store on this site; fetches left open used up the connections to it by the third request.</summary>
         [Fact]
         public async System.Threading.Tasks.Task HbQrHandlerClosesItsPictureFetch()
         {
+            string store = Directory.CreateDirectory(Path.Combine(site.SiteDir, "oss", "renvenix", "upload")).FullName;
+            File.Copy(Path.Combine(site.SiteDir, "upload", "def.jpg"), Path.Combine(store, "def.jpg"), true);
             using (var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + SiteFixture.SitePort), Timeout = TimeSpan.FromSeconds(30) })
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    var r = await http.GetAsync("/admin/user/HbQrHandler.ashx?picid=" + Uri.EscapeDataString("http://127.0.0.1:" + SiteFixture.SitePort + "/upload/def.jpg"));
+                    var r = await http.GetAsync("/admin/user/HbQrHandler.ashx?picid=" + Uri.EscapeDataString("http://127.0.0.1:" + SiteFixture.SitePort + "/oss/renvenix/upload/def.jpg"));
                     Assert.Equal("image/png", r.Content.Headers.ContentType.MediaType);
                 }
             }
