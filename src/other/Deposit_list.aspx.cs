@@ -37,7 +37,7 @@ namespace RENVENIX.Web.admin.other
 
         private void InitSearch()
         {
-            if(GetAdminInfo().user_name.ToLower().Contains("admin"))
+            if(GetAdminInfo().role_type == 1)
             {
                 isAdminControl = true;
             }

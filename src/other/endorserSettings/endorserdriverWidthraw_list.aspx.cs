@@ -97,9 +97,8 @@ namespace RENVENIX.Web.admin.other.endorserSettings
 
         private void InitSearch()
         {
-            // Any login whose name contains "admin", in any case, gets the edit rights flag. This
-            // is a substring test, so a name such as "sysadmin1" also qualifies.
-            if (GetAdminInfo().user_name.ToLower().Contains("admin"))
+            // A super administrator (role_type 1) gets the edit rights flag.
+            if (GetAdminInfo().role_type == 1)
             {
                 isAdminControl = true;
             }

@@ -34,9 +34,9 @@ namespace RENVENIX.Web.admin.other.rewardActivities
             totalWithdraw = new DriverAwardRecordService().GetTotalAmount();
             totalIn = new DriverAwardRecordService().GetTotalAmountIn(2);
             totalDisIn = new DriverAwardRecordService().GetTotalAmountIn(3);
-            // Admin controls are switched on by the text of the user name (any name containing
-            // "admin", in any case), not by a role check; the flag is set on every request.
-            if (this.GetAdminInfo().user_name.ToLower().Contains("admin"))
+            // Admin controls are switched on for a super administrator (role_type 1); the flag is set
+            // on every request.
+            if (this.GetAdminInfo().role_type == 1)
             {
                 isAdminControl = true;
             }
