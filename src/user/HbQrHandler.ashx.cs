@@ -82,7 +82,7 @@ namespace RENVENIX.Web.admin.user
             if (!string.IsNullOrWhiteSpace(picId))
             {
                 // only a file of the object store is fetched by its address; another address gets the default picture
-                if (RENVENIX.Common.UrlHelper.IsURL(id.ToString()) && new Uri(id.ToString()).AbsoluteUri.StartsWith(new Uri(HttpContext.Current.Request.Url, System.Configuration.ConfigurationManager.AppSettings["OssPublicUrl"] + "/").AbsoluteUri))
+                if (RENVENIX.Common.UrlHelper.IsURL(id.ToString()) && new Uri(picId).AbsoluteUri.StartsWith(new Uri(HttpContext.Current.Request.Url, System.Configuration.ConfigurationManager.AppSettings["OssPublicUrl"] + "/").AbsoluteUri))
                 {
                     return id.ToString();
                 }
