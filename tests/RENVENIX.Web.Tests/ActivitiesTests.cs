@@ -143,6 +143,16 @@ namespace RENVENIX.Web.Tests
             c.Get(Dir + "activityexchangerecord_list.aspx");
             Assert.Matches("E16A</td>\\s*<td>优惠券</td>\\s*<td>兑用甲</td>", c.Html);
             Assert.Contains("<td>兑用&amp;乙</td>", c.Html);
+
+            // a code holding discount rows only is a coupon too
+            string d = Guid.NewGuid().ToString();
+            site.Execute("insert into ActivityExchangeSetting (id, code, intervalDays, status, createTime) values (@p0, 'E16E', 5, 1, now())", d);
+            site.Execute("insert into ActivityExchangeDiscuntSetting (id, activityExchangeSettingId, cartype, discount, maxDiscountAmount, intervalDays, updateTime) values (uuid(), @p0, @p1, 8, 20, 5, now())", d, Car3);
+            site.Execute("insert into ActivityExchangeRecordLog (id, activityExchangeSettingId, userId, code, createTime) values (uuid(), @p0, @p1, 'E16E', now())", d, User("兑用丙", "13816000006"));
+            c.Get(Dir + "activityexchangesetting_list.aspx");
+            Assert.Matches("E16E</td>\\s*<td></td>\\s*<td>优惠券</td>", c.Html);
+            c.Get(Dir + "activityexchangerecord_list.aspx");
+            Assert.Matches("E16E</td>\\s*<td>优惠券</td>", c.Html);
         }
 
         [Fact]
@@ -198,8 +208,17 @@ namespace RENVENIX.Web.Tests
             c.Get(Dir + "activitysweepsstakessettings_edit.aspx");
             Sweep(c, "S16B", "八折");
             Assert.Contains("请输入合法的参数！", c.Html);
-            Assert.Equal("0 3", Q("select concat_ws(' ', (select count(*) from ActivitySweepstakesDiscuntSetting where ActivitySweepstakesSettingId=s.id), "
-                + "(select count(*) from ActivitySweepstakesDetailSettings where activitySweepstakesSettingsId=s.id)) from ActivitySweepstakesSettings s where code='S16B'"));
+            Assert.Equal("0", Q("select count(*) from ActivitySweepstakesSettings where code='S16B'"));
+
+            // an edit with a bad row keeps the activity as it was
+            c.Get(Dir + "activitysweepsstakessettings_edit.aspx");
+            Sweep(c, "S16D", "8");
+            string id = Q("select id from ActivitySweepstakesSettings where code='S16D'");
+            c.Get(Dir + "activitysweepsstakessettings_edit.aspx?action=edit&id=" + id);
+            Sweep(c, "S16D", "八折");
+            Assert.Contains("请输入合法的参数！", c.Html);
+            Assert.Equal("1 4", Q("select concat_ws(' ', (select count(*) from ActivitySweepstakesDiscuntSetting where ActivitySweepstakesSettingId=@p0), "
+                + "(select count(*) from ActivitySweepstakesDetailSettings where activitySweepstakesSettingsId=@p0))", id));
 
             // an amount that is only a dot is refused too
             c.Get(Dir + "activitysweepsstakessettings_edit.aspx");

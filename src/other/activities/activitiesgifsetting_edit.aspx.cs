@@ -39,8 +39,8 @@ namespace RENVENIX.Web.admin.other.activities
                     txtDescribe.Text = Info.name;
                     txtCode.Text = Info.code;
                     txtTimeoutDay.Text = Info.intervalDays.ToString();
-                    // The collaborate setting is looked up with the package id, not with
-                    // activityCorrelationSettingId.
+                    // The collaborate setting is looked up with the package id, which GetNameById
+                    // resolves through the package's activityCorrelationSettingId.
                     txtPlatform.Text=new ActivityCollaborateSettingService().GetNameById(RENVENIX.Common.StringExt.ToGuid(id)).name;
                  
                     var mjList= new ActivityManJianSettingService().GetListByAcitvitiesGifPackageId(Info.id);

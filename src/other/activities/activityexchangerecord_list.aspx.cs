@@ -46,9 +46,8 @@ namespace RENVENIX.Web.admin.other.activities
         }
 
         /// <summary>
-        /// The checks run in a fixed order: coupon first, then cash, then goods. A coupon label
-        /// needs both full-reduction and discount rows, so a code with only one of the two falls
-        /// through to the later checks.
+        /// The checks run in a fixed order: coupon first, then cash, then goods. Full-reduction or
+        /// discount rows, either or both, make a coupon.
         /// </summary>
         public string GetContentById(object id)
         {
@@ -58,7 +57,7 @@ namespace RENVENIX.Web.admin.other.activities
             var discountModel = new ActivityExchangeDiscuntSettingService().GetListById(new Guid(id.ToString()));
             var amoutModel= new ActivityExchangeAmountSettingService().GetListById(new Guid(id.ToString()));
             var goodsModel= new ActivityExchangeMaterialSettingService().GetListById(new Guid(id.ToString()));
-            if (manjianModel.Count !=0 &&  discountModel.Count!=0)
+            if (manjianModel.Count !=0 ||  discountModel.Count!=0)
             {
                 str = "优惠券";
             }

@@ -47,8 +47,8 @@ namespace RENVENIX.Web.admin.other.activities
         }
 
         /// <summary>
-        /// The checks run in a fixed order. A coupon needs both full-reduction and discount rows;
-        /// otherwise cash is checked, then goods, and an empty string means none were found.
+        /// The checks run in a fixed order. Full-reduction or discount rows, either or both, make a
+        /// coupon; otherwise cash is checked, then goods, and an empty string means none were found.
         /// </summary>
         public string GetGifContentById(object id)
         {
@@ -58,7 +58,7 @@ namespace RENVENIX.Web.admin.other.activities
             var discountModel = new ActivityExchangeDiscuntSettingService().GetListById(new Guid(id.ToString()));
             var amoutModel= new ActivityExchangeAmountSettingService().GetListById(new Guid(id.ToString()));
             var goodsModel= new ActivityExchangeMaterialSettingService().GetListById(new Guid(id.ToString()));
-            if (manjianModel.Count !=0 &&  discountModel.Count!=0)
+            if (manjianModel.Count !=0 ||  discountModel.Count!=0)
             {
                 str = "优惠券";
             }

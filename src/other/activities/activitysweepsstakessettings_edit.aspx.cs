@@ -40,6 +40,8 @@ namespace RENVENIX.Web.admin.other.activities
         public string[] monCount = null;
         public int sumCount = 0;
         public string[] maxMoney = null;
+        // set when a prize row is refused; the edit is then not kept
+        private bool saveFailed = false;
         /// <summary>
         /// Repeated form fields are read as parallel arrays, so index i of each array in a group
         /// describes the same prize row. GetValues returns null when a field is not posted.
@@ -166,8 +168,9 @@ namespace RENVENIX.Web.admin.other.activities
         }
         #region 新增
         /// <summary>
-        /// An existing record is deleted and re-added rather than updated. Prizes are saved in a
-        /// fixed order: full-reduction and discount, then cash, then goods.
+        /// An existing record is deleted and re-added rather than updated, in one transaction that is
+        /// kept only when every prize row is saved. Prizes are saved in a fixed order:
+        /// full-reduction and discount, then cash, then goods.
         /// </summary>
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
@@ -181,6 +184,7 @@ namespace RENVENIX.Web.admin.other.activities
                 return;
             }
 
+            using var scope = new System.Transactions.TransactionScope();
             var model = new ActivitySweepstakesSettingsService().GetModelById(id.ToGuid());
 
             if (model == null)
@@ -204,6 +208,10 @@ namespace RENVENIX.Web.admin.other.activities
             this.SaveActivitySweepstakesAmount(model.id, sumCount);
 
             this.SaveActivitySweepstakesMaterial(model.id, sumCount);
+            if (!saveFailed)
+            {
+                scope.Complete();
+            }
         }
 
         /// <summary>
@@ -233,8 +241,9 @@ namespace RENVENIX.Web.admin.other.activities
                 }
                 else
                 {
-                    // A bad row stops this group but keeps rows already saved; the cash and goods
-                    // groups are still run by the caller.
+                    // A bad row stops this group; the cash and goods groups are still run by the
+                    // caller, and nothing of the save is kept.
+                    saveFailed = true;
                     JscriptMsg("请输入合法的参数！", "activitysweepsstakessettings_list.aspx");
                     return;
                 }
@@ -262,6 +271,7 @@ namespace RENVENIX.Web.admin.other.activities
                 }
                 else
                 {
+                    saveFailed = true;
                     JscriptMsg("请输入合法的参数！", "activitysweepsstakessettings_list.aspx");
                     return;
                 }
@@ -293,6 +303,7 @@ namespace RENVENIX.Web.admin.other.activities
                 }
                 else
                 {
+                    saveFailed = true;
                     JscriptMsg("请输入合法的参数！", "activitysweepsstakessettings_list.aspx");
                     return;
                 }
@@ -322,6 +333,7 @@ namespace RENVENIX.Web.admin.other.activities
                 }
                 else
                 {
+                    saveFailed = true;
                     JscriptMsg("请输入合法的参数！", "activitysweepsstakessettings_list.aspx");
                     return;
                 }
