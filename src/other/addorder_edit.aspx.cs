@@ -250,6 +250,7 @@ namespace RENVENIX.Web.admin.other
                 if (!String.IsNullOrEmpty(userId) && !String.IsNullOrEmpty(o))
                 {
                     String price = txtOrderAmounts.Text.ToString() + "/" + ddlAmountDesc.SelectedItem.Text.ToString();
+                    orderList.Add(i, new OrderService().AddGroupOrder(userId, addOrderInput, totalAmount, price, o));
                 }
             }
             if (orderList.Count() > 0)

@@ -239,9 +239,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("请检查下单信息！城市为空", Msg(c));
             long groups = (long)Field("OrderGroup", "count(*)", "1=1");
             c.Post("hfArea", Area, "txtStartAdressJson", "{\"name\":\"A\",\"address\":\"a\",\"location\":\"116.4,39.9\"}", "txtEndAdressJson", "{\"name\":\"B\",\"address\":\"b\",\"location\":\"116.3,39.9\"}",
-                "rbCarType", "1", "txtCarCount", "2", "txtOrderAmounts", "100", "txtStar", "2024-07-01 09:00", "btnSubmit", "x");
-            Assert.Equal("", Msg(c));
-            Assert.Equal(groups, Field("OrderGroup", "count(*)", "1=1"));
+                "rbCarType", "1", "txtCarCount", "2", "txtOrderAmounts", "100", "txtStar", "2024-07-01 09:00", "txtTitle", "T12fleetC", "btnSubmit", "x");
+            Assert.Equal("下单成功！", Msg(c));
+            Assert.Equal(groups + 1, Field("OrderGroup", "count(*)", "1=1"));
+            Assert.Equal("2 0 1 100/元/车", Field("[Order] o join OrderGroup g on g.id=o.GroupId", "concat_ws(' ', count(*), max(o.status), min(o.isCarGroupOrder), max(o.remark))", "g.title='T12fleetC'"));
         }
 
         [Fact]

@@ -173,7 +173,7 @@ namespace RENVENIX.Content.Service
             var order = new Order
             {
                 id = Guid.NewGuid(),
-                orderNo = DateTime.Now.ToString("yyyyMMddHHmmssfff") + new Random().Next(100, 999),
+                orderNo = RENVENIX.Common.Utils.GetOrderNumber(),
                 OrderTypes = 3,
                 grType = input.WorkerType,
                 areaName = input.City,
@@ -215,6 +215,17 @@ namespace RENVENIX.Content.Service
                 Execute("update UserDiscount set status=1, useDate=getdate() where id=@0", userDiscountId);
             }
             return order.orderNo;
+        }
+
+        /// <summary>
+        /// 车队下单：写入一张车型订单（未处理），挂在车队订单组下，返回订单号
+        /// </summary>
+        public string AddGroupOrder(string userId, AddOrderInput input, decimal totalAmount, string remark, string groupId)
+        {
+            var orderNo = AddMyOrder(userId, new AddMyOrderInput { WorkerType = (int)input.CarType, City = input.City, TerminalType = input.TerminalType, BookType = input.BookType, BookTime = input.BookTime, Addresses = input.Addresses, Packages = input.Packages },
+                totalAmount, null, remark, false, 0);
+            Execute("update [Order] set OrderTypes=2, status=0, isCarGroupOrder=1, GroupId=@1 where orderNo=@0", orderNo, groupId);
+            return orderNo;
         }
 
         /// <summary>
