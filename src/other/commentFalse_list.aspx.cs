@@ -121,6 +121,21 @@ namespace RENVENIX.Web.admin.other
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("star", "5");
+            if (!string.IsNullOrEmpty(searchDic["key"]) && !string.IsNullOrEmpty(ddlColoum.SelectedValue))
+            {
+                if (ddlColoum.SelectedValue == "shipperId")
+                {
+                    dic[ddlColoum.SelectedValue] = new UserShipperService().GetByTel(searchDic["key"])?.id.ToString();
+                }
+                else if (ddlColoum.SelectedValue == "driverId")
+                {
+                    dic[ddlColoum.SelectedValue] = new UserBusinessService().GetByTel(searchDic["key"])?.id.ToString();
+                }
+                else
+                {
+                    dic[ddlColoum.SelectedValue] = searchDic["key"];
+                }
+            }
 
             if (ChkUserRole(pageCode, DTEnums.ActionEnum.Glltz.ToString()))
             {

@@ -21,8 +21,20 @@ namespace RENVENIX.Web.admin.other
         }
         protected void controlimgOnclick(object sender, ImageClickEventArgs e) //旋转图形
         {
+            // the picture of the object store named by imgurl; each click turns it 90 degrees further
+            var pic = AppService.PictureService.GetPicture(Common.DTRequest.GetString("imgurl"));
+            var data = pic == null ? null : new Common.Aliyun.OSS.AliyunOSSHelper(ConfigService.IsDev).GetObject(pic.path);
+            if (data != null)
+                bitmap = new Bitmap(new System.IO.MemoryStream(data));
             if (bitmap != null)
-                KiRotate(bitmap, 90, Color.White);
+            {
+                ViewState["angle"] = ((int?)ViewState["angle"] ?? 0) + 90;
+                using (var ms = new System.IO.MemoryStream())
+                {
+                    KiRotate(bitmap, (int)ViewState["angle"], Color.White).Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    imgurl = string.Format("<img src='data:image/jpeg;base64,{0}' style='width:99%;height:auto'/>", Convert.ToBase64String(ms.ToArray()));
+                }
+            }
         }
         private System.Drawing.Bitmap bitmap = null;
         private Bitmap KiRotate(Bitmap bmp, float angle, Color bkColor) //图片旋转

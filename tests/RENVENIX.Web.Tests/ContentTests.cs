@@ -178,6 +178,8 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(new[] { "T15C1", "T15C3" }, Shown(c, all));
             c.Get("/admin/other/commentFalse_list.aspx");
             Assert.Equal(new[] { "T15C2", "T15C3" }, Shown(c, all));
+            c.Post("ddlColoum", "driverId", "txtKey", "13515000002", "btnSearch", "x");
+            Assert.Equal(new[] { "T15C2" }, Shown(c, all));
 
             string id = Id("select id from Comment where orderNo='T15C1'");
             c.Get("/admin/other/comment_edit.aspx?id=" + id);
@@ -415,6 +417,9 @@ namespace RENVENIX.Web.Tests
             var c = Open("displayImg.aspx?imgurl=" + id + "&title=" + Uri.EscapeDataString("T15车贴"));
             Assert.Contains("<img src='/oss/renvenix/img/t15.jpg?Expires=", c.Html);
             Assert.Contains("T15车贴", c.Text("title"));
+            File.Copy(Path.Combine(site.SiteDir, "upload", "def.jpg"), Path.Combine(Directory.CreateDirectory(Path.Combine(site.SiteDir, "oss", "renvenix", "img")).FullName, "t15.jpg"), true);
+            c.Post("btnRotate.x", "1", "btnRotate.y", "1");
+            Assert.Contains("<img src='data:image/jpeg;base64,", c.Html);
             c.Get("/admin/other/picture_list.aspx");
             c.Post("__EVENTTARGET", "txtPageNum", "__EVENTARGUMENT", "", "txtPageNum", "1");
             Assert.Equal(new[] { "img/t15.jpg" }, Shown(c, "img/t15.jpg", "img/t15b.jpg"));
