@@ -88,6 +88,12 @@ namespace RENVENIX.Web.Tests
             string list = Regex.Replace(c.Html, "\\s+", "");
             Assert.Contains("<td>成功</td><td>2031-02-0309:30</td><td>朝阳-康化桥西北角</td><td>请到朝阳培训</td>", list);
             Assert.Contains("<td>考虑中-没空,有时间再联系</td><td>下周再联系</td>", list);
+
+            // the document images stay when the page posts back
+            site.Execute("update UserBusiness set imgJiashi=uuid() where id=@p0", driver);
+            c.Get("/admin/other/driverInvitation/driverinvitationdetail_list.aspx?id=" + driver);
+            c.Post();
+            Assert.Contains("<td><img src=", c.Html);
         }
 
         [Fact]

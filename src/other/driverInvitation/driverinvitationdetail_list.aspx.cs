@@ -49,22 +49,22 @@ namespace RENVENIX.Web.admin.other.driverInvitation
             {
                 throw new BybExecptionExt("司机不存在");
             }
-            // Text boxes and images are set only on first load so posted-back edits are not
-            // overwritten; the invitation list below is rebuilt on every request.
+            // Text boxes are set only on first load so posted-back edits are not overwritten; the
+            // images, which no request keeps, and the invitation list below are built on every request.
             if (!IsPostBack)
             {
               
                 txtDriverName.Text = Driver.name;
                 txtDriverIdCard.Text = Driver.idCard;
-
-                imgJiashi = GetDriverPictureHtml(Driver.imgJiashi);
-                imgXingshi = GetDriverPictureHtml(Driver.imgXingshi);
-                imgcarNo = GetDriverPictureHtml(Driver.imgCarNo);
-                imgBaoxian = GetDriverPictureHtml(Driver.imgBaoxian);
-                imgIdCard = GetDriverPictureHtml(Driver.imgIdCard1);
-                imgRoadTransport = GetDriverPictureHtml(Driver.imgRoadTransport);
-                imgDegreeAngle = GetDriverPictureHtml(Driver.imgDegreeAngle);
             }
+
+            imgJiashi = GetDriverPictureHtml(Driver.imgJiashi);
+            imgXingshi = GetDriverPictureHtml(Driver.imgXingshi);
+            imgcarNo = GetDriverPictureHtml(Driver.imgCarNo);
+            imgBaoxian = GetDriverPictureHtml(Driver.imgBaoxian);
+            imgIdCard = GetDriverPictureHtml(Driver.imgIdCard1);
+            imgRoadTransport = GetDriverPictureHtml(Driver.imgRoadTransport);
+            imgDegreeAngle = GetDriverPictureHtml(Driver.imgDegreeAngle);
 
 
             int pagesize = 10;
