@@ -353,8 +353,10 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("", AddQuestion(c, text + "无类", Guid.Empty.ToString(), "1", "txtAnswer", "甲"));
             Assert.Contains("你还有必选项没有选择", c.Html);
             string q1 = AddQuestion(c, text + "一", safety, "1", "txtAnswer", "观察后视镜", "txtAnswer", "直接起步", "txtAnswer", "鸣笛", "checkItme$0", "A", "checkItme$2", "C");
-            string q2 = AddQuestion(c, text + "二", service, "2", "txtAnswer", "轻拿轻放", "checkItme$0", "A");
+            // A blank box A before the right answer B: B keeps its own tick.
+            string q2 = AddQuestion(c, text + "二", service, "2", "txtAnswer", "", "txtAnswer", "轻拿轻放", "checkItme$1", "B");
             Assert.Equal("3|观察后视镜,鸣笛|3|1", Answers(q1));
+            Assert.Equal("1|轻拿轻放|1|2", Answers(q2));
             Assert.Equal("dfb7675c-b3ed-4d51-871a-3bd081e69612", Q("select leavelId from SubjectQuestion where id=@p0", q1));
 
             // edit: the answers are replaced

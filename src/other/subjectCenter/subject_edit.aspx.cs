@@ -117,8 +117,7 @@ namespace RENVENIX.Web.admin.other.subjectCenter
             int i = 0;
             foreach (string item in ansArray)
             {
-                // Blank answers are skipped and do not advance i, so the next filled answer takes
-                // the blank one's checkbox position.
+                // Blank answers are skipped; i still advances, so each answer reads its own checkbox.
                 if (item!="")
                 {
                     if (checkItme.Items[i].Selected)
@@ -135,9 +134,8 @@ namespace RENVENIX.Web.admin.other.subjectCenter
                     ansModel.createTime = DateTime.Now;
                     ansModel.answerd = item;
                     new SubjetAnswerdService().Add(ansModel);
-                    i++;
                 }
-                
+                i++;
             }
           
 
