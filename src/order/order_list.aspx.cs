@@ -252,7 +252,7 @@ namespace RENVENIX.Web.admin.order
                 newdr[2] = item.bookTime;
                 newdr[3] = item.finishTime;
                 newdr[4] = item.startAddress;
-                newdr[5] = item.startAddress;
+                newdr[5] = item.stopAddress;
                 newdr[6] = item.endAddress;
                 newdr[7] = item.grName;
                 newdr[8] = item.orderNo;

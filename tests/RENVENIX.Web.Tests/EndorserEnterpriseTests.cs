@@ -164,9 +164,11 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("DS-2", search("hfCity", "110002", "isCheckArea", "on"));
             Assert.Equal("DS-2", search("dllOrderWay", "3", "txtStar", "2032-05-22", "txtEnd", "2032-05-22"));
             Assert.Equal("", search("dllOrderWay", "1", "txtStar", "2032-05-22", "txtEnd", "2032-05-22"));
+            site.Execute("update [Order] set startAddress='始十八', stopAddress='经十八' where orderNo='DS-1'");
             var sheet = Sheet(c.Download("btnExport", "x"));
             Assert.Equal("代言人名字", sheet[0][0]);
             Assert.Equal(new[] { "DS-2", "DS-1" }, sheet.Where(r => r.Length > 2 && r[2].StartsWith("DS-")).Select(r => r[2]));
+            Assert.Equal("始十八 经十八", string.Join(" ", sheet.First(r => r.Length > 7 && r[2] == "DS-1").Skip(6).Take(2)));
         }
 
         [Fact]

@@ -237,7 +237,7 @@ namespace RENVENIX.Web.admin.other.endorserSettings
                 row[4] = item.bookTime;
                 row[5] = item.finishTime;
                 row[6] = item.startAddress;
-                row[7] = item.startAddress;
+                row[7] = item.stopAddress;
                 row[8] = item.endAddress;
                 row[9] = item.grName;
                 row[10] = item.orderNo;

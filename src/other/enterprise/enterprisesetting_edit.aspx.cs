@@ -406,7 +406,7 @@ namespace RENVENIX.Web.admin.other.enterprise
                 dr[4] = item.bookTime;
                 dr[5] = item.finishTime;
                 dr[6] = item.startAddress;
-                dr[7] = item.startAddress;
+                dr[7] = item.stopAddress;
                 dr[8] = item.endAddress;
                 dr[9] = item.grName;
                 dr[10] = item.orderNo;

@@ -20,6 +20,7 @@ namespace RENVENIX.Content.Model
         /// <summary>车型编码</summary>
         public int grType { get; set; }
         public string startAddress { get; set; }
+        public string stopAddress { get; set; }
         public string endAddress { get; set; }
         public DateTime createTime { get; set; }
         public DateTime? bookTime { get; set; }
