@@ -27,7 +27,7 @@
                     <tr>
                         <td><asp:CheckBox ID="chkId" runat="server" /><asp:HiddenField ID="hidId" runat="server" Value='<%# Eval("id") %>' /></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("ReceiveName"))) %></td>
-                        <td><%# HttpUtility.HtmlEncode(Convert.ToString(GetAreaName(Eval("BusinessId")) + Eval("DetailAddr"))) %></td>
+                        <td><%# HttpUtility.HtmlEncode(Convert.ToString(GetAreaName(Eval("BusinessId"), Eval("CreateTime")) + Eval("DetailAddr"))) %></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("ReceiveTel"))) %></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("DressSize"))) %></td>
                         <td><%# Eval("count") %></td>

@@ -239,7 +239,7 @@ namespace RENVENIX.Web.admin.other
             {
                 DataRow dr = dt.NewRow();
                 dr[0] = item.ReceiveName;
-                dr[1] = GetAreaName(item.BusinessId) +item.DetailAddr;
+                dr[1] = GetAreaName(item.BusinessId, item.CreateTime) +item.DetailAddr;
                 dr[2] = item.ReceiveTel;
                 dr[3] = item.DressSize;
                 dr[4] = item.CreateTime;
@@ -256,11 +256,11 @@ namespace RENVENIX.Web.admin.other
         /// 获取收获地址（2021/11/03后改为下拉框方式选择省市区地址所以只获取2021/11/03之前的）
         /// </summary>
         /// <param name="userId"></param> 
-        public string GetAreaName(object userId)
+        public string GetAreaName(object userId, object createTime)
         {
             string areaName = string.Empty;
             //2021/11/03之前
-            if (DateTime.Now < DateTime.Parse("2021-11-03"))
+            if (Convert.ToDateTime(createTime) < DateTime.Parse("2021-11-03"))
             {
                 ReceiveAddress receiveAddress = new ReceiveAddressService().GetModelByUserId(userId.ToString(), 3);
                 if (receiveAddress != null)

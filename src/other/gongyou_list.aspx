@@ -39,7 +39,7 @@
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("city"))) %></td>
                         <td><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("village"))) %></td>
                         <td><%# Convert.ToInt32(Eval("status")) == 1 ? "已同意" : "待同意" %></td>
-                        <td><%# GetAreaName(Eval("userId")) %><%# GetBuyVipInfo(Eval("userId"), "3") %></td>
+                        <td><%# GetAreaName(Eval("userId"), Eval("createTime")) %><%# GetBuyVipInfo(Eval("userId"), "3") %></td>
                         <td><%# Eval("createTime") %></td>
                     </tr>
                 </ItemTemplate>

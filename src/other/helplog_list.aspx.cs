@@ -245,7 +245,7 @@ namespace RENVENIX.Web.admin.other
             {
                 DataRow dr = dt.NewRow();
                 dr[0] = item.ReceiveName;
-                dr[1] = GetAreaName(item.BusinessId) + item.DetailAddr;
+                dr[1] = GetAreaName(item.BusinessId, item.CreateTime) + item.DetailAddr;
                 dr[2] = item.ReceiveTel;
                 dr[3] = item.DressSize;
                 dr[4] = item.CreateTime;
@@ -266,13 +266,13 @@ namespace RENVENIX.Web.admin.other
           
         }
         /// <summary>
-        /// Returns an area name only while the current time is before the fixed cutoff in the code.
-        /// After that it always returns an empty string.
+        /// Returns an area name only for a record made before the fixed cutoff in the code; later
+        /// records give an empty string.
         /// </summary>
-        public string GetAreaName(object userId)
+        public string GetAreaName(object userId, object createTime)
         {
             string name = string.Empty;
-            if (DateTime.Now < DateTime.Parse("2021-11-03"))
+            if (Convert.ToDateTime(createTime) < DateTime.Parse("2021-11-03"))
             {
                 ReceiveAddress ra = new ReceiveAddressService().GetModelByUserId(userId.ToString(), 3);
                 if (ra != null)

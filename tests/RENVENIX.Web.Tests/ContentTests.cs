@@ -346,6 +346,12 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("2", c.Text("total"));
             c.Post("ddlGetType", "-1", "txtStar", "", "txtEnd", "", "txtKey", "13515000052", "btnSearch", "x");
             Assert.Equal(new[] { "T15工服乙" }, Shown(c, all));
+            // An application made before 2021-11-03 shows the area of the applicant's address.
+            string applicant = Guid.NewGuid().ToString();
+            site.Execute("insert into ReceiveAddress (id, userId, userType, Areaname, createTime) values (uuid(), @p0, 3, 'T15区', now())", applicant);
+            Uniform("T15工服丙", "13515000053", 3, 1, "2021-10-01", applicant);
+            c.Post("ddlGetType", "-1", "txtStar", "", "txtEnd", "", "txtKey", "13515000053", "btnSearch", "x");
+            Assert.Contains("T15区T15路", c.Html);
 
             c.Post("ddlGetType", "-1", "txtStar", "2031-03-01", "txtEnd", "2031-03-03", "txtKey", "", "btnExport", "x");
             Assert.Contains("13515000051", c.Html);
