@@ -73,10 +73,12 @@ namespace RENVENIX.Web.admin.user
         {
             int page = Common.StringExt.ToInt(searchDic["page"], 1);
             int pageCount = GetPageSize(10);//每页显示数
-            // Only the keyword is applied. The status, lock and level values are saved and
-            // restored but never filter the query.
+            // The keyword, status and lock filter the query; "-1" means any. The level is saved and
+            // restored but does not filter.
             Dictionary<string, string> where = new Dictionary<string, string>();
             where.Add("name", searchDic["key"]);
+            if (searchDic["status"] != "-1") where.Add("status", searchDic["status"]);
+            if (searchDic["lock"] != "-1") where.Add("islock", searchDic["lock"]);
             RENVENIX.Repository.Page<Content.Model.UserBusiness> models = AppService.UserBusinessService.Page(page, pageCount, where, "");
             rptList.DataSource = models.Items;
             rptList.DataBind();

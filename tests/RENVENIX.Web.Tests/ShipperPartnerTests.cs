@@ -262,9 +262,15 @@ namespace RENVENIX.Web.Tests
         [Fact]
         public void UserListSearchesAndDeletesDriverAccounts()
         {
-            site.Execute("insert into UserBusiness (id, name, tel, createTime) values (uuid(), '十测账号甲', '13810000111', now()), (uuid(), '十测账号乙', '13810000112', now())");
+            site.Execute("insert into UserBusiness (id, name, tel, status, isLock, createTime) values (uuid(), '十测账号甲', '13810000111', 0, 0, now()), (uuid(), '十测账号乙', '13810000112', 1, 1, now())");
             var c = Admin("/admin/user/user_list.aspx");
-            c.Post("txtKey", "13810000112", "btnSearch", "x");
+            foreach (var filter in new[] { new[] { "1", "-1" }, new[] { "-1", "1" } })
+            {
+                c.Post("txtKey", "十测账号", "ddlStatus", filter[0], "ddlLock", filter[1], "btnSearch", "x");
+                Assert.Contains("十测账号乙", c.Html);
+                Assert.DoesNotContain("十测账号甲", c.Html);
+            }
+            c.Post("txtKey", "13810000112", "ddlLock", "-1", "btnSearch", "x");
             Assert.Contains("十测账号乙", c.Html);
             Assert.DoesNotContain("十测账号甲", c.Html);
             c.Post("rptList$ctl00$chkId", "on", "__EVENTTARGET", "btnDelete", "__EVENTARGUMENT", "");
