@@ -128,7 +128,7 @@ namespace RENVENIX.Web.admin.settings
             model.groupName2 = txtGroupName2.Text;
 
             model.TargetPeople = StringExt.ToInt(this.ddlTarget.SelectedValue);
-            new AdService().Save(model);
+            new PackageService().Save(model);
             JscriptMsg("操作成功！", "package_list.aspx");
         }
 	}

@@ -14,13 +14,5 @@ namespace RENVENIX.Content.Service
         {
             return Db.ExecuteScalar<int>("select count(*) from [Ad] where title=@0", title) > 0;
         }
-
-        /// <summary>
-        /// 服务项编辑页也经这里保存服务项（Package）
-        /// </summary>
-        public override object Save(object model)
-        {
-            return model is Package ? new PackageService().Save(model) : base.Save(model);
-        }
     }
 }
