@@ -71,8 +71,7 @@ namespace RENVENIX.Web.admin.other
             }
             else { isAdminControl = true; }
 
-            // Edit-right holders lose the car-type and cancel-status blocks, but unlike
-            // orderFalse_list the page itself stays visible.
+            // Edit-right holders lose the car-type and cancel-status blocks.
             if (ChkUserRole(pageCode, DTEnums.ActionEnum.Edit.ToString()))
             {
                 ddlCar1.Visible = false;

@@ -80,15 +80,14 @@ namespace RENVENIX.Web.admin.other
             // local "type" variables below, which shadow it.
             type = DTRequest.GetString("ordertypes");
 
-            // Holders of the Edit right for this page get the car-type, data-toggle and
-            // cancel-status blocks hidden. Setting this.Visible to false also stops the whole page
-            // from rendering for them.
+            // Holders of the Edit right for this page get the car-type, data-toggle,
+            // cancel-status and order-status controls hidden.
             if (ChkUserRole(pageCode, DTEnums.ActionEnum.Edit.ToString()))
             {
                 ddlCar1.Visible = false;
                 toggleDivData.Visible = false;
                 ddlCancelStatus1.Visible = false;
-                this.Visible = false;
+                this.ddlStatus.Visible = false;
                 isAdminControl = true;
             }
             // Export is hidden on every request, so btnExport_Click can only run if the button is

@@ -46,7 +46,7 @@ namespace RENVENIX.Web.admin.other
                 ddlCar1.Visible = false;
                 toggleDivData.Visible = false;
                 ddlCancelStatus1.Visible = false;
-                this.Visible = false;
+                this.ddlStatus.Visible = false;
                 isAdminControl = true;
             }
 

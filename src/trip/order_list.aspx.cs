@@ -43,7 +43,7 @@ namespace RENVENIX.Web.admin.trip
                 ddlCar1.Visible = false;
                 toggleDivData.Visible = false;
                 ddlCancelStatus1.Visible = false;
-                Visible = false;
+                ddlStatus.Visible = false;
                 //保密信息可见
                 isAdminControl = true;
             }

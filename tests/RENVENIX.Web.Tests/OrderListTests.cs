@@ -128,7 +128,7 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void ExportIsHiddenAndComplaintRoleGetsAnEmptyPage()
+        public void ExportIsHiddenAndComplaintRoleLosesTheStatusFilter()
         {
             var c = List();
             Assert.DoesNotContain("btnExport", c.Html);
@@ -137,7 +137,8 @@ namespace RENVENIX.Web.Tests
             Manager("i4kf", 96, "四测投诉客服", "", "");
             site.Execute("insert into ManagerRoleValue (role_id, nav_name, action_type) values (96, 'order_list', '投诉客服')");
             var kf = List("i4kf", "pass", "四测投诉客服");
-            Assert.DoesNotContain("orders", kf.Html);
+            Assert.Contains("id=\"orders\"", kf.Html);
+            Assert.DoesNotContain("ddlStatus", kf.Html);
         }
 
         [Fact]

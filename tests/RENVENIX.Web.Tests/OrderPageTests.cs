@@ -100,8 +100,9 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("T12-3", Rows(c));
             Assert.DoesNotContain("ddlCar1", c.Html);
             c.Get("/admin/other/orderFalse_list.aspx");
-            Assert.DoesNotContain("id=\"orders\"", c.Html);
-            Assert.Contains("id=\"orders\"", Page("orderFalse_list.aspx").Html);
+            Assert.Contains("id=\"orders\"", c.Html);
+            Assert.DoesNotContain("ddlStatus", c.Html);
+            Assert.Contains("ddlStatus", Page("orderFalse_list.aspx").Html);
         }
 
         [Fact]
