@@ -2481,7 +2481,7 @@ create table [WorkerTypeDictionary] (
   [CanServicesMinPeopleCount] int not null default 0,
   [CanServicesMaxPeopleCount] int not null default 0,
   [CanServicesDefaultPeopleCount] int not null default 0,
-  [insertTime] datetime null,
+  [insertTime] datetime null default current_timestamp,
   [updateTime] datetime null
 );
 

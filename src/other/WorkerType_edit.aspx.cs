@@ -89,6 +89,7 @@ namespace RENVENIX.Web.admin.other
             {
                 carType = new WorkerTypeDictionary();
                 carType.updateTime = null;
+                carType.insertTime = DateTime.Now;
                 carType.code = Convert.ToInt32(code.ToString()) + 1;
             }
             else
@@ -98,7 +99,6 @@ namespace RENVENIX.Web.admin.other
             carType.name = txtTitle.Text;
             carType.remorks2 = txtCardName.Text;
             carType.isCanServicesItem = int.Parse(rbServerJobPic.SelectedValue);
-            carType.insertTime = DateTime.Now;
             carType.picture = txtPictureId.Text;
 
             carType.picture1 = txtCardName2.Text;

@@ -259,7 +259,7 @@ namespace RENVENIX.Web.admin.other
             foreach (var item in list.Items)
             {
                 DataRow dr = resultTable.NewRow();
-                dr[0] = GetUserNameByid(item.userId.ToString());
+                dr[0] = item.bargainType == 2 || item.bargainType == 3 || item.bargainType == 8 ? GetWorkerNameByid(item.userId.ToString()) : GetUserNameByid(item.userId.ToString());
                 dr[1] = item.amount;
                 dr[2] = GetBargainTypeName(item.bargainType.ToString());
                 dr[3] = item.bargainNo;
@@ -349,7 +349,7 @@ namespace RENVENIX.Web.admin.other
             foreach (var item in list)
             {
                 DataRow dr = resultTable.NewRow();
-                dr[0] = GetUserNameByid(item.userId.ToString());
+                dr[0] = item.bargainType == 2 || item.bargainType == 3 || item.bargainType == 8 ? GetWorkerNameByid(item.userId.ToString()) : GetUserNameByid(item.userId.ToString());
                 dr[1] = item.amount;
                 dr[2] = GetBargainTypeName(item.bargainType.ToString());
                 dr[3] = item.bargainNo;

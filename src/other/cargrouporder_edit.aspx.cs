@@ -156,8 +156,14 @@ namespace RENVENIX.Web.admin.other
                 _countStrWhere.Add("groupid", searchDic["groupid"]);
                 _countStrOrderWhere.Add("id", searchDic["groupid"]);
             }
+            else
+            {
+                // Without a group id no group and no order is loaded.
+                _countStrWhere.Add("groupid", Guid.Empty.ToString());
+                _countStrOrderWhere.Add("id", Guid.Empty.ToString());
+            }
             var orderGroupPageList = new OrderGroupService().Page(1, 10, _countStrOrderWhere, " order by createTime desc");
-            orderGroup = orderGroupPageList.Items[0];
+            orderGroup = orderGroupPageList.Items.FirstOrDefault() ?? orderGroup;
             var orderPageList = new OrderService().Page(curPageIndex, _default_size, _countStrWhere, " order by createTime desc", "");
             orderList = orderPageList.Items;
             if (orderList.Any())

@@ -149,6 +149,10 @@ namespace RENVENIX.Web.admin.other
             {
                 cdic.Add("cartype", searchDic["cartype"]);
             }
+            if (searchDic.ContainsKey("city"))
+            {
+                cdic.Add("city", searchDic["city"]);
+            }
             var list = new WorkerTelAccountLogService().Page(pageIndex, pageSize, cdic, " order by createtime desc");
             rptList.DataSource = list.Items;
             rptList.DataBind();

@@ -88,9 +88,9 @@ namespace RENVENIX.Web.admin.settings
             // On a postback the query value is gone, so the ids kept in the session rebuild the
             // same rows. Without this, the dynamic controls and their posted values would
             // disappear.
-            if (string.IsNullOrWhiteSpace(carTypeId) && Session[workerTypeIdPageSession] != null)
+            if (string.IsNullOrWhiteSpace(carTypeId) && Session[workerTypeIdPageSession + areaId] != null)
             {
-                carTypeId = Session[workerTypeIdPageSession]?.ToString();
+                carTypeId = Session[workerTypeIdPageSession + areaId]?.ToString();
             }
 
             if (!string.IsNullOrWhiteSpace(carTypeId))
@@ -128,7 +128,7 @@ namespace RENVENIX.Web.admin.settings
                 // The ids are stored in the session right away, so later postbacks from this page,
                 // which no longer carry the query value, can rebuild the same rows.
                 carTypeId = DTRequest.GetString("carTypeIds");
-                Session[workerTypeIdPageSession] = carTypeId;
+                Session[workerTypeIdPageSession + areaId] = carTypeId;
             }
 
             GetCarTypeIds();
@@ -1153,7 +1153,7 @@ namespace RENVENIX.Web.admin.settings
             new AreaSettingsService().SaveWorkerAreaSettings(aslist);
             // Cleared only after a save, so the selected types survive failed attempts and are
             // dropped once they are stored.
-            Session[workerTypeIdPageSession] = null;
+            Session[workerTypeIdPageSession + areaId] = null;
         }
 
         /// <summary>

@@ -34,9 +34,9 @@ namespace RENVENIX.Web.admin.settings
         //取出传过来的车型ids
         private void GetCarTypeIds( )
         {
-            if( string.IsNullOrWhiteSpace(carTypeId) && Session[carTypeIdPageSession] != null )
+            if( string.IsNullOrWhiteSpace(carTypeId) && Session[carTypeIdPageSession + areaId] != null )
             {
-                carTypeId = Session[carTypeIdPageSession]?.ToString( );
+                carTypeId = Session[carTypeIdPageSession + areaId]?.ToString( );
             }
             if( !string.IsNullOrWhiteSpace(carTypeId) )
             {
@@ -66,7 +66,7 @@ namespace RENVENIX.Web.admin.settings
             if( action == "addcarTypeIds" )
             {
                 carTypeId = DTRequest.GetString("carTypeIds");
-                Session[carTypeIdPageSession] = carTypeId;
+                Session[carTypeIdPageSession + areaId] = carTypeId;
             }
             GetCarTypeIds( );//取掉值
             foreach( Guid i in carTypeIdList )
@@ -1093,7 +1093,7 @@ namespace RENVENIX.Web.admin.settings
             }
 
             new AreaSettingsService( ).SaveAreaSettings(list);
-            Session[carTypeIdPageSession] = null;
+            Session[carTypeIdPageSession + areaId] = null;
         }
 
         public void ShowInfo( long key, bool IsLook = false )

@@ -115,7 +115,8 @@ namespace RENVENIX.Web.admin.user
                 WorkerTypeBind();
                 txtWorkerName.Text = Worker.name;
                 txtWorkerIdCard.Text = Worker.idCard;
-                tbtel.Text = Worker.tel;
+                // The box holds the number without a cancellation suffix; btnSubmit_Click adds it again.
+                tbtel.Text = Worker.tel.Split('z')[0];
 
                 txtPictureId.Text = Worker.avatar;
                 Logo = GetPictureHtml(Worker.avatar, 0);

@@ -79,13 +79,12 @@ namespace RENVENIX.Web.Tests
             c.Get(Dir + "activitiesgifdetail_list.aspx?id=" + id);
             Assert.Matches("200.00</td><td>30.00</td>(.|\\n)*小面包车</td><td>8.80</td><td>50.00</td>\\s*<td>2024-06-01", c.Html);
 
-            // Reopened, the platform and the description are in their own boxes; saving replaces the package and its rules.
+            // Reopened, the platform and the description are in their own boxes; saving keeps the package's id and replaces its rules.
             c.Get(Dir + "activitiesgifsetting_edit.aspx?action=edit&id=" + id);
             Assert.Equal("测台甲 礼包甲 100.00,200.00 2024-06-01", string.Join(" ", c.Value("txtPlatform"), c.Value("txtDescribe"),
                 Sorted(c.Value("hidTotalAmount")), c.Value("hidStatTime")));
             Send(c, None, "txtPlatform", "测台甲", "txtDescribe", "礼包甲", "txtCode", "G16A", "txtTimeoutDay", "15", "Amount", "100", "MinAmount", "10",
                 "carType", Car1, "txtStar", "", "txtEnd", "", "Rebeat", "9", "MaxMoney", "20", "btnSubmit", "x");
-            id = Q("select id from ActivityGiftPackageSetting where code='G16A'");
             Assert.Equal("1 礼包甲 测台甲 15 1 1", Q("select concat_ws(' ', (select count(*) from ActivityGiftPackageSetting where code='G16A'), g.name, p.name, g.intervalDays, "
                 + "(select count(*) from ActivityManJianSetting where ActivityGiftPackageSettingId=g.id), (select count(*) from ActivityDiscuntSetting where ActivityGiftPackageSettingId=g.id and startTime is null)) "
                 + "from ActivityGiftPackageSetting g join ActivityCollaborateSetting p on p.id=g.activityCorrelationSettingId where g.id=@p0", id));
@@ -104,13 +103,17 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void GiftPackageWithoutRulesIsRefused()
+        public void GiftPackageWithoutRulesOrWithAnEmptyAmountIsRefusedAndNotSaved()
         {
             var c = site.Client().Login();
             c.Get(Dir + "activitiesgifsetting_edit.aspx");
             Send(c, None, "txtPlatform", "测台乙", "txtDescribe", "礼包乙", "txtCode", "G16B", "txtTimeoutDay", "7", "btnSubmit", "x");
             Assert.Contains("你还有需要填写的地方，保存失败！", c.Html);
-            Assert.Equal("0", Q("select count(*) from ActivityManJianSetting m join ActivityGiftPackageSetting g on g.id=m.ActivityGiftPackageSettingId where g.code='G16B'"));
+            c.Get(Dir + "activitiesgifsetting_edit.aspx");
+            Send(c, None, "txtPlatform", "测台乙", "txtDescribe", "礼包乙", "txtCode", "G16B", "txtTimeoutDay", "7", "Amount", "100", "MinAmount", "",
+                "carType", Car1, "txtStar", "", "txtEnd", "", "Rebeat", "9", "MaxMoney", "20", "btnSubmit", "x");
+            Assert.Contains("你还有需要填写的地方，保存失败！", c.Html);
+            Assert.Equal("0", Q("select count(*) from ActivityGiftPackageSetting where code='G16B'"));
         }
 
         [Fact]

@@ -145,7 +145,7 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void WorkerTypeEditGivesANewTypeTheNextCodeAndEditingKeepsIt()
+        public void WorkerTypeEditGivesANewTypeTheNextCodeAndEditingKeepsItAndItsInsertTime()
         {
             int next = MaxCode("WorkerTypeDictionary") + 1;
             var c = site.Client().Login();
@@ -155,10 +155,11 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("保存成功！", c.Html);
             string id = Q("select id from WorkerTypeDictionary where name='十四搬运工' and code=@p0 and isCanServicesItem=1 and content='按小时'", next);
 
+            site.Execute("update WorkerTypeDictionary set insertTime='2024-01-02' where id=@p0", id);
             c.Get("/admin/other/WorkerType_edit.aspx?action=edit&id=" + id);
             Assert.Equal("4", c.Value("txtMaxPerson"));
             ArchiveForm.Submit(c, "txtTitle", "十四装卸工", "txtMaxPerson", "6", "rbServerJobPic", "0", "btnSubmit", "x");
-            Assert.Equal(next + " 十四装卸工 6 0", Q("select concat_ws(' ', code, name, CanServicesMaxPeopleCount, isCanServicesItem) from WorkerTypeDictionary where id=@p0 and updateTime is not null", id));
+            Assert.Equal(next + " 十四装卸工 6 0 2024-01-02", Q("select concat_ws(' ', code, name, CanServicesMaxPeopleCount, isCanServicesItem, date(insertTime)) from WorkerTypeDictionary where id=@p0 and updateTime is not null", id));
             c.Get("/admin/other/workertype_list.aspx");
             Assert.Contains("十四装卸工", c.Html);
         }

@@ -182,6 +182,9 @@ namespace RENVENIX.Web.Tests
             Assert.DoesNotContain("中厢", c.Html);
             c.Get("/admin/settings/area_settings.aspx?action=addcarTypeIds&carTypeIds=" + t1 + "&areaid=" + area);
             Assert.Single(Regex.Matches(c.Html, "id=\"txtCarTypeName_" + t1));
+            // The type chosen for this city and not saved does not show on another city's page.
+            c.Get("/admin/settings/area_settings.aspx?action=edit&areaid=" + Area(906002, "壬二市"));
+            Assert.DoesNotContain("txtCarTypeName_" + t1, c.Html);
         }
 
         [Fact]
@@ -205,6 +208,9 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(4L, Convert.ToInt64(Scalar("select count(*) from WorkerPushAreaLeavelSetting where areaId='907001'")));
             c.Get("/admin/settings/areaWorker_settings.aspx?action=edit&areaid=" + area);
             Assert.Equal("两小时", c.Value("txt_dwname_" + w));
+            c.Get("/admin/settings/areaWorker_settings.aspx?action=addcarTypeIds&carTypeIds=" + w + "&areaid=" + area);
+            c.Get("/admin/settings/areaWorker_settings.aspx?action=edit&areaid=" + Area(907002, "癸二市"));
+            Assert.DoesNotContain("txt_dwname_" + w, c.Html);
         }
 
         [Fact]

@@ -111,7 +111,9 @@ namespace RENVENIX.Web.Tests
             Assert.Equal("799.00 700.00 300.00 499.00", Totals(c, "totalIn", "totalWithdraw", "totalOut", "leftWithdraw"));
             Assert.Contains("司机缴纳入驻认证费", c.Html);
             Assert.Contains("工人缴纳保证金", c.Html);
-            Assert.Equal(5, Sheet(c.Download("txtKey", "财测", "dllPayType", "-1", "dllActionType", "-1", "btnExport", "x")).Count);
+            var sheet = Sheet(c.Download("txtKey", "财测", "dllPayType", "-1", "dllActionType", "-1", "btnExport", "x"));
+            Assert.Equal(5, sheet.Count);
+            Assert.Contains(sheet, r => r[0] == "财测工" && r[2] == "工人缴纳保证金");
             c.Post("txtKey", "财测", "dllPayType", "1", "dllActionType", "-1", "btnSearch", "x");
             Assert.Equal("财测乙,财测乙,财测甲", Names(c));
             Assert.Equal("599.00 500.00", Totals(c, "totalIn", "totalWithdraw"));
@@ -253,7 +255,7 @@ namespace RENVENIX.Web.Tests
         }
 
         [Fact]
-        public void WorkerPhoneVipPurchasesByKeyTypeAndDates()
+        public void WorkerPhoneVipPurchasesByKeyTypeDatesAndCity()
         {
             var c = Page("workerTelVipAccountlogList.aspx");
             c.Post("txtKey", "CWTEL", "ddlType", "-1", "btnSearch", "x");
@@ -265,6 +267,10 @@ namespace RENVENIX.Web.Tests
             c.Post("txtKey", "CWTEL", "ddlType", "-1", "txtStar", "2031-03-01", "txtEnd", "2031-03-01", "btnSearch", "x");
             Assert.Contains("已支付", c.Html);
             Assert.DoesNotContain("CWTEL2", c.Html);
+            c.Post("txtKey", "CWTEL", "ddlType", "-1", "txtStar", "", "txtEnd", "", "txtOpenCity", "财二城", "btnSearch", "x");
+            Assert.DoesNotMatch("CWTEL\\d", c.Html);
+            c.Post("txtKey", "CWTEL", "ddlType", "-1", "txtOpenCity", "财城", "btnSearch", "x");
+            Assert.Contains("CWTEL2", c.Html);
         }
 
         [Fact]

@@ -199,6 +199,9 @@ namespace RENVENIX.Web.Tests
             // Editing keeps the privilege (one row) and replaces its cities and cars.
             Save(c, "memberitemsetting_edit.aspx?action=edit&id=" + item, "txtName", "会测派单", "txtamount", "6", "rbLock", "1", "hfArea", "会测市,", "hfCar", "会测小车,");
             Assert.Equal("1 1 6.00", Q("select count(*) from UserVIPItemSetting where name='会测派单'") + " " + Q("select count(*) from UserVIPSetting where userVIPSettingItemId=@p0", item) + " " + Q("select amount from UserVIPSetting where userVIPSettingItemId=@p0", item));
+            // An amount that is not a number is refused before the privilege is touched.
+            Assert.Equal("请输入正确的金额!", Save(c, "memberitemsetting_edit.aspx?action=edit&id=" + item, "txtName", "会测派单", "txtamount", "", "rbLock", "1", "hfArea", "会测市,", "hfCar", "会测小车,"));
+            Assert.Equal("1 1 6.00", Q("select count(*) from UserVIPItemSetting where name='会测派单'") + " " + Q("select count(*) from UserVIPSetting where userVIPSettingItemId=@p0", item) + " " + Q("select amount from UserVIPSetting where userVIPSettingItemId=@p0", item));
             c.Get("/admin/other/memberCenter/memberitemsetting_list.aspx");
             Assert.Matches("会测派单</td>.*?<td>6.00</td>\\s*<td>会测市</td><td>会测小车</td>", Regex.Replace(c.Html, "\\s+", " "));
 

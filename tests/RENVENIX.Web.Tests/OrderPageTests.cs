@@ -271,6 +271,14 @@ namespace RENVENIX.Web.Tests
             Assert.Equal(2, Field("OrderGroup", "status", "id=@p0", b));
             c.Get("/admin/other/cargrouporder_edit.aspx?groupid=" + b + "&isEdit=false");
             Assert.DoesNotContain("btnPushOrder", c.Html);
+
+            // Without a group, or with one that is not there, no group and no order is loaded.
+            foreach (string query in new[] { "", "groupid=" + Guid.NewGuid() + "&" })
+            {
+                c = Page("cargrouporder_edit.aspx?" + query + "isEdit=true");
+                c.Post("btnCancelOrder", "x");
+                Assert.Equal("没有可用于取消的订单", Msg(c));
+            }
         }
 
         [Fact]

@@ -220,8 +220,13 @@ namespace RENVENIX.Web.Tests
             Assert.Contains("请重新编辑保证金状态！", c.Html);
             Assert.Equal("WfA|0|0", Field(id, "name") + "|" + Field(id, "baseInfoStatus") + "|" + Field(id, "bondStatus"));
 
+            string tel = TelOf(id);
             c.Post(Form(page, "rbZhuxiao", "1", "btnSubmit", "保存"));
             Assert.Contains("zhuxiao", (string)Field(id, "tel"));
+            // Reopened and saved with the cancellation turned off, the worker gets the plain number back.
+            c.Get("/admin/user/worker_edit.aspx?id=" + id);
+            c.Post(Form(c.Html, "rbZhuxiao", "0", "btnSubmit", "保存"));
+            Assert.Equal(tel, Field(id, "tel"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -110,6 +111,23 @@ namespace RENVENIX.Web.admin.other.activities
         /// </summary>
         private void SaveActivitiesGifSetting()
         {
+            // The form sends each rule as repeated fields with the same name; the arrays are
+            // matched by index.
+            string[] mjAmount = Request.Form.GetValues("Amount");
+            string[] mjMinAmount = Request.Form.GetValues("MinAmount");
+            string[] Rebeat = Request.Form.GetValues("Rebeat");
+            string[] carType = Request.Form.GetValues("carType");
+            string[] startTime = Request.Form.GetValues("txtStar");
+            string[] endTime = Request.Form.GetValues("txtEnd");
+            string[] maxMonry = Request.Form.GetValues("MaxMoney");
+            // Nothing is saved unless every rule field came and every amount is a number.
+            decimal amount;
+            if (mjAmount == null || mjMinAmount == null || carType == null || Rebeat == null || maxMonry == null
+                || mjAmount.Concat(mjMinAmount).Concat(Rebeat).Concat(maxMonry).Any(a => !decimal.TryParse(a, out amount)))
+            {
+                JscriptMsg("你还有需要填写的地方，保存失败！", "activitiesgifsetting_edit.aspx");
+                return;
+            }
             // num is not used.
             int num = new ActivityCollaborateSettingService().IsReapeat(txtPlatform.Text.Trim());
             var Info = new ActivityCollaborateSettingService().GetNameById(StringExt.ToGuid(id));
@@ -129,10 +147,10 @@ namespace RENVENIX.Web.admin.other.activities
             }
             else
             {
-                // On edit the old package row is deleted and a new one saved with Guid.Empty as
-                // its id, so the package gets a new id.
-                new ActivityGiftPackageSettingService().DeleteById(StringExt.ToGuid(id));
-                giftpacakge.id = System.Guid.Empty;
+                // On edit the package keeps its id, which its use records point to; its old rules
+                // are deleted and the posted ones added below.
+                new ActivityManJianSettingService().DeleteByParentId(giftpacakge.id);
+                new ActivityDiscuntSettingService().DeleteByParentId(giftpacakge.id);
             }
 
             giftpacakge.name = txtDescribe.Text.Trim();
@@ -144,25 +162,12 @@ namespace RENVENIX.Web.admin.other.activities
        
             new ActivityGiftPackageSettingService().Save(giftpacakge);
 
-            // The form sends each rule as repeated fields with the same name; the arrays are
-            // matched by index.
-            string[] mjAmount = Request.Form.GetValues("Amount");
-            string[] mjMinAmount = Request.Form.GetValues("MinAmount");
-            string[] Rebeat = Request.Form.GetValues("Rebeat");
-            string[] carType = Request.Form.GetValues("carType");
-            string[] startTime = Request.Form.GetValues("txtStar");
-            string[] endTime = Request.Form.GetValues("txtEnd");
-            string[] maxMonry = Request.Form.GetValues("MaxMoney");
-          
-            // Package and platform are already saved before this check, so a failed check leaves a
-            // package with no rules.
             if (mjAmount != null && mjMinAmount != null)
             {
                 for (int i = 0; i < mjAmount.Length; i++)
                 {
                     RENVENIX.Content.Model.ActivityManJianSetting minfo = new RENVENIX.Content.Model.ActivityManJianSetting();
-                    // decimal.Parse throws on an empty or non-numeric amount; a shorter MinAmount
-                    // array throws IndexOutOfRange.
+                    // The amounts were checked above; a shorter MinAmount array throws IndexOutOfRange.
                     minfo.totalAmount = decimal.Parse(mjAmount[i]);
                     minfo.discountAmount = decimal.Parse(mjMinAmount[i]);
                     minfo.updateTime = DateTime.Now;

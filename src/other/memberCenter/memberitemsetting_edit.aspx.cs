@@ -127,6 +127,13 @@ namespace RENVENIX.Web.admin.other.memberCenter
         #region 数据库方法
         private void SaveUserVIPSettingItem()
         {
+            // The amount is read before anything is deleted or saved.
+            decimal amount;
+            if (!decimal.TryParse(txtamount.Text, out amount))
+            {
+                JscriptMsg("请输入正确的金额!", "");
+                return;
+            }
             // A missing setting row is not an error: an empty row is created.
             var model = new UserVIPSettingService().GetModelById(id);
             if (model == null)
@@ -189,9 +196,7 @@ namespace RENVENIX.Web.admin.other.memberCenter
                     model.areaId = areaitem.ToString();
                     model.carTypeId = caritem.ToString().ToGuid();
                     model.status = rbLock.SelectedValue.ToInt();
-                    // decimal.Parse throws on empty or non-numeric amount text, and by then the
-                    // item has already been saved.
-                    model.amount = decimal.Parse(txtamount.Text);
+                    model.amount = amount;
                     model.createTime = System.DateTime.Now;
                     new UserVIPSettingService().Add(model);
                 }

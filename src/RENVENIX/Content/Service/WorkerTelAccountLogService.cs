@@ -32,13 +32,18 @@ namespace RENVENIX.Content.Service
         }
 
         /// <summary>
-        /// key 订单号或交易号；star/end 时间；type 支付方式
+        /// key 订单号或交易号；star/end 时间；type 支付方式；city 订单所在城市，无订单时为用户的城市
         /// </summary>
         protected override bool Where(Sql sql, string key, string value)
         {
             if (key == "key")
             {
                 sql.Append("and (orderNo like @0 or tradeNo like @0 or outTransNo like @0)", "%" + value + "%");
+                return true;
+            }
+            if (key == "city")
+            {
+                sql.Append("and (orderNo in (select orderNo from [Order] where areaName like @0) or (coalesce(orderNo,'')='' and userId in (select id from Usertbl where city like @0)))", "%" + value + "%");
                 return true;
             }
             return MoneyFilter.Time(sql, key, value, "createTime");
